@@ -1,0 +1,106 @@
+using System.Collections;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// Persistent singleton that downloads battle data or a battle report and hands it to the battle
+/// controller or report view.
+/// </summary>
+public class BattleAdapter : MonoBehaviour {
+	public BattleInfoAdapter battleInfo { get; set; }
+	public BattleReportAdapter battleReport { get; set; }
+	/// <summary>
+	/// One static busy flag covers both loaders: while either download runs, further GetBattleInfo
+	/// and GetBattleReport calls are dropped, not queued.
+	/// </summary>
+	private static bool coroutineGo;
+	public static BattleAdapter _instance;
+
+	/// <summary>
+	/// Creates an object named "BA" on first use. Awake runs inside AddComponent and already sets
+	/// _instance, so the assignment below stores the same component.
+	/// </summary>
+	public static BattleAdapter Instance(){
+		if(_instance == null){
+			GameObject _go = new GameObject("BA");
+			_go.AddComponent<BattleAdapter>();
+			_instance = _go.GetComponent<BattleAdapter>();
+		}
+		return _instance;
+	}
+
+	/// <summary>
+	/// Whichever BattleAdapter wakes last becomes _instance. It also resets the busy flag and
+	/// clears any parsed battle.
+	/// </summary>
+	public void Awake(){
+		DontDestroyOnLoad(gameObject);
+		_instance = GetComponent<BattleAdapter>();
+		coroutineGo = false;
+		battleInfo = null;
+	}
+
+	public void GetBattleInfo(string url){
+		if(!coroutineGo){
+			StartCoroutine(LoadBattleInfo(url));
+		}
+	}
+
+	private IEnumerator LoadBattleInfo(string url){
+		// The flag is set before the first yield, so a call made while the request is pending is
+		// rejected.
+		coroutineGo = true;
+		battleInfo = null;
+		Debug.Log(url);
+		WWW www = new WWW(url);
+		yield return www;
+		Debug.Log(www.text);
+		if(www.error == null){
+			// BattleController.battleControll must already exist, or starting the cycle throws.
+			battleInfo = JsonMapper.ToObject<BattleInfoAdapter> (www.text);
+			BattleController.StartFight = true;
+			BattleController.battleControll.StartBattleCycle();
+		}else{
+			// On any request error the embedded rounds JSON is parsed instead and the fight starts
+			// the same way, so a failed request still plays a battle.
+			string _test = "{\"rounds\":[{\"atackerShots\":[{\"numberOfTarget\":8,\"killCount\":85},null,null,null,{\"numberOfTarget\":0,\"killCount\":241},null,null,null,{\"numberOfTarget\":21,\"killCount\":1},{\"numberOfTarget\":11,\"killCount\":3},{\"numberOfTarget\":9,\"killCount\":69},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":12,\"killCount\":9},null,null,null,null,null,null,null,null,null],\"defenderShots\":[{\"numberOfTarget\":8,\"killCount\":39},null,null,null,{\"numberOfTarget\":8,\"killCount\":9},null,null,null,{\"numberOfTarget\":4,\"killCount\":26},{\"numberOfTarget\":9,\"killCount\":33},null,{\"numberOfTarget\":8,\"killCount\":3},{\"numberOfTarget\":12,\"killCount\":1},null,{\"numberOfTarget\":4,\"killCount\":1},null,{\"numberOfTarget\":8,\"killCount\":1},{\"numberOfTarget\":0,\"killCount\":2},{\"numberOfTarget\":8,\"killCount\":1},null,{\"numberOfTarget\":0,\"killCount\":6},{\"numberOfTarget\":10,\"killCount\":1}]},{\"atackerShots\":[{\"numberOfTarget\":8,\"killCount\":15},null,null,null,{\"numberOfTarget\":0,\"killCount\":225},null,null,null,{\"numberOfTarget\":14,\"killCount\":0},{\"numberOfTarget\":11,\"killCount\":1},{\"numberOfTarget\":9,\"killCount\":31},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":12,\"killCount\":1},null,null,null,null,null,null,null,null,null],\"defenderShots\":[{\"numberOfTarget\":8,\"killCount\":22},null,null,null,{\"numberOfTarget\":8,\"killCount\":9},null,null,null,{\"numberOfTarget\":4,\"killCount\":4},{\"numberOfTarget\":9,\"killCount\":11},null,{\"numberOfTarget\":8,\"killCount\":2},{\"numberOfTarget\":12,\"killCount\":0},null,{\"numberOfTarget\":4,\"killCount\":0},null,{\"numberOfTarget\":8,\"killCount\":0},{\"numberOfTarget\":0,\"killCount\":2},{\"numberOfTarget\":8,\"killCount\":1},null,{\"numberOfTarget\":0,\"killCount\":6},null]},{\"atackerShots\":[{\"numberOfTarget\":0,\"killCount\":0},null,null,null,{\"numberOfTarget\":0,\"killCount\":34},null,null,null,{\"numberOfTarget\":14,\"killCount\":10},{\"numberOfTarget\":11,\"killCount\":1},{\"numberOfTarget\":11,\"killCount\":0},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":4,\"killCount\":0},null,null,null,null,null,null,null,null,null],\"defenderShots\":[{\"numberOfTarget\":8,\"killCount\":3},null,null,null,{\"numberOfTarget\":8,\"killCount\":8},null,null,null,null,null,null,{\"numberOfTarget\":8,\"killCount\":3},null,null,{\"numberOfTarget\":4,\"killCount\":0},null,{\"numberOfTarget\":8,\"killCount\":0},{\"numberOfTarget\":0,\"killCount\":2},{\"numberOfTarget\":8,\"killCount\":1},null,{\"numberOfTarget\":0,\"killCount\":6},null]},{\"atackerShots\":[{\"numberOfTarget\":20,\"killCount\":0},null,null,null,{\"numberOfTarget\":18,\"killCount\":0},null,null,null,{\"numberOfTarget\":11,\"killCount\":0},{\"numberOfTarget\":11,\"killCount\":0},{\"numberOfTarget\":11,\"killCount\":5},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":4,\"killCount\":100},null,null,null,null,null,null,null,null,null],\"defenderShots\":[null,null,null,null,{\"numberOfTarget\":8,\"killCount\":8},null,null,null,null,null,null,{\"numberOfTarget\":8,\"killCount\":2},null,null,null,null,{\"numberOfTarget\":8,\"killCount\":1},{\"numberOfTarget\":0,\"killCount\":2},{\"numberOfTarget\":8,\"killCount\":1},null,{\"numberOfTarget\":0,\"killCount\":6},null]},{\"atackerShots\":[{\"numberOfTarget\":20,\"killCount\":0},null,null,null,{\"numberOfTarget\":18,\"killCount\":2},null,null,null,{\"numberOfTarget\":17,\"killCount\":0},{\"numberOfTarget\":17,\"killCount\":0},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":20,\"killCount\":0},null,null,null,null,null,null,null,null,null],\"defenderShots\":[null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,{\"numberOfTarget\":8,\"killCount\":0},{\"numberOfTarget\":0,\"killCount\":1},{\"numberOfTarget\":8,\"killCount\":1},null,{\"numberOfTarget\":0,\"killCount\":6},null]},{\"atackerShots\":[{\"numberOfTarget\":20,\"killCount\":0},null,null,null,{\"numberOfTarget\":20,\"killCount\":0},null,null,null,{\"numberOfTarget\":17,\"killCount\":2},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":20,\"killCount\":2},{\"numberOfTarget\":20,\"killCount\":0},{\"numberOfTarget\":16,\"killCount\":0},null,null,null,null,null,null,null,null,null],\"defenderShots\":[null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,{\"numberOfTarget\":8,\"killCount\":0},{\"numberOfTarget\":0,\"killCount\":2},null,null,{\"numberOfTarget\":0,\"killCount\":6},null]},{\"atackerShots\":[{\"numberOfTarget\":16,\"killCount\":0},null,null,null,{\"numberOfTarget\":16,\"killCount\":0},null,null,null,{\"numberOfTarget\":16,\"killCount\":0},{\"numberOfTarget\":16,\"killCount\":0},{\"numberOfTarget\":16,\"killCount\":0},{\"numberOfTarget\":16,\"killCount\":0},{\"numberOfTarget\":16,\"killCount\":5},null,null,null,null,null,null,null,null,null],\"defenderShots\":[null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,{\"numberOfTarget\":8,\"killCount\":1},null,null,null,null,null]},null,null,null]}";
+			battleInfo = JsonMapper.ToObject<BattleInfoAdapter> (_test);
+			BattleController.StartFight = true;
+			BattleController.battleControll.StartBattleCycle();
+		}
+		// Holding the flag for 0.1 s after the start keeps a second request from starting
+		// immediately.
+		yield return new WaitForSeconds(0.1f);
+		coroutineGo = false;
+	}
+	public void GetBattleReport(string url){
+		if(!coroutineGo){
+			StartCoroutine(LoadBattleReport(url));
+		}
+	}
+
+    private IEnumerator LoadBattleReport(string url)
+    {
+		coroutineGo = true;
+		// battleReport keeps its previous value until the new one parses; a failed download leaves
+		// it unchanged.
+		battleInfo = null;
+        WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
+        {
+            battleReport = JsonMapper.ToObject<BattleReportAdapter>(www.text);
+			// FindObjectOfType returns null when no BattleReport is in the scene, and StartReport
+			// would then throw.
+			BattleReport report = (BattleReport) FindObjectOfType(typeof(BattleReport));
+			report.StartReport();
+		}
+		else
+		{
+			// On error the failure is only logged and no report is started.
+			Debug.Log(www.error);
+		}
+        yield return new WaitForSeconds(0.1f);
+		coroutineGo = false;
+    }
+}

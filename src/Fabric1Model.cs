@@ -1,0 +1,23 @@
+using UnityEngine;
+public class Fabric1Model : AbstractBuilding
+{
+    /// <summary>
+    /// No energy consumption is passed, so it keeps AbstractBuilding's default of 10.
+    /// </summary>
+    public Fabric1Model(int level)
+    {
+        Level = level;
+    }
+    
+    public Fabric1Model() : this(0)
+    {
+    }
+
+    public override string[] UpgradingProperties
+    {
+        get
+        {
+            return new string[0];
+        }
+    }
+}

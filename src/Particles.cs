@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class Particles : MonoBehaviour {
+	
+	CameraFlyDemo _sf; 
+	CameraFly _sfg;
+	public bool rolik = false;
+	// Use this for initialization
+	void Start () 
+	{	
+		// In rolik mode _sf stays null, so the CameraFly lookup below still runs.
+		if(!rolik)
+			_sf =Camera.main.GetComponent<CameraFlyDemo>();
+		if(_sf==null)_sfg =Camera.main.GetComponent<CameraFly>();
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{	
+		// Repositioned every frame to stay at the fly script's orbit radius in front of the
+		// camera, or 0.1 units in front in rolik mode.
+		if(Camera.main != null)
+		{
+			if(!rolik)
+			{
+				if (_sf != null)
+				{	
+					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _sf.orbitRadius;
+				}
+				else
+				{
+					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _sfg.orbitRadius;
+
+				}
+			}
+			else
+			{
+				if (Camera.main != null)
+				{	
+					transform.position = Camera.main.transform.position + Camera.main.transform.forward * 0.1f;
+				}
+
+			}
+		}
+	}
+}

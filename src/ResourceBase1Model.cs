@@ -1,0 +1,24 @@
+using UnityEngine;
+public class ResourceBase1Model : AbstractResourceBaseModel
+{
+    public ResourceBase1Model(int level, int productionPerHour, int energyConsumption):base(level, productionPerHour, energyConsumption)
+    {
+    }
+
+    public ResourceBase1Model():base(0,0,0)
+    {
+    }
+
+    public override void Produce(float step)
+    {
+
+        if (EntityManager.GetInstance().TotalR1InStorages < EntityManager.GetInstance().TotalR1Capacity)
+        {
+            // Adds nothing once the total reaches capacity. Below it, 3600 per hour at energy
+            // factor 1 over a step of 0.5 adds 0.5.
+            EntityManager.GetInstance().TotalR1InStorages += ProductionPerHour * EntityManager.GetInstance().TotalEnergyFactor / 3600f * step;
+        }
+
+    }
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RotateToCamera : MonoBehaviour {
+    public RotateToCamera() { }
+
+    void Update()
+    {
+        // Re-aimed every frame, so it keeps facing the main camera as either moves.
+        this.transform.LookAt(Camera.main.transform.position);
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+
+public class destroyer : ships
+{
+
+    protected override void Start()
+    {
+        // These values override whatever base.Start set. The destroyer closes in slowly on its
+        // target.
+        base.Start();
+        fwdSpeed = 0.2f;
+        nearDistanse = 5;
+        rotationSpeed = 0.1f;
+        needLookAt = false;
+        needCloser = true;
+        needRotateAround = false;
+    }
+
+    public override void ShouldDie(float timer, int choosen, Type type)
+    {
+        //Modificators
+        gravityForceX = 0.12f;
+        gravityForceY = -0.25f;
+        angularRangeVelocity = 0.5f;
+
+        base.ShouldDie(timer, choosen, GetType());
+    }
+}
