@@ -57,8 +57,8 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 		isVisible = false;
 		coroutineGo = false;
 
-		gameObject.AddComponent<GUIBaseWindow>();
-		View = gameObject.GetComponent<GUIBaseWindow>();
+		gameObject.AddComponent<GenericPopup>();
+		View = gameObject.GetComponent<GenericPopup>();
 		View.Controller = this;
 		TaskQueue = EntityManager.GetInstance().TaskQueue;
 		// Prices are looked up for Model.Level+1, the level an upgrade would reach.

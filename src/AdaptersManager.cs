@@ -559,9 +559,9 @@ public class AdaptersManager: MonoBehaviour
 			
 			// Time = (R1+R2) / (1000 × (1+ResLabDivider)) hours, in seconds. Example: 1200+600
 			// with divider 0 is 1.8 h = 6480 s.
-			int time=(int)(((double)R1+(double)R2)/(1000f*(1f+EntityManager.GetInstance().ResLabDivider))*3600d);
+			int timeR=(int)(((double)R1+(double)R2)/(1000f*(1f+EntityManager.GetInstance().ResLabDivider))*3600d);
 			
-			return new Price(R1 , R2, R3, time);
+			return new Price(R1 , R2, R3, timeR);
 		}
 		
 		// Default growth is 2. Metal, solar and deuterium use 1.5, crystal 1.6 and thermo 1.8.

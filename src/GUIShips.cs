@@ -1,6 +1,6 @@
 using UnityEngine;
 using LitJson;
-using Enumchic;
+using static Enumchic;
 using Tools;
 
 /// <summary>

@@ -4,7 +4,7 @@ using upgradeinfo;
 using pumpkin.swf;
 using Code.Monodevelop;
 using Code.Manager;
-using Enumchic;
+using static Enumchic;
 using pumpkin.display;
 using pumpkin.text;
 using pumpkin.events;

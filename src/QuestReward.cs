@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class QuestReward {
-	public RewardType type;
+	public recType type;
 	public int[] reward;
 	private string description;// extended descriptiom of the reward
 	
-	public QuestReward (int metallReward, int crystallReward, int deuteriumReward, int coinsReward, string description, RewardType type)
+	public QuestReward (int metallReward, int crystallReward, int deuteriumReward, int coinsReward, string description, recType type)
 	{
 		// Index order is 0 metal, 1 crystal, 2 deuterium, 3 coins. QuestsHandler.addQuest casts an
 		// index to RewardType.

@@ -64,7 +64,7 @@ public class QuestsHandler : MonoBehaviour {
 		// gives (RewardType)1. If nothing is positive, type keeps its value.
 		for (int i = 0; i < newQuest.reward.reward.Length; i++) {
 			if(newQuest.reward.reward[i] > 0){
-				newQuest.reward.type = (RewardType)i;
+				newQuest.reward.type = (recType)i;
 				break;
 			}
 

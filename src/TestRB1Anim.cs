@@ -14,7 +14,7 @@ public class TestRB1Anim : MonoBehaviour
         // Debug helper: Z, X and C drive this object's own Animation.
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            Debug.Log("FFFFFFFFFFFFFFFFFFFFF");
+            UnityEngine.Debug.Log("FFFFFFFFFFFFFFFFFFFFF");
             this.animation.Play("RB_loop");
         }
         if (Input.GetKeyDown(KeyCode.X))

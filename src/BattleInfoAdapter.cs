@@ -1,0 +1,7 @@
+/// <summary>
+/// A battle round by round. A null round ends it.
+/// </summary>
+public class BattleInfoAdapter
+{
+	public BattleRoundAdapter[] rounds;
+}

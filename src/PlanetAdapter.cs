@@ -1,0 +1,7 @@
+/// <summary>
+/// One planet of a star.
+/// </summary>
+public class PlanetAdapter
+{
+	public int planetId;
+}

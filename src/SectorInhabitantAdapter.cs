@@ -1,0 +1,7 @@
+/// <summary>
+/// The player who lives on one planet of a sector.
+/// </summary>
+public class SectorInhabitantAdapter
+{
+	public int userId;
+}

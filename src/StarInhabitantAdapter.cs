@@ -1,0 +1,7 @@
+/// <summary>
+/// The planets of one star.
+/// </summary>
+public class StarInhabitantAdapter
+{
+	public PlanetAdapter[] planets;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a building or research is being upgraded.
+/// </summary>
+public enum State
+{
+	NORMAL,
+	UPGRADING
+}

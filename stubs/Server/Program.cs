@@ -1,0 +1,33 @@
+// Stand-in for the game server: the console start, `dotnet run --project stubs/Server -- <port> [dataDir]`.
+using System;
+using System.Net;
+
+namespace StandInServer
+{
+	internal static class Program
+	{
+		private static int Main(string[] args)
+		{
+			int port;
+			if (args.Length < 1 || !int.TryParse(args[0], out port))
+			{
+				Console.Error.WriteLine("usage: Server <port> [dataDir]");
+				return 2;
+			}
+			string dataDir = args.Length > 1 ? args[1] : null;
+			HttpListener listener = GameServer.Start(port, dataDir);
+			Console.WriteLine("Game server stand-in on http://127.0.0.1:" + port + "/ (any base path). Enter or Ctrl+C stops it.");
+			Console.CancelKeyPress += delegate { GameServer.Stop(listener); };
+			// Without a console (run in the background) ReadLine returns null at once, so wait then.
+			if (Console.ReadLine() == null)
+			{
+				while (listener.IsListening)
+				{
+					System.Threading.Thread.Sleep(500);
+				}
+			}
+			GameServer.Stop(listener);
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine: WWW, a real HTTP GET done at once (`yield return www` resumes next frame).
+using System;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+	public sealed class WWW
+	{
+		static HttpClient client = CreateClient();
+
+		string body = "";
+		string failure;
+
+		static HttpClient CreateClient()
+		{
+			HttpClient c = new HttpClient();
+			c.Timeout = TimeSpan.FromSeconds(30);
+			return c;
+		}
+
+		public WWW(string url)
+		{
+			try
+			{
+				HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult();
+				byte[] data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+				body = Encoding.UTF8.GetString(data);
+				if (!response.IsSuccessStatusCode)
+				{
+					failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+				}
+			}
+			catch (Exception e)
+			{
+				Exception inner = e.InnerException != null ? e.InnerException : e;
+				failure = inner.Message;
+			}
+		}
+
+		// null when the request succeeded.
+		public string error { get { return failure; } }
+		public string text { get { return body; } }
+	}
+}

@@ -1,0 +1,63 @@
+// Stand-in for the uniSWF runtime: the MonoBehaviours holding a stage (pumpkin.display) - MovieClipOverlayCameraBehaviour and InteractiveMovieClipBehaviour; each Update advances the clips on its stage one frame.
+using UnityEngine;
+
+namespace pumpkin.display
+{
+	/// <summary>The stage drawn over the camera's view.</summary>
+	public class MovieClipOverlayCameraBehaviour : MonoBehaviour
+	{
+		private Stage ownStage;
+
+		public Stage stage
+		{
+			get
+			{
+				if (ownStage == null)
+				{
+					ownStage = new Stage();
+					StageTools.register(this);
+				}
+				return ownStage;
+			}
+		}
+
+		void Awake()
+		{
+			StageTools.register(this);
+		}
+
+		void Update()
+		{
+			stage.tick();
+		}
+	}
+
+	/// <summary>A stage drawn on a scene object, taking taps on its clips.</summary>
+	public class InteractiveMovieClipBehaviour : MonoBehaviour
+	{
+		private Stage ownStage;
+
+		public Stage stage
+		{
+			get
+			{
+				if (ownStage == null)
+				{
+					ownStage = new Stage();
+					StageTools.register(this);
+				}
+				return ownStage;
+			}
+		}
+
+		void Awake()
+		{
+			StageTools.register(this);
+		}
+
+		void Update()
+		{
+			stage.tick();
+		}
+	}
+}

@@ -1,0 +1,104 @@
+// Stand-in for the uniSWF runtime: the .swf player side (pumpkin.swf) - MovieClipPlayer.FrameCallback and the reader of the blank .swf placeholders.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using pumpkin.events;
+
+namespace pumpkin.swf
+{
+	/// <summary>
+	/// Holds the delegate type of frame scripts (MovieClip.addFrameScript).
+	/// </summary>
+	public class MovieClipPlayer
+	{
+		public delegate void FrameCallback(CEvent e);
+	}
+
+	/// <summary>
+	/// A timeline from a placeholder: its frame count and its labels (frame, name) in timeline order.
+	/// </summary>
+	internal class Timeline
+	{
+		public int frames = 1;
+		public List<KeyValuePair<int, string>> labels = new List<KeyValuePair<int, string>>();
+
+		public static readonly Timeline Blank = new Timeline();
+	}
+
+	/// <summary>
+	/// Reads "<path>.swf" as the text file "<AppContext.BaseDirectory>/<path>.swf.txt" (format: one
+	/// "<Symbol> <frameCount>" line per timeline, "<Symbol>/<child>/... <frameCount>" for a named
+	/// child's timeline, "<frame> <label>" lines for the labels of the timeline above; '#' comments).
+	/// Each file is read once.
+	/// </summary>
+	internal static class SwfPlaceholders
+	{
+		private static Dictionary<string, Dictionary<string, Timeline>> files = new Dictionary<string, Dictionary<string, Timeline>>();
+		private static HashSet<string> warned = new HashSet<string>();
+
+		/// <summary>
+		/// The timeline of a symbol ("Symbol") or of a child ("Symbol/child/child") in a file, or
+		/// null when the file or the entry is missing.
+		/// </summary>
+		public static Timeline Find(string swfPath, string key)
+		{
+			Dictionary<string, Timeline> file = Load(swfPath);
+			Timeline t;
+			if (file != null && file.TryGetValue(key, out t))
+				return t;
+			return null;
+		}
+
+		public static bool FileExists(string swfPath)
+		{
+			return Load(swfPath) != null;
+		}
+
+		/// <summary>Prints a warning the first time it is given a message.</summary>
+		public static void WarnOnce(string message)
+		{
+			if (warned.Add(message))
+				UnityEngine.Debug.Log("uniSWF stand-in: " + message);
+		}
+
+		private static Dictionary<string, Timeline> Load(string swfPath)
+		{
+			Dictionary<string, Timeline> file;
+			if (files.TryGetValue(swfPath, out file))
+				return file;
+			string fullPath = Path.Combine(AppContext.BaseDirectory, swfPath + ".txt");
+			if (File.Exists(fullPath))
+			{
+				file = new Dictionary<string, Timeline>();
+				Timeline current = null;
+				foreach (string raw in File.ReadAllLines(fullPath))
+				{
+					string line = raw.Trim();
+					if (line.Length == 0 || line.StartsWith("#"))
+						continue;
+					int space = line.IndexOfAny(new char[] { ' ', '\t' });
+					if (space < 0)
+						continue;
+					string first = line.Substring(0, space);
+					string rest = line.Substring(space + 1).Trim();
+					int frame;
+					if (int.TryParse(first, out frame))
+					{
+						if (current != null)
+							current.labels.Add(new KeyValuePair<int, string>(frame, rest));
+					}
+					else
+					{
+						current = new Timeline();
+						int count;
+						if (int.TryParse(rest, out count) && count > 0)
+							current.frames = count;
+						file[first] = current;
+					}
+				}
+			}
+			files[swfPath] = file;
+			return file;
+		}
+	}
+}
