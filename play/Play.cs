@@ -15,8 +15,9 @@ using pumpkin.display;
 ///   gui TEXT                     presses the IMGUI button with that text
 ///   wait SECONDS                 runs that much game time (30 frames a second)
 ///   pause                        the device pauses and resumes: OnApplicationPause(true), a frame, OnApplicationPause(false)
-///   show                         prints the screen: the scene, each stage's visible clips with their labels and
-///                                texts, the IMGUI labels and buttons of the last frame
+///   show                         prints the screen: the scene, the cameras that render, the screen pictures, each
+///                                stage's visible clips with their labels and texts, the IMGUI labels and buttons of the last frame
+///   show OBJECT                  prints one active scene object: position, rotation, scale, drawn or hidden, texture offset
 ///   quit                         ends the loop
 /// After each click, tap, drag, key, gui and pause, FramesAfterCommand frames run so that it takes effect.
 /// </summary>
@@ -147,6 +148,11 @@ public static class Play
 				Frames(FramesAfterCommand);
 				break;
 			case "show":
+				if (argument.Length > 0)
+				{
+					ShowObject(argument, output);
+					break;
+				}
 				Show(output);
 				break;
 			default:
@@ -168,6 +174,41 @@ public static class Play
 			output.WriteLine("error: " + Engine.LastError);
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// One object of the scene as it is seen: where it is, its turn and size, whether it is drawn, its texture offset.
+	/// </summary>
+	public static void ShowObject(string name, TextWriter output)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null)
+		{
+			output.WriteLine("no active object " + name);
+			return;
+		}
+		string line = "object " + go.name + " at " + Vec(go.transform.position) + " rotation " + Vec(go.transform.eulerAngles)
+			+ " scale " + Vec(go.transform.localScale);
+		Renderer r = go.GetComponent<Renderer>();
+		if (r != null)
+		{
+			line += r.enabled ? " drawn" : " hidden";
+			if (r.sharedMaterial != null)
+			{
+				line += " offset (" + Num(r.sharedMaterial.mainTextureOffset.x) + ", " + Num(r.sharedMaterial.mainTextureOffset.y) + ")";
+			}
+		}
+		output.WriteLine(line);
+	}
+
+	static string Num(float f)
+	{
+		return f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	static string Vec(Vector3 v)
+	{
+		return "(" + Num(v.x) + ", " + Num(v.y) + ", " + Num(v.z) + ")";
 	}
 
 	static void Frames(int count)
@@ -213,11 +254,26 @@ public static class Play
 	}
 
 	/// <summary>
-	/// The screen: the scene's name, each stage with its visible clips, the IMGUI labels and buttons.
+	/// The screen: the scene's name, the cameras that render (where they are, their field of view), the screen
+	/// pictures (GUITextures), each stage with its visible clips, the IMGUI labels and buttons.
 	/// </summary>
 	public static void Show(TextWriter output)
 	{
 		output.WriteLine("scene: " + Application.loadedLevelName);
+		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+		{
+			if (cam.enabled)
+			{
+				output.WriteLine("camera: " + cam.name + " at " + Vec(cam.transform.position) + " fov " + Num(cam.fieldOfView));
+			}
+		}
+		foreach (GUITexture picture in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
+		{
+			if (picture.enabled)
+			{
+				output.WriteLine("picture: " + picture.name);
+			}
+		}
 		foreach (GameObject holder in StageTools.Holders())
 		{
 			List<string> lines = StageTools.Describe(holder);

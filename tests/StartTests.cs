@@ -7,6 +7,10 @@ public class StartTests
 	{
 		string screen = GameRun.LastScreen(GameRun.Play(true, "wait 70", "show"));
 		Assert.Contains("scene: Base", screen);
+		Assert.Contains("resourceAmount: \"20000\"", screen);
+		Assert.Contains("resourceAmount: \"12000\"", screen);
+		Assert.Contains("btnText: \"500\"", screen);
+		Assert.Contains("allQuest: \"3\"", screen);
 	}
 
 	[Fact]
@@ -14,5 +18,6 @@ public class StartTests
 	{
 		string screen = GameRun.LastScreen(GameRun.Play(false, "wait 70", "show"));
 		Assert.Contains("scene: Demo Kick", screen);
+		Assert.Contains("stage FlashGUI_QuickMenuHandler:", screen);
 	}
 }

@@ -127,7 +127,7 @@ namespace UnityEngine
 				return;
 			}
 			Vector3 p = cam.WorldToScreenPoint(target.transform.position);
-			Input.mouse = new Vector3(p.x, p.y, 0f);
+			Input.Hover(new Vector3(p.x, p.y, 0f));
 			Input.pressNext = true;
 			Frame();
 			Input.releaseNext = true;

@@ -13,9 +13,20 @@ namespace UnityEngine
 		static bool down;
 		static bool up;
 		static bool held;
+		static Vector3 mouseBefore = mouse;
+		static Vector3 mouseDelta;
+
+		// The mouse brought to p before a press (a tap): no axis movement in the frame of the press.
+		internal static void Hover(Vector3 p)
+		{
+			mouse = p;
+			mouseBefore = p;
+		}
 
 		internal static void BeginFrame()
 		{
+			mouseDelta = mouse - mouseBefore;
+			mouseBefore = mouse;
 			down = pressNext;
 			up = releaseNext;
 			if (down)
@@ -41,8 +52,20 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
-		// No wheel and no axes are driven by the start.
-		public static float GetAxis(string axisName) { return 0f; }
+		// "Mouse X" and "Mouse Y" follow the mouse's movement in the frame (Unity's sensitivity 0.1 a pixel);
+		// no other axis is driven by the start.
+		public static float GetAxis(string axisName)
+		{
+			if (axisName == "Mouse X")
+			{
+				return mouseDelta.x * 0.1f;
+			}
+			if (axisName == "Mouse Y")
+			{
+				return mouseDelta.y * 0.1f;
+			}
+			return 0f;
+		}
 
 		// A desktop player: no touches.
 		public static int touchCount { get { return 0; } }

@@ -5,7 +5,7 @@
 //                                                               InteractiveMovieClipBehaviour's (only those it has)
 //   Stage StageTools.FindStage(GameObject holder)               the first of StagesOf(holder), or null
 //   MovieClip StageTools.FindClip(Stage stage, string path)     "clip/child/child": the first name is a top-level clip's name
-//                                                               (the topmost of that name), each next name a child made so far
+//                                                               (the topmost of that name holding the path), each next name a child made so far
 //                                                               by getChildByName; only visible clips (those Describe lists)
 //                                                               are found; null if none
 //   MovieClip StageTools.FindClip(GameObject holder, string path)   the same over each stage of the holder
@@ -70,31 +70,29 @@ namespace pumpkin.display
 			if (stage == null || string.IsNullOrEmpty(path))
 				return null;
 			string[] names = path.Split('/');
-			MovieClip clip = null;
 			for (int i = stage.children.Count - 1; i >= 0; i--)
 			{
-				MovieClip c = stage.children[i] as MovieClip;
-				if (c != null && c.visible && c.name == names[0])
+				MovieClip clip = stage.children[i] as MovieClip;
+				if (clip == null || !clip.visible || clip.name != names[0])
+					continue;
+				for (int n = 1; n < names.Length && clip != null; n++)
 				{
-					clip = c;
-					break;
-				}
-			}
-			for (int n = 1; n < names.Length && clip != null; n++)
-			{
-				MovieClip next = null;
-				for (int i = 0; i < clip.children.Count; i++)
-				{
-					MovieClip c = clip.children[i] as MovieClip;
-					if (c != null && c.visible && c.name == names[n])
+					MovieClip next = null;
+					for (int k = 0; k < clip.children.Count; k++)
 					{
-						next = c;
-						break;
+						MovieClip c = clip.children[k] as MovieClip;
+						if (c != null && c.visible && c.name == names[n])
+						{
+							next = c;
+							break;
+						}
 					}
+					clip = next;
 				}
-				clip = next;
+				if (clip != null)
+					return clip;
 			}
-			return clip;
+			return null;
 		}
 
 		public static MovieClip FindClip(GameObject holder, string path)
