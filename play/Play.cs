@@ -11,13 +11,16 @@ using pumpkin.display;
 ///                                holding the stage, then the clip's name and its children's names
 ///   tap OBJECT                   a tap on a scene object (Engine.Tap on GameObject.Find(OBJECT))
 ///   drag DX DY                   the mouse held and moved by DX,DY pixels
+///   wheel N                      the mouse wheel turned by N (Input.GetAxis("Mouse ScrollWheel") for one frame)
+///   pinch D                      two fingers spread apart by D pixels (pinched together for a negative D)
 ///   key NAME                     a key press (KeyCode by name, e.g. key K, key Escape)
 ///   gui TEXT                     presses the IMGUI button with that text
 ///   wait SECONDS                 runs that much game time (30 frames a second)
 ///   pause                        the device pauses and resumes: OnApplicationPause(true), a frame, OnApplicationPause(false)
-///   show                         prints the screen: the scene, the cameras that render, the screen pictures, each
-///                                stage's visible clips with their labels and texts, the IMGUI labels and buttons of the last frame
-///   show OBJECT                  prints one active scene object: position, rotation, scale, drawn or hidden, texture offset
+///   show                         prints the screen: the scene, the cameras that render, the screen pictures, the 3D
+///                                texts in view, each stage's visible clips with their labels and texts, the IMGUI labels and buttons of the last frame
+///   show OBJECT                  prints one active scene object: position, rotation, scale, drawn or hidden, texture offset,
+///                                the animation clips it plays
 ///   quit                         ends the loop
 /// After each click, tap, drag, key, gui and pause, FramesAfterCommand frames run so that it takes effect.
 /// </summary>
@@ -124,6 +127,14 @@ public static class Play
 					float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture));
 				Frames(FramesAfterCommand);
 				break;
+			case "wheel":
+				Engine.Wheel(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
+				Frames(FramesAfterCommand);
+				break;
+			case "pinch":
+				Engine.Pinch(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
+				Frames(FramesAfterCommand);
+				break;
 			case "key":
 				KeyCode key;
 				if (!Enum.TryParse<KeyCode>(argument, true, out key))
@@ -156,7 +167,7 @@ public static class Play
 				Show(output);
 				break;
 			default:
-				output.WriteLine("unknown command " + command + " (click, tap, drag, key, gui, wait, pause, show, quit)");
+				output.WriteLine("unknown command " + command + " (click, tap, drag, wheel, pinch, key, gui, wait, pause, show, quit)");
 				break;
 			}
 		}
@@ -177,7 +188,8 @@ public static class Play
 	}
 
 	/// <summary>
-	/// One object of the scene as it is seen: where it is, its turn and size, whether it is drawn, its texture offset.
+	/// One object of the scene as it is seen: where it is, its turn and size, whether it is drawn, its texture offset,
+	/// the animation clips it plays.
 	/// </summary>
 	public static void ShowObject(string name, TextWriter output)
 	{
@@ -195,7 +207,20 @@ public static class Play
 			line += r.enabled ? " drawn" : " hidden";
 			if (r.sharedMaterial != null)
 			{
-				line += " offset (" + Num(r.sharedMaterial.mainTextureOffset.x) + ", " + Num(r.sharedMaterial.mainTextureOffset.y) + ")";
+				Vector2 offset = r.sharedMaterial.mainTextureOffset;
+				line += " offset (" + offset.x.ToString("0.######", System.Globalization.CultureInfo.InvariantCulture) + ", "
+					+ offset.y.ToString("0.######", System.Globalization.CultureInfo.InvariantCulture) + ")";
+			}
+		}
+		Animation anim = go.GetComponent<Animation>();
+		if (anim != null)
+		{
+			foreach (AnimationState state in anim)
+			{
+				if (state.enabled)
+				{
+					line += " playing \"" + state.name + "\"";
+				}
 			}
 		}
 		output.WriteLine(line);
@@ -209,6 +234,20 @@ public static class Play
 	static string Vec(Vector3 v)
 	{
 		return "(" + Num(v.x) + ", " + Num(v.y) + ", " + Num(v.z) + ")";
+	}
+
+	// In view of an enabled camera that draws its layer: in front of it and inside the screen.
+	static bool OnScreen(GameObject go)
+	{
+		foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+		{
+			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+			if (cam.enabled && (cam.cullingMask & (1 << go.layer)) != 0 && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	static void Frames(int count)
@@ -255,7 +294,7 @@ public static class Play
 
 	/// <summary>
 	/// The screen: the scene's name, the cameras that render (where they are, their field of view), the screen
-	/// pictures (GUITextures), each stage with its visible clips, the IMGUI labels and buttons.
+	/// pictures (GUITextures), the 3D texts in view, each stage with its visible clips, the IMGUI labels and buttons.
 	/// </summary>
 	public static void Show(TextWriter output)
 	{
@@ -272,6 +311,13 @@ public static class Play
 			if (picture.enabled)
 			{
 				output.WriteLine("picture: " + picture.name);
+			}
+		}
+		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
+		{
+			if (!string.IsNullOrEmpty(text.text) && OnScreen(text.gameObject))
+			{
+				output.WriteLine("text: " + text.text);
 			}
 		}
 		foreach (GameObject holder in StageTools.Holders())

@@ -2,7 +2,7 @@
 //   --full            or GAME_FULL=1          the full game (UniverseSystemInfo.Demo = false); by default the shipped demo runs
 //   --server URL      or GAME_SERVER=URL      the game server's base address, default http://127.0.0.1:5080/economic/
 //                                             (the server stand-in: dotnet run --project stubs/Server -- 5080)
-// Commands come on standard input, one a line (see Play): click, tap, drag, key, gui, wait, pause, show, quit.
+// Commands come on standard input, one a line (see Play): click, tap, drag, wheel, pinch, key, gui, wait, pause, show, quit.
 using System;
 
 public static class Program

@@ -131,6 +131,8 @@ public class AdaptersManager: MonoBehaviour
                 ConstellationInfo constel= FindObjectOfType(typeof (ConstellationInfo)) as ConstellationInfo;
                 constel.LoadConsteletionForMe (InitialInfo.userPlanet.constellationNumber);
                 constel.LoadPlanetForMe (InitialInfo.userPlanet.starNumber,InitialInfo.userPlanet.constellationNumber);
+                loadLeftSystemInfo (InitialInfo.userPlanet.constellationNumber);
+                loadRightSystemInfo (InitialInfo.userPlanet.constellationNumber);
 
                 //Вначале игры загрузка всех сообщений. getMessages.
                 StartCoroutine(loadMessages());

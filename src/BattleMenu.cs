@@ -171,6 +171,7 @@ public class BattleMenu : MonoBehaviour
 				battle.addFrameScript ("log", battleLog);
 				battle.addFrameScript ("result", showResult);
 				battle.addFrameScript ("end", windowVictory);
+				stage.addChild (battle);
 
 				touchEffect = new MovieClip ("FlashGUI/animationSources/touch.swf:touch");
 				// The touch effect waits off screen to the left until the first tap moves it.

@@ -110,7 +110,7 @@ public class BattleReport:MonoBehaviour
 			Report.getChildByName<MovieClip>("sk"+i).gotoAndStop(1);
 		for (int i=1; i<=16; i++)
 			Report.getChildByName<MovieClip>("sl"+i).gotoAndStop(1);
-		if(battleShipControl.isVictory)
+		if(inBattleScene && battleShipControl.isVictory)
 			Report.getChildByName<MovieClip>("result").gotoAndStop("victory");
 		else	
 			Report.getChildByName<MovieClip>("result").gotoAndStop("defeat");

@@ -6,12 +6,14 @@ using LitJson;
 /// The map's data from the server. LoadConsteletionForMe fetches the 3x3 block of constellations
 /// around the given one (index 4 is the centre), which the galaxy view draws next time it opens.
 /// LoadPlanetForMe fetches the chosen star's planets for the system view, and who lives in its
-/// system for the missions. It sits in the Adapter scene and is kept across the load of Base,
-/// like AdaptersManager, which calls it just before Base is built.
+/// constellation for the missions (star: the chosen star, its sector there). It sits in the Adapter
+/// scene and is kept across the load of Base, like AdaptersManager, which calls it just before Base
+/// is built.
 /// </summary>
 public class ConstellationInfo : MonoBehaviour
 {
 	public ConstellationAdapter[] constellations;
+	public int star;
 
 	void Awake ()
 	{
@@ -48,10 +50,10 @@ public class ConstellationInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Systems are numbered nine to a constellation, one per star, so neighbours differ by one as
-	/// AdaptersManager's left and right systems do. The map's objects are looked up only once the
-	/// answers are in: at the start of the game they belong to the Base scene, not yet built when
-	/// this is called.
+	/// A system is a constellation, numbered as above, and its nine sectors are its stars, so the
+	/// systems left and right of it (AdaptersManager's) differ by one. The map's objects are looked
+	/// up only once the answers are in: at the start of the game they belong to the Base scene, not
+	/// yet built when this is called.
 	/// </summary>
 	IEnumerator LoadPlanet (int starNumber, int constellationNumber)
 	{
@@ -67,7 +69,7 @@ public class ConstellationInfo : MonoBehaviour
 			map.initPlanetsInfo (planetInfo, starNumber, constellationNumber);
 		}
 
-		url = UniverseSystemInfo.server + "getSystemInhabitantsAdapter/" + (constellationNumber * 9 + starNumber);
+		url = UniverseSystemInfo.server + "getSystemInhabitantsAdapter/" + constellationNumber;
 		Debug.Log (url);
 		www = new WWW (url);
 		yield return www;
@@ -75,6 +77,7 @@ public class ConstellationInfo : MonoBehaviour
 		if (www.error == null)
 		{
 			AdaptersManager.Instance ().currentSystem = JsonMapper.ToObject<SystemInhabitantsAdapter> (www.text);
+			star = starNumber;
 		}
 	}
 }

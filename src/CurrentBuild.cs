@@ -276,12 +276,12 @@ Debug.Log (www.text);
 	private void clickActivityGradeButton(CEvent e)
 	{
 		string bar = ((MovieClip)e.currentTarget).parent.name;
-		// The bar name's last digit minus one is used directly as the _buildQueue index.
+		// The bar name's last digit minus one picks the bar's entry in the activity list, as GetActivityData fills it.
 		int currentActivity = int.Parse(bar.Substring(bar.Length-1,1))-1;
 		aSource.PlayOneShot(finishNow);
 		((MovieClip)e.currentTarget).gotoAndPlay("click");
 		
-		AbstractEconomicsObjectModel node = EntityManager.GetInstance().TaskQueue._buildQueue[currentActivity].NodeObject;
+		AbstractEconomicsObjectModel node = EntityManager.GetInstance().TaskQueue._buildQueue[EntityManager.GetInstance().TaskQueue.getBuildingInQueueAll()[currentActivity+1]].NodeObject;
 		node.controll.FinishUpgrade();
 	}
 	

@@ -71,8 +71,8 @@ public class FleetMissionController : MonoBehaviour {
     
     private void SendFleetRequest(){
         string url = string.Empty;
-        // Attack and unknown types build the same URL: the mission name, both ids, then the 22
-        // ship counts in enum order. Transport sends nothing.
+        // Attack and the other types build the same URL: the mission name, both ids, then the 22
+        // ship counts in enum order.
         switch(missionType)
         {
             case FleetMissionType.Attack:
@@ -88,7 +88,7 @@ public class FleetMissionController : MonoBehaviour {
                 break;
             case FleetMissionType.Transport:
                 Debug.Log("Transport some Shit!!");
-                break;
+                goto default;
             default:
                 Debug.Log("Not found type of Mision....ATTACK!!");
                 url= UniverseSystemInfo.server+"registerFlyMission/"+

@@ -49,6 +49,7 @@ public class MailboxMenu : MonoBehaviour
         Mailbox.addFrameScript("openAndFill", MailboxIsOpenFill);
         Mailbox.addFrameScript("blink", blinkMail);
         Mailbox.addFrameScript("longBG", MailboxDetails);
+        myStage.addChild(Mailbox);
 
         messChatCount = 0;
         messFleetCount = 5;

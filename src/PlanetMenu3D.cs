@@ -124,11 +124,13 @@ public class PlanetMenu3D : MonoBehaviour
         map.SocialMenu(false);
 	}
 	/// <summary>
-	/// Only missionType and attakerId are written here. defenderId keeps whatever value it held.
+	/// The defender is the user on planet planetNum of the shown star, a sector of the current system.
 	/// </summary>
 	void MissionDispetcher(string missionType,int planetNum)
     {
     	Debug.Log("MissionDispetcher");
+    	ConstellationInfo cons = FindObjectOfType(typeof(ConstellationInfo)) as ConstellationInfo;
+    	FleetMissionController.defenderId = AdaptersManager.Instance().currentSystem.sectors[cons.star].sectorInhabitants[planetNum].userId;
     	switch(missionType)
 		{    		
 		    case "Info":

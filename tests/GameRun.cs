@@ -55,4 +55,15 @@ public static class GameRun
 		int at = output.LastIndexOf("scene: ");
 		return at < 0 ? string.Empty : output.Substring(at);
 	}
+
+	/// <summary>
+	/// The text printed by each `show` of a run, in order (each up to the next one, or to the end).
+	/// </summary>
+	public static string[] Screens(string output)
+	{
+		string[] parts = System.Text.RegularExpressions.Regex.Split(output, "(?=scene: )");
+		string[] screens = new string[parts.Length - 1];
+		System.Array.Copy(parts, 1, screens, 0, screens.Length);
+		return screens;
+	}
 }

@@ -30,9 +30,10 @@ public static class BaseScene
 		Make.Obj("FleetMissionController", null).AddComponent<FleetMissionController>();
 		Make.Obj("BattleAdapter", null).AddComponent<BattleAdapter>();
 
-		// The container of the buildings; research controllers are made under its child "Research".
+		// The container of the buildings; research controllers are made under its child "Research",
+		// which floats above the research lab (Prefabs.Place).
 		GameObject container = Make.Obj("InteractiveObjects", null);
-		Make.Obj("Research", container);
+		Make.Obj("Research", container, -7.5f, 4f, 13f);
 
 		BuildManager buildManager = Make.Obj("BuildManager", null).AddComponent<BuildManager>();
 		buildManager.Prefabs = Prefabs.Buildings();
@@ -47,7 +48,7 @@ public static class BaseScene
 		fly.InteractiveObjectsContainer = container;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 0.01f;
+		fly.sensivityZoom = 100f;
 
 		// The building menus, moved onto the building the camera looks at.
 		GameObject flashGui = Make.Obj("FlashGUI", null);
@@ -78,12 +79,14 @@ public static class BaseScene
 		// The map's planet menu: colliders named after the missions (MapHandlerScript and PlanetMenu3D
 		// dispatch on the name). It hangs under FlashGUI_Map, which PlanetMenu3D moves onto the chosen planet.
 		GameObject planetMenu = Make.Obj("PlanetMenu", map);
+		// They ring the planet, 2 units out, clockwise from the top, so a drag from the planet ends on one.
 		string[] missions = { "Info", "ResSbor", "Attack", "Spy", "ResSend", "Message" };
 		for (int i = 0; i < missions.Length; i++)
 		{
-			Make.Collider(Make.Obj(missions[i], planetMenu, i - 2.5f, 0f, 0f), PlanetMenuLayer);
+			Make.Collider(Make.Obj(missions[i], planetMenu, 2f * Mathf.Sin(i * Mathf.PI / 3f), 2f * Mathf.Cos(i * Mathf.PI / 3f), 0f), PlanetMenuLayer);
 		}
-		map.AddComponent<Camera>();
+		// The Flash overlay's camera draws the UI layer only.
+		map.AddComponent<Camera>().cullingMask = 1 << 5;
 		map.AddComponent<MovieClipOverlayCameraBehaviour>();
 		MapHandlerScript mapHandler = map.AddComponent<MapHandlerScript>();
 		mapHandler.planetMenu = planetMenu;
@@ -103,11 +106,12 @@ public static class BaseScene
 		// The 3D galaxy map: its own camera (switched off at Start), its hologram star and its clips.
 		GameObject map3D = Make.Obj("Map3D", null, 0f, 100f, 0f);
 		map3D.AddComponent<Camera>();
-		GameObject golo = Make.Obj("GoloPref", map3D);
+		// The system sits 25 units in front of the map camera, where the galaxy view centres a chosen star.
+		GameObject golo = Make.Obj("GoloPref", map3D, 0f, 0f, 25f);
 		GameObject colorPlane = Make.Obj("colorPlane", golo);
 		colorPlane.AddComponent<MeshRenderer>().material = Make.Material("star");
 		golo.AddComponent<ColorFinder>().colorPlane = colorPlane;
-		GameObject planet = Make.Obj("planet", golo);
+		GameObject planet = Make.Obj("planet", golo, 3f, 0f, 0f);
 		Make.Obj("SunPrefab - Mobile", golo);
 		GameObject particles = Make.Obj("Particles", map3D);
 		particles.AddComponent<ParticleSystem>();
@@ -138,11 +142,18 @@ public static class BaseScene
 		// The incoming-attack warning and its report.
 		GameObject warning = Make.Obj("WarningFlashGUI", null);
 		warning.AddComponent<MovieClipOverlayCameraBehaviour>();
-		warning.AddComponent<AudioSource>();
+		warning.AddComponent<AudioSource>().clip = Make.Sound("alarm");
 		warning.AddComponent<WarningFlashGIU>();
 		warning.AddComponent<BattleReport>();
 
 		// The IMGUI "Reset" button (resets the player on the server, then reloads "Adapter").
 		Make.Obj("ResetScript", null).AddComponent<ResetScript>();
+
+		// The server's flags (the KickStarter link, the ships' break-up in battle), asked at Start.
+		GameObject kickStarter = Make.Obj("KickStarter", null);
+		Make.Obj("CheckUrlOnServ", null).AddComponent<CheckUrlOnServ>().KSGO = kickStarter;
+
+		// The asteroid field that the harvesters mine.
+		Effects.Base();
 	}
 }

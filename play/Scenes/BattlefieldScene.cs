@@ -43,6 +43,7 @@ public static class BattlefieldScene
 	public static void Build()
 	{
 		MakePrefabs();
+		Effects.Battlefield();
 
 		// Sounds.
 		GameObject soundGui = Make.SoundObject("SoundGUI", null);
@@ -181,9 +182,12 @@ public static class BattlefieldScene
 		foreach (KeyValuePair<int, Type> slot in ShipSlots)
 		{
 			GameObject group = Make.Prefab(ShipNames[slot.Key]);
+			// The group's own collider (BattleMenu adds its tap box after it and switches this first one).
+			group.AddComponent<BoxCollider>();
 			Army army = (Army)group.AddComponent(slot.Value);
 			army.cells = new List<GameObject>();
 			bool fighter = slot.Value == typeof(LigthFigthers) || slot.Value == typeof(heavyFigther);
+			bool cut = slot.Value == typeof(battleCruzer) || slot.Value == typeof(battleShip) || slot.Value == typeof(destroyer);
 			for (int c = 0; c < CellsPerGroup; c++)
 			{
 				GameObject cell = Cell(group, c);
@@ -191,6 +195,14 @@ public static class BattlefieldScene
 				{
 					// The fighters' cells follow a path once the fight is on.
 					cell.AddComponent<hoMove>();
+				}
+				if (cut)
+				{
+					// The models that break apart (Army.Die with the server's cut-ship flag): the engine
+					// trails, which the defender's copies drop, and the cut pieces, shown when the cell dies.
+					GameObject sample = cell.transform.Find("sample").gameObject;
+					Make.Obj("trail container", sample);
+					Make.Obj("cut_lite", sample).SetActive(false);
 				}
 				army.cells.Add(cell);
 			}
@@ -209,6 +221,8 @@ public static class BattlefieldScene
 		RocketScript script = rocket.AddComponent<RocketScript>();
 		script.rocket = Make.Obj("rocket", rocket);
 		script.explosion = Make.Obj("explosion", rocket).AddComponent<ParticleSystem>();
+		// The debris that one explosion in three shows (RocketScript.autodestruct).
+		Make.Obj("derbis", script.explosion.gameObject);
 		rocketPrefab = rocket;
 	}
 
@@ -228,6 +242,7 @@ public static class BattlefieldScene
 		turret.transform.position = position;
 		Make.Obj("barrel", turret);
 		Make.Obj("mouth", Make.Obj("cannon", turret));
+		turret.AddComponent<BoxCollider>();
 		AbstractGuns guns = (AbstractGuns)turret.AddComponent(type);
 		guns.cells = new List<GameObject>();
 		for (int c = 0; c < CellsPerGroup; c++)

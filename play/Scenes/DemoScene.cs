@@ -34,12 +34,15 @@ public static class DemoScene
 		// The Mothership's hologram: the close-up of the start menu's first button.
 		GameObject golo = Make.Obj("Golo", container, 0f, 1f, 0f);
 
-		// The gesture hints of the first visit.
+		// The gesture hints of the first visit: pictures on the screen.
 		GameObject hints = Make.Obj("TutorPictures", null);
 		TutorPictureController pictures = hints.AddComponent<TutorPictureController>();
 		pictures.swipe = Make.Obj("swipe", hints);
+		pictures.swipe.AddComponent<GUITexture>();
 		pictures.pinch = Make.Obj("pinch", hints);
+		pictures.pinch.AddComponent<GUITexture>();
 		pictures.tap = Make.Obj("tap", hints);
+		pictures.tap.AddComponent<GUITexture>();
 
 		// The loading screen before the battle: its clip ends with SceneLoad.LoadBattle.
 		GameObject loadingPref = Make.Obj("LoadingPref", null);
@@ -52,7 +55,8 @@ public static class DemoScene
 		Make.Obj("CheckUrlOnServ", null).AddComponent<CheckUrlOnServ>().KSGO = kickStarter;
 
 		GameObject cam = Make.MainCamera(0f, 2f, -5f);
-		cam.AddComponent<AudioSource>();
+		// The music of later visits.
+		cam.AddComponent<AudioSource>().clip = Make.Sound("demo_music");
 		Make.Obj("goloLook", cam, 0f, 0f, 1f);
 		CameraFlyDemo fly = cam.AddComponent<CameraFlyDemo>();
 		fly.InteractiveObjectsContainer = container;
@@ -60,17 +64,20 @@ public static class DemoScene
 		fly.tutorControl = hints;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 0.01f;
+		fly.sensivityZoom = 100f;
 		fly.needSwipeForTutor = true;
 		fly.needPinchForTutor = true;
 		fly.needTapForTutor = true;
 
 		GameObject demoGui = Make.Obj("DemoFlashGui", cam);
-		demoGui.AddComponent<AudioSource>();
+		// The alarm of the attack warning.
+		demoGui.AddComponent<AudioSource>().clip = Make.Sound("alarm");
 		DemoFlashGui gui = demoGui.AddComponent<DemoFlashGui>();
 		gui.AboutObj = golo;
 		gui.loadingPref = loadingPref;
 		gui.woob = Make.Sound("woob");
 		gui.buttonClick = Make.Sound("buttonClick");
+
+		Effects.Demo();
 	}
 }

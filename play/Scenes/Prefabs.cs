@@ -29,14 +29,33 @@ public static class Prefabs
 			for (int i = 0; i < BuildingNames.Length; i++)
 			{
 				buildings[i] = Building(BuildingNames[i]);
+				Effects.Building(buildings[i], BuildingNames[i]);
 			}
 		}
 		return buildings;
 	}
 
+	// Where each building stands on the base (BuildManager instantiates them at the prefab's place): the
+	// Mothership in the middle, the ship yard by "shipPoint" (BaseScene), the others in a ring around them.
+	static Vector3 Place(string name)
+	{
+		if (name == "Mothership")
+		{
+			return Vector3.zero;
+		}
+		if (name == "ShipYard")
+		{
+			return new Vector3(0f, 0f, -6f);
+		}
+		int i = System.Array.IndexOf(BuildingNames, name);
+		float angle = i * Mathf.PI / 6f;
+		return new Vector3(15f * Mathf.Sin(angle), 0f, 15f * Mathf.Cos(angle));
+	}
+
 	static GameObject Building(string name)
 	{
 		GameObject go = Make.Prefab(name);
+		go.transform.position = Place(name);
 		if (name == "Mothership")
 		{
 			// MainShipController plays and blends these.
@@ -83,6 +102,7 @@ public static class Prefabs
 			// The workers around a building under construction (AbstractEconomicsObjectController.InstantiateWorkers).
 			GameObject buildEffect = Make.Prefab("BuildEffect");
 			Make.Obj("worker", buildEffect).AddComponent<workerFly>();
+			Effects.BuildEffect(buildEffect);
 			resources[0] = buildEffect;
 			resources[1] = Make.Prefab("derbis");
 			// The escort fighters (Escort plays their animation).

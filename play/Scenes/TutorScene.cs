@@ -52,6 +52,6 @@ public static class TutorScene
 		fly.InteractiveObjectsContainer = container;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 0.01f;
+		fly.sensivityZoom = 100f;
 	}
 }

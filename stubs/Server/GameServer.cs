@@ -501,7 +501,9 @@ namespace StandInServer
 				metall = (int)(metall * Math.Pow(buildingCoef, level - 1));
 				crystall = (int)(crystall * Math.Pow(buildingCoef, level - 1));
 			}
-			return (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + Level("NaniteFactory"))) * 3600d);
+			// The nanite factory divides as the game's EntityManager.Fabric2Divider does: 1 unbuilt, else twice its level.
+			int nanite = Level("NaniteFactory") > 0 ? 2 * Level("NaniteFactory") : 1;
+			return (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d);
 		}
 
 		private bool Known(string name, bool research)

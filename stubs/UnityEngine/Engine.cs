@@ -13,9 +13,12 @@
 //   PressKey(key)                  Input.GetKeyDown(key) / GetKey(key) true in the next frame
 //   PressGuiButton(text)           GUI.Button / GUILayout.Button with that text returns true in the next frame
 //   GuiLabels, GuiButtons          texts of the labels/boxes and of the buttons that the last frame's OnGUI drew
-//   Tap(target)                    mouse to the target's screen point (Camera.main), down one frame (OnMouseDown
-//                                  to the collider under it), up the next
+//   Tap(target)                    mouse to the target's screen point (Camera.main, or else the enabled camera that
+//                                  draws the target), down one frame (OnMouseDown to the collider under it), up the next
 //   Drag(dx, dy)                   mouse held and moved by dx,dy pixels over a few frames
+//   Wheel(amount)                  Input.GetAxis("Mouse ScrollWheel") is amount in the next frame
+//   Pinch(d)                       two fingers land either side of the screen's centre and spread apart by d pixels
+//                                  (closer for a negative d) over a few frames, then lift
 //   Pause(paused)                  OnApplicationPause(paused) to every live script (awoken, on an active object)
 //   LastError                      the last error logged (Debug.LogError, an exception in a script, unknown level)
 // A frame: input; Start of scripts not yet started; FixedUpdate; OnMouseDown; Update; coroutines; Invoke;
@@ -120,10 +123,17 @@ namespace UnityEngine
 
 		public static void Tap(GameObject target)
 		{
-			Camera cam = Camera.main;
+			Camera cam = Renders(Camera.main, target) ? Camera.main : null;
+			foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
+			{
+				if (cam == null && Renders((Camera)o, target))
+				{
+					cam = (Camera)o;
+				}
+			}
 			if (cam == null)
 			{
-				Debug.LogError("Tap: there is no main camera.");
+				Debug.LogError("Tap: no enabled camera renders " + target.name + ".");
 				return;
 			}
 			Vector3 p = cam.WorldToScreenPoint(target.transform.position);
@@ -132,6 +142,13 @@ namespace UnityEngine
 			Frame();
 			Input.releaseNext = true;
 			Frame();
+		}
+
+		// The camera is on, on an active object, draws the target's layer and has the target in front of it.
+		static bool Renders(Camera cam, GameObject target)
+		{
+			return cam != null && cam.enabled && cam.gameObject.activeInHierarchy && (cam.cullingMask & (1 << target.layer)) != 0
+				&& cam.WorldToScreenPoint(target.transform.position).z > 0f;
 		}
 
 		public static void Drag(float dx, float dy)
@@ -145,6 +162,32 @@ namespace UnityEngine
 				Frame();
 			}
 			Input.releaseNext = true;
+			Frame();
+		}
+
+		public static void Wheel(float amount)
+		{
+			Input.wheelNext = amount;
+		}
+
+		public static void Pinch(float d)
+		{
+			const int steps = 5;
+			Vector2 centre = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+			float gap = 150f + (d < 0f ? -d * 0.5f : 0f);
+			Vector2 step = new Vector2(d * 0.5f / steps, 0f);
+			Vector2 left = centre - new Vector2(gap, 0f);
+			Vector2 right = centre + new Vector2(gap, 0f);
+			Input.touchesNext = new Touch[] { new Touch(left, Vector2.zero, TouchPhase.Began), new Touch(right, Vector2.zero, TouchPhase.Began) };
+			Frame();
+			for (int i = 0; i < steps; i++)
+			{
+				left = left - step;
+				right = right + step;
+				Input.touchesNext = new Touch[] { new Touch(left, Vector2.zero - step, TouchPhase.Moved), new Touch(right, step, TouchPhase.Moved) };
+				Frame();
+			}
+			Input.touchesNext = new Touch[] { new Touch(left, Vector2.zero, TouchPhase.Ended), new Touch(right, Vector2.zero, TouchPhase.Ended) };
 			Frame();
 		}
 

@@ -15,6 +15,10 @@ namespace UnityEngine
 		static bool held;
 		static Vector3 mouseBefore = mouse;
 		static Vector3 mouseDelta;
+		internal static float wheelNext;
+		static float wheel;
+		internal static Touch[] touchesNext = new Touch[0];
+		static Touch[] touchList = new Touch[0];
 
 		// The mouse brought to p before a press (a tap): no axis movement in the frame of the press.
 		internal static void Hover(Vector3 p)
@@ -41,6 +45,10 @@ namespace UnityEngine
 			releaseNext = false;
 			keys = keysNext;
 			keysNext = new HashSet<KeyCode>();
+			wheel = wheelNext;
+			wheelNext = 0f;
+			touchList = touchesNext;
+			touchesNext = new Touch[0];
 		}
 
 		// Pixels from the bottom-left corner of the screen.
@@ -52,10 +60,14 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
-		// "Mouse X" and "Mouse Y" follow the mouse's movement in the frame (Unity's sensitivity 0.1 a pixel);
-		// no other axis is driven by the start.
+		// "Mouse X" and "Mouse Y" follow the mouse's movement in the frame (Unity's sensitivity 0.1 a pixel),
+		// "Mouse ScrollWheel" the wheel's turn in the frame; no other axis is driven by the start.
 		public static float GetAxis(string axisName)
 		{
+			if (axisName == "Mouse ScrollWheel")
+			{
+				return wheel;
+			}
 			if (axisName == "Mouse X")
 			{
 				return mouseDelta.x * 0.1f;
@@ -67,21 +79,32 @@ namespace UnityEngine
 			return 0f;
 		}
 
-		// A desktop player: no touches.
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		// The fingers on the screen in this frame (the start's pinch); none otherwise.
+		public static int touchCount { get { return touchList.Length; } }
+		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
 		public static Touch GetTouch(int index)
 		{
-			return new Touch();
+			return index < touchList.Length ? touchList[index] : new Touch();
 		}
 	}
 
 	public struct Touch
 	{
-		public Vector2 position { get { return Vector2.zero; } }
-		public Vector2 deltaPosition { get { return Vector2.zero; } }
-		public TouchPhase phase { get { return TouchPhase.Began; } }
+		Vector2 at;
+		Vector2 moved;
+		TouchPhase state;
+
+		internal Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase)
+		{
+			at = position;
+			moved = deltaPosition;
+			state = phase;
+		}
+
+		public Vector2 position { get { return at; } }
+		public Vector2 deltaPosition { get { return moved; } }
+		public TouchPhase phase { get { return state; } }
 	}
 
 	public enum TouchPhase

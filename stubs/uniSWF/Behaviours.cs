@@ -1,4 +1,4 @@
-// Stand-in for the uniSWF runtime: the MonoBehaviours holding a stage (pumpkin.display) - MovieClipOverlayCameraBehaviour and InteractiveMovieClipBehaviour; each Update advances the clips on its stage one frame.
+// Stand-in for the uniSWF runtime: the MonoBehaviours holding a stage (pumpkin.display) - MovieClipOverlayCameraBehaviour and InteractiveMovieClipBehaviour; each Update advances the clips on its stage one frame, each LateUpdate follows the pointer over them.
 using UnityEngine;
 
 namespace pumpkin.display
@@ -30,6 +30,11 @@ namespace pumpkin.display
 		{
 			stage.tick();
 		}
+
+		void LateUpdate()
+		{
+			stage.trackPointer();
+		}
 	}
 
 	/// <summary>A stage drawn on a scene object, taking taps on its clips.</summary>
@@ -58,6 +63,11 @@ namespace pumpkin.display
 		void Update()
 		{
 			stage.tick();
+		}
+
+		void LateUpdate()
+		{
+			stage.trackPointer();
 		}
 	}
 }

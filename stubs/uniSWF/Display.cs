@@ -8,6 +8,8 @@
 //   starts stopped at frame 1. `looping` is false until a script sets it: the placeholders hold no stop()
 //   frame actions, so a clip that plays runs to its last frame and stops there (to frame 1 when playing
 //   backwards); with looping = true it goes on from frame 1 after its last frame.
+// - A named child is on every frame of its parent, unless its placeholder line says "on:FROM-TO": off those
+//   frames getChildByName gives null and `show` leaves it out, as Flash does with a child not on the frame.
 // - Clips on a stage advance one frame per engine frame while playing (the stage's behaviour Update), and
 //   their children created so far advance with them.
 // - addFrameScript(label or frame, script) runs the script each time the playhead ENTERS that frame: by a
@@ -17,6 +19,12 @@
 //   scripts); the same script twice on one frame runs once. A label unknown to the timeline: gotos do
 //   nothing and addFrameScript adds nothing (a warning is printed once).
 // - currentLabel is the label of the span the playhead is in ("" before the first label).
+// - A named child takes the position (x, y) that its placeholder entry gives, if any (0, 0 otherwise).
+// - The pointer (the mouse of the engine stand-in): after the scripts' Update (the behaviour's LateUpdate) the
+//   stage finds the topmost visible clip on it whose area holds the pointer; the art is missing, so a clip's
+//   area is a square of HitSize units round its registration point, scaled by the clip. A clip the pointer
+//   comes onto gets MOUSE_ENTER, one it leaves MOUSE_LEAVE, and the one under it when the button is
+//   released MOUSE_UP. Only the stage's own clips (not their children) are hit this way.
 using System.Collections.Generic;
 using pumpkin.events;
 using pumpkin.swf;
@@ -94,14 +102,24 @@ namespace pumpkin.display
 			{
 				T found = children[i] as T;
 				if (found != null && children[i].name == name)
-					return found;
+					return absent(found) ? null : found;
 			}
 			DisplayObject made = makeChild(name, typeof(TextField).IsAssignableFrom(typeof(T)));
 			if (made == null)
 				return null;
 			made.parentContainer = this;
 			children.Add(made);
-			return made as T;
+			return absent(made) ? null : made as T;
+		}
+
+		/// <summary>
+		/// True for a child clip that the placeholder puts on some frames of its parent only ("on:FROM-TO")
+		/// while the parent is on another frame: as in Flash, it is then not there (getChildByName gives null).
+		/// </summary>
+		internal static bool absent(DisplayObject child)
+		{
+			MovieClip clip = child as MovieClip;
+			return clip != null && clip.offItsFrames();
 		}
 
 		internal virtual DisplayObject makeChild(string name, bool textField)
@@ -220,6 +238,17 @@ namespace pumpkin.display
 			timeline = SwfPlaceholders.Find(swfPath, timelineKey);
 			if (timeline == null)
 				timeline = Timeline.Blank;
+			if (timeline.placed)
+			{
+				x = timeline.x;
+				y = timeline.y;
+			}
+		}
+
+		internal bool offItsFrames()
+		{
+			MovieClip owner = parentContainer as MovieClip;
+			return owner != null && timeline.shownFrom > 0 && (owner.frame < timeline.shownFrom || owner.frame > timeline.shownTo);
 		}
 
 		internal override DisplayObject makeChild(string name, bool textField)
@@ -421,6 +450,37 @@ namespace pumpkin.display
 		public Stage()
 		{
 			name = "stage";
+		}
+
+		public const float HitSize = 100f;
+
+		private MovieClip hovered;
+
+		/// <summary>
+		/// The pointer over the stage's clips: MOUSE_ENTER, MOUSE_LEAVE and MOUSE_UP (see the top).
+		/// </summary>
+		internal void trackPointer()
+		{
+			float px = UnityEngine.Input.mousePosition.x;
+			float py = UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y;
+			MovieClip under = null;
+			for (int i = children.Count - 1; i >= 0 && under == null; i--)
+			{
+				MovieClip c = children[i] as MovieClip;
+				if (c != null && c.visible && System.Math.Abs(px - c.x) <= HitSize * 0.5f * c.scaleX && System.Math.Abs(py - c.y) <= HitSize * 0.5f * c.scaleY)
+					under = c;
+			}
+			if (under != hovered)
+			{
+				MovieClip left = hovered;
+				hovered = under;
+				if (left != null)
+					left.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_LEAVE));
+				if (under != null)
+					under.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_ENTER));
+			}
+			if (under != null && UnityEngine.Input.GetMouseButtonUp(0))
+				under.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_UP));
 		}
 
 		/// <summary>

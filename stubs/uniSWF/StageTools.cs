@@ -9,8 +9,9 @@
 //                                                               by getChildByName; only visible clips (those Describe lists)
 //                                                               are found; null if none
 //   MovieClip StageTools.FindClip(GameObject holder, string path)   the same over each stage of the holder
-//   void StageTools.Click(MovieClip clip)                       MOUSE_DOWN, MOUSE_UP, CLICK with the clip as target, bubbling
-//                                                               up through its parents
+//   void StageTools.Click(MovieClip clip)                       the pointer (Input.mousePosition) to the clip's registration
+//                                                               point on the stage, then MOUSE_DOWN, MOUSE_UP, CLICK with the
+//                                                               clip as target, bubbling up through its parents
 //   bool StageTools.Click(GameObject holder, string path)       FindClip then Click; false when no clip has that path
 //   List<string> StageTools.Describe(Stage stage)               one line per visible clip (children made so far indented by
 //                                                               two spaces): name, "label", frame/total, "playing"; and one per
@@ -81,7 +82,7 @@ namespace pumpkin.display
 					for (int k = 0; k < clip.children.Count; k++)
 					{
 						MovieClip c = clip.children[k] as MovieClip;
-						if (c != null && c.visible && c.name == names[n])
+						if (c != null && c.visible && !DisplayObjectContainer.absent(c) && c.name == names[n])
 						{
 							next = c;
 							break;
@@ -109,6 +110,14 @@ namespace pumpkin.display
 
 		public static void Click(MovieClip clip)
 		{
+			float x = clip.x;
+			float y = clip.y;
+			for (DisplayObjectContainer p = clip.parentContainer; p != null && !(p is Stage); p = p.parentContainer)
+			{
+				x = p.x + x * p.scaleX;
+				y = p.y + y * p.scaleY;
+			}
+			Input.Hover(new Vector3(x, Screen.height - y, 0f));
 			clip.dispatchEvent(new pumpkin.events.MouseEvent(pumpkin.events.MouseEvent.MOUSE_DOWN));
 			clip.dispatchEvent(new pumpkin.events.MouseEvent(pumpkin.events.MouseEvent.MOUSE_UP));
 			clip.dispatchEvent(new pumpkin.events.MouseEvent(pumpkin.events.MouseEvent.CLICK));
@@ -145,7 +154,7 @@ namespace pumpkin.display
 			for (int i = 0; i < container.children.Count; i++)
 			{
 				DisplayObject d = container.children[i];
-				if (!d.visible)
+				if (!d.visible || DisplayObjectContainer.absent(d))
 					continue;
 				MovieClip clip = d as MovieClip;
 				if (clip != null)

@@ -15,11 +15,18 @@ namespace pumpkin.swf
 	}
 
 	/// <summary>
-	/// A timeline from a placeholder: its frame count and its labels (frame, name) in timeline order.
+	/// A timeline from a placeholder: its frame count, its labels (frame, name) in timeline order, and for a
+	/// named child the position the art gives it in its parent (x, y), if the placeholder says.
 	/// </summary>
 	internal class Timeline
 	{
 		public int frames = 1;
+		public bool placed;
+		// The frames of its parent a named child is on ("on:FROM-TO"); 0: every frame.
+		public int shownFrom;
+		public int shownTo;
+		public float x;
+		public float y;
 		public List<KeyValuePair<int, string>> labels = new List<KeyValuePair<int, string>>();
 
 		public static readonly Timeline Blank = new Timeline();
@@ -27,8 +34,8 @@ namespace pumpkin.swf
 
 	/// <summary>
 	/// Reads "<path>.swf" as the text file "<AppContext.BaseDirectory>/<path>.swf.txt" (format: one
-	/// "<Symbol> <frameCount>" line per timeline, "<Symbol>/<child>/... <frameCount>" for a named
-	/// child's timeline, "<frame> <label>" lines for the labels of the timeline above; '#' comments).
+	/// "<Symbol> <frameCount>" line per timeline, "<Symbol>/<child>/... <frameCount> [<x> <y>] [on:<from>-<to>]" for a named
+	/// child's timeline, its position and the frames of its parent it is on, "<frame> <label>" lines for the labels of the timeline above; '#' comments).
 	/// Each file is read once.
 	/// </summary>
 	internal static class SwfPlaceholders
@@ -90,9 +97,24 @@ namespace pumpkin.swf
 					else
 					{
 						current = new Timeline();
+						List<string> tokens = new List<string>(rest.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+						string on = tokens.Find(delegate(string t) { return t.StartsWith("on:"); });
+						if (on != null)
+						{
+							tokens.Remove(on);
+							string[] span = on.Substring(3).Split('-');
+							int.TryParse(span[0], out current.shownFrom);
+							int.TryParse(span[span.Length - 1], out current.shownTo);
+						}
+						string[] numbers = tokens.ToArray();
 						int count;
-						if (int.TryParse(rest, out count) && count > 0)
+						if (int.TryParse(numbers[0], out count) && count > 0)
 							current.frames = count;
+						if (numbers.Length >= 3)
+						{
+							current.placed = float.TryParse(numbers[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.x)
+								&& float.TryParse(numbers[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.y);
+						}
 						file[first] = current;
 					}
 				}

@@ -1,0 +1,152 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The galaxy and system map, the planet menu and the fleet missions, played from the start as the README does:
+/// the full game against the server stand-in, on typed commands. The planet menu's buttons ring the planet
+/// (play/Scenes/BaseScene.cs), so a drag from the planet of 46 -27 pixels ends on Attack, 0 -53 on Spy,
+/// -46 -27 on ResSend and 46 27 on ResSbor. The player lives on star 4 of constellation 12 ("EB-4"), whose
+/// system the server stand-in fills with user 1040 on that star's first planet.
+/// </summary>
+public class MapTests
+{
+	static readonly string[] ToPlanetMenu = { "wait 70", "click FlashGUI_Map/map_button", "wait 2", "tap Map3D/GoloPref/planet" };
+
+	static string[] Then(string[] first, params string[] more)
+	{
+		string[] all = new string[first.Length + more.Length];
+		first.CopyTo(all, 0);
+		more.CopyTo(all, first.Length);
+		return all;
+	}
+
+	[Fact]
+	public void MapOpensShowsTheGalaxyPansOpensAStarGoesHomeAndCloses()
+	{
+		string output = GameRun.Play(true, "wait 70", "click FlashGUI_Map/map_button", "wait 2", "show",
+			"click FlashGUI_Map/map_galaxy/catcher", "wait 3", "show", "drag -600 0", "wait 3", "show",
+			"tap sozvezdie13/GoloPref(Clone)", "wait 3", "show", "click FlashGUI_Map/map_home/catcher", "wait 3", "show",
+			"click FlashGUI_Map/map_button", "wait 2", "show");
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(6, screens.Length);
+
+		// The map camera takes over from the main one; the player's system and the map's buttons show.
+		Assert.Contains("camera: Map3D", screens[0]);
+		Assert.DoesNotContain("camera: Main Camera", screens[0]);
+		Assert.Contains("system_number: \"EB-4\"", screens[0]);
+		Assert.Matches("map_galaxy [^\\n]*\\n\\s+catcher", screens[0]);
+		Assert.Matches("map_home [^\\n]*\\n\\s+catcher", screens[0]);
+		// The galaxy: the player's star among its constellation's, and a neighbour's (13, "GB") in view.
+		Assert.Contains("text: EB-4", screens[1]);
+		Assert.Contains("text: GB-0", screens[1]);
+		Assert.DoesNotContain("text: GB-4", screens[1]);
+		// Panned one cell right: the cell's neighbours are asked for and constellation 13 comes into view.
+		Assert.Contains("getConstellationNeighbors/3/2", output);
+		Assert.Contains("text: GB-4", screens[2]);
+		// A star of 13 opens its system; home brings back the player's.
+		Assert.Contains("getStarInhabitantAdapter/13/4", output);
+		Assert.Contains("system_number: \"GB-4\"", screens[3]);
+		Assert.DoesNotContain("text: ", screens[3]);
+		Assert.Contains("system_number: \"EB-4\"", screens[4]);
+		// Closed: the main camera again, the map's clips gone.
+		Assert.Contains("camera: Main Camera", screens[5]);
+		Assert.DoesNotContain("camera: Map3D", screens[5]);
+		Assert.DoesNotContain("Systeminfo", screens[5]);
+	}
+
+	[Fact]
+	public void TappingAPlanetOpensItsMenuAndReleasingOnAButtonOpensThatMission()
+	{
+		string[] screens = GameRun.Screens(GameRun.Play(true, Then(ToPlanetMenu, "show", "drag -46 -27", "wait 1", "show")));
+
+		// The menu around the planet; the social panel makes way for it.
+		Assert.Matches("\\n  menu \\d+/10", screens[0]);
+		Assert.DoesNotContain("  social ", screens[0]);
+		// Released on ResSend: the transport menu, with the player's 5 small cargo ships to load.
+		Assert.Matches("\\n  main \"end\" 12/12", screens[1]);
+		Assert.Matches("scroll2 1/1\\s+NameTxt: \"0/5\"", screens[1]);
+	}
+
+	[Fact]
+	public void AttackSendsFleetOneToThePlanetsUserAndTheSurvivorsComeBack()
+	{
+		// Fleet 1 gets 15 of the 20 light fighters; its Send opens the map, where the planet's Attack sends it.
+		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/Send", "wait 3", "tap Map3D/GoloPref/planet", "drag 46 -27", "wait 1",
+			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show",
+			"wait 240", "show", "click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
+		string[] screens = GameRun.Screens(output);
+		string flying = screens[screens.Length - 3];
+		string back = screens[screens.Length - 2];
+		string reserve = screens[screens.Length - 1];
+
+		// Sent against user 1040 with the 15 fighters; the fleet flies and its time counts down.
+		Assert.Matches("registerFlyMission/Attack/-?\\d+/1040/15/0/", output);
+		Assert.Matches("bar1 \"fleetAway\" 3/3", flying);
+		Assert.Matches("time: \"0h:1m:\\d+s\"", flying);
+		// At the target the report is asked for (4 fighters lost); back home the fleet can be edited again and
+		// the 11 survivors are in the reserve: 5 + 11.
+		Assert.Contains("getMessages/", output);
+		Assert.Matches("bar1 \"edit\" 1/3", back);
+		Assert.Contains("NameTxt: \"0/16\"", reserve);
+	}
+
+	[Fact]
+	public void TransportLoadsCargoShipsAndResourcesAndIsSent()
+	{
+		// ResSend; the small cargo track's middle (2 of 5 ships: 10000 capacity), then half of it in deuterium.
+		string output = GameRun.Play(true, Then(ToPlanetMenu, "drag -46 -27", "wait 1",
+			"click FlashGUI_Map/main/scroll2", "click FlashGUI_Map/scroller", "drag 250 0", "show",
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", "show"));
+		string[] screens = GameRun.Screens(output);
+
+		Assert.Matches("scroll2 1/1\\s+NameTxt: \"2/5\"", screens[0]);
+		Assert.Matches("scrollRes2 1/1\\s+NameTxt: \"5000/10000\"", screens[0]);
+		// Sent as every other mission is, to the planet's user; the menu closes.
+		Assert.Matches("registerFlyMission/Transport/-?\\d+/1040/0/0/2/0/", output);
+		Assert.DoesNotContain("scrollRes2", screens[1]);
+	}
+
+	[Fact]
+	public void SpySendsTheChosenProbesInTwoSteps()
+	{
+		string[] screens = GameRun.Screens(GameRun.Play(true, Then(ToPlanetMenu, "drag 0 -53", "wait 1",
+			"click FlashGUI_Map/scroller", "drag 500 0", "show",
+			"click FlashGUI_Map/main/sendButton", "wait 1", "show", "click FlashGUI_Map/main/sendButton", "wait 1",
+			"tap Map3D/GoloPref/planet", "drag 0 -53", "wait 1", "show")));
+
+		// All 3 probes on the slider, at 200 each; the first click arms, the second sends and closes.
+		Assert.Matches("txtCost: \"600\"\\s+sendButton [^\\n]*\\n\\s+scroll3 1/1\\s+NameTxt: \"3/3\"", screens[0]);
+		Assert.Matches("sendButton \"(clickConfirm|confirm)\"", screens[1]);
+		// Reopened: the probes have left.
+		Assert.Matches("scroll3 1/1\\s+NameTxt: \"\\d+/0\"", screens[2]);
+	}
+
+	[Fact]
+	public void RecycleSendsTheChosenRecyclersToThePlanetsUser()
+	{
+		string output = GameRun.Play(true, Then(ToPlanetMenu, "drag 46 27", "wait 1",
+			"click FlashGUI_Map/scroller", "drag 500 0", "show",
+			"click FlashGUI_Map/main/sendButton", "wait 1", "click FlashGUI_Map/main/sendButton", "wait 1", "show"));
+		string[] screens = GameRun.Screens(output);
+
+		// Both recyclers, 20000 capacity each; sent as a GarbageCollection mission with them in the Recycler slot.
+		Assert.Matches("txtCapacity: \"40000\"", screens[0]);
+		Assert.Matches("scroll6 1/1\\s+NameTxt: \"2/2\"", screens[0]);
+		Assert.Matches("registerFlyMission/GarbageCollection/-?\\d+/1040/0/0/0/0/0/0/2/0/", output);
+		Assert.DoesNotContain("scroll6", screens[1]);
+	}
+
+	[Fact]
+	public void ThePlayersNeighbourSystemsAreLoadedWithItsState()
+	{
+		string output = GameRun.Play(true, "wait 70");
+
+		// Constellation 12's systems left and right: 11 and 13 (the stand-in answers both with its second system).
+		Assert.Contains("getSystemInhabitantsAdapter/11", output);
+		Assert.Equal(2, Regex.Matches(output, "\\{\"sectors\":\\[\\{\"sectorInhabitants\":\\[\\{\"userId\":2000\\}").Count);
+	}
+}

@@ -1,0 +1,139 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The ship yard (build ships, refusal) and the attack fleet (edit, recall), played from the start as the README
+/// does: the full game against the server stand-in, on typed commands.
+/// </summary>
+public class ShipYardTests
+{
+	static readonly string[] ToShipYard = { "wait 70", "click FlashGUI_QuickMenuHandler/main/btn2", "wait 8" };
+
+	static string[] Then(string[] first, params string[] more)
+	{
+		string[] all = new string[first.Length + more.Length];
+		first.CopyTo(all, 0);
+		more.CopyTo(all, first.Length);
+		return all;
+	}
+
+	// The screens printed by each `show` of a run, in order.
+	static string[] Screens(string output)
+	{
+		string[] parts = Regex.Split(output, "(?=scene: )");
+		return parts;
+	}
+
+	static int Metall(string screen)
+	{
+		Match m = Regex.Match(screen, "Metall 1/1\\s+resourceAmount: \"(\\d+)\"");
+		Assert.True(m.Success, screen);
+		return int.Parse(m.Groups[1].Value);
+	}
+
+	[Fact]
+	public void ShipsOrderedAtTheYardAreQueuedPaidAndJoinTheReserveOneAtATime()
+	{
+		string output = GameRun.Play(true, Then(ToShipYard,
+			"click FlashGUI/shipyardLeft3/button1", "wait 2", "show",
+			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show",
+			"wait 330", "show", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show"));
+		string[] screens = Screens(output);
+		string panel = screens[screens.Length - 4];
+		string ordered = screens[screens.Length - 3];
+		string later = screens[screens.Length - 2];
+		string reserve = screens[screens.Length - 1];
+
+		// The type with its price, time and requirements; the yard's queue holds the server's running order.
+		Assert.Contains("NameTxt: \"LightFighter\"", panel);
+		Assert.Matches("Price: \"3000\"\\s+Price2: \"1000\"\\s+Price3: \"0\"\\s+Price4: \"32m:0s\"", panel);
+		Assert.Matches("queue1 \\d+/13\\s+time 1/1\\s+timer: \"2h:12m\"\\s+num 1/1\\s+amount: \"5\"", panel);
+
+		// Two ordered: the request went to the server, the order waits behind the running one, the count resets.
+		Assert.Contains("buildShip/", output);
+		Assert.Contains("label: 2 LightFighter ordered", ordered);
+		Assert.Matches("queue2 3/13\\s+time 1/1\\s+timer: \"1h:4m\"\\s+num 1/1\\s+amount: \"2\"", ordered);
+		Assert.Contains("num: \"0\"", ordered);
+
+		// 330 s on: the price (6000 metal) has left the stock, the running order's first ship is done and
+		// the reserve counts it (fleet 0 of 21 light fighters).
+		Assert.True(Metall(later) < 20000 - 6000 + 500, later);
+		Assert.Matches("queue1 \\d+/13\\s+time 1/1\\s+timer: \"[^\"]+\"\\s+num 1/1\\s+amount: \"4\"", later);
+		Assert.Contains("NameTxt: \"0/21\"", reserve);
+	}
+
+	[Fact]
+	public void BuildIsRefusedWhenRequirementsOrPriceFail()
+	{
+		string output = GameRun.Play(true, Then(ToShipYard,
+			"click FlashGUI/ShipYardTop/btn2", "wait 1", "click FlashGUI/shipyardLeft/button1", "wait 2",
+			"click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show",
+			"click FlashGUI/ShipYardTop/btn1", "wait 1", "click FlashGUI/shipyardLeft3/button1", "wait 2",
+			"click FlashGUI/Shipyard_right/plus10", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show"));
+		string[] screens = Screens(output);
+		string requirements = screens[screens.Length - 2];
+		string price = screens[screens.Length - 1];
+
+		Assert.Contains("NameTxt: \"Battleship\"", requirements);
+		Assert.Matches("buttonBuild 2/3\\s+text: \"Requiremens are not met\"", requirements);
+		Assert.Contains("NameTxt: \"LightFighter\"", price);
+		Assert.Contains("num: \"11\"", price);
+		Assert.Matches("buttonBuild 2/3\\s+text: \"Not enough resourses\"", price);
+		Assert.DoesNotContain("buildShip/", output);
+	}
+
+	[Fact]
+	public void EditingFleetOneMovesShipsFromTheReserveAndTheFleetMenuShowsThem()
+	{
+		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show",
+			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
+			"click FlashGUI_QuickMenuHandler/main/scroll4", "drag 0 100", "show",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
+		string[] screens = Screens(output);
+		string editing = screens[screens.Length - 4];
+		string dragged = screens[screens.Length - 3];
+		string done = screens[screens.Length - 2];
+		string again = screens[screens.Length - 1];
+
+		// In fleet / fleet + reserve: 20 light fighters and 5 heavy fighters, none in the fleet yet.
+		Assert.Contains("btnText: \"Done\"", editing);
+		Assert.Contains("NameTxt: \"0/20\"", editing);
+		Assert.Contains("NameTxt: \"0/5\"", editing);
+		// Three quarters of the light fighters' track, all of the heavy fighters' one.
+		Assert.Contains("NameTxt: \"15/20\"", dragged);
+		Assert.Contains("NameTxt: \"5/5\"", dragged);
+		// Done: fleet 1 holds them and the menu lists them.
+		Assert.Matches("bar1 \"editAndSend\" 2/3\\s+buttonActiveGrade 1/1\\s+btnText: \"Edit fleet\"", done);
+		Assert.Matches("slot0 \"ship0\" 2/23\\s+amount: \"15\"", done);
+		Assert.Matches("slot1 \"ship4\" 6/23\\s+amount: \"5\"", done);
+		// Editing again starts from the new split: 15 of 20 in the fleet, 5 left in the reserve.
+		Assert.Contains("NameTxt: \"15/20\"", again);
+	}
+
+	[Fact]
+	public void RecallSwitchesTheFlyingFleetsBarBackToEditAndStopsItsCountdown()
+	{
+		// Fleet 1 gets 15 light fighters, is sent (Send opens the map: a planet, then its Attack) and flies.
+		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/bar1/Send", "wait 3", "tap planet", "drag 46 -27", "wait 5",
+			"click FlashGUI_Map/map_button", "wait 5", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show",
+			"click FlashGUI_QuickMenuHandler/main/bar1/btnCancel", "wait 2", "show", "wait 5", "show");
+		string[] screens = Screens(output);
+		string flying = screens[screens.Length - 3];
+		string recalled = screens[screens.Length - 2];
+		string later = screens[screens.Length - 1];
+
+		Assert.Contains("registerFlyMission/Attack/", output);
+		Assert.Matches("bar1 \"fleetAway\" 3/3", flying);
+		Assert.Matches("btnCancel 1/1\\s+timeBar \\d+/31\\s+time: \"0h:1m:\\d+s\"", flying);
+		Assert.Matches("bar1 \"edit\" 1/3", recalled);
+		string time = Regex.Match(recalled, "time: \"[^\"]+\"").Value;
+		Assert.Contains(time, later);
+	}
+}
