@@ -14,7 +14,8 @@
 //   PressGuiButton(text)           GUI.Button / GUILayout.Button with that text returns true in the next frame
 //   GuiLabels, GuiButtons          texts of the labels/boxes and of the buttons that the last frame's OnGUI drew
 //   Tap(target)                    mouse to the target's screen point (Camera.main, or else the enabled camera that
-//                                  draws the target), down one frame (OnMouseDown to the collider under it), up the next
+//                                  draws the target), brought there before the press (no mouse-axis movement in it),
+//                                  down one frame (OnMouseDown to the collider under it), up the next
 //   Drag(dx, dy)                   mouse held and moved by dx,dy pixels over a few frames
 //   Wheel(amount)                  Input.GetAxis("Mouse ScrollWheel") is amount in the next frame
 //   Pinch(d)                       two fingers land either side of the screen's centre and spread apart by d pixels
