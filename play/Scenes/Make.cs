@@ -12,6 +12,7 @@ public static class Make
 		if (parent != null)
 		{
 			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
 		}
 		return go;
 	}
