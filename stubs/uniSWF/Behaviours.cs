@@ -3,8 +3,8 @@ using UnityEngine;
 
 namespace pumpkin.display
 {
-	/// <summary>The stage drawn over the camera's view.</summary>
-	public class MovieClipOverlayCameraBehaviour : MonoBehaviour
+	/// <summary>What both behaviours do: hold a stage and play it.</summary>
+	public abstract class StageBehaviour : MonoBehaviour
 	{
 		private Stage ownStage;
 
@@ -37,37 +37,13 @@ namespace pumpkin.display
 		}
 	}
 
-	/// <summary>A stage drawn on a scene object, taking taps on its clips.</summary>
-	public class InteractiveMovieClipBehaviour : MonoBehaviour
+	/// <summary>The stage drawn over the camera's view.</summary>
+	public class MovieClipOverlayCameraBehaviour : StageBehaviour
 	{
-		private Stage ownStage;
+	}
 
-		public Stage stage
-		{
-			get
-			{
-				if (ownStage == null)
-				{
-					ownStage = new Stage();
-					StageTools.register(this);
-				}
-				return ownStage;
-			}
-		}
-
-		void Awake()
-		{
-			StageTools.register(this);
-		}
-
-		void Update()
-		{
-			stage.tick();
-		}
-
-		void LateUpdate()
-		{
-			stage.trackPointer();
-		}
+	/// <summary>A stage drawn on a scene object, taking taps on its clips.</summary>
+	public class InteractiveMovieClipBehaviour : StageBehaviour
+	{
 	}
 }
