@@ -8,40 +8,26 @@ using Xunit;
 /// </summary>
 public class BaseEconomyTests
 {
-	// From the Mothership's ark menu to the metal mine's build menu.
-	static readonly string[] ToMetalMine = {
-		"wait 70",
-		"click FlashGUI/LeftMenuFourButtons/button1",
-		"wait 1",
-		"click FlashGUI/RightMenuSixButtons/button1",
-		"wait 4"
-	};
+	// From the Mothership's ark menu: resource buildings, the metal mine; its build menu.
+	static readonly string MetalMine = GameRun.Steps("click FlashGUI/LeftMenuFourButtons/button1", "wait 1",
+		"click FlashGUI/RightMenuSixButtons/button1", "wait 4");
 
-	// The screens printed by each `show` of a run, in order.
-	static string[] Screens(string output)
+	// The quick menu's lab: the camera flies there and the lab's left menu opens.
+	static readonly string ToLab = GameRun.Steps("click FlashGUI_QuickMenuHandler/main/btn1", "wait 4");
+
+	// The build menu's upgrade button.
+	static readonly string Upgrade = GameRun.Steps("click FlashGUI/BuildMenu/buttonActiveGrade", "wait 2");
+
+	// From the lab's left menu: a group (1 to 3), then a research of it (1 to 5); its build menu.
+	static string Research(int group, int research)
 	{
-		string[] parts = output.Split(new string[] { "scene: " }, System.StringSplitOptions.None);
-		string[] screens = new string[parts.Length - 1];
-		for (int i = 1; i < parts.Length; i++)
-		{
-			screens[i - 1] = "scene: " + parts[i];
-		}
-		return screens;
+		return GameRun.Steps("click FlashGUI/LeftMenuThreeButtons/button" + group, "wait 1",
+			"click FlashGUI/RightMenuFiveButtons/button" + research, "wait 4");
 	}
 
-	static string[] Run(string[] start, params string[] more)
+	static string[] Run(params string[] commands)
 	{
-		string[] commands = new string[start.Length + more.Length];
-		start.CopyTo(commands, 0);
-		more.CopyTo(commands, start.Length);
-		return Screens(GameRun.Play(true, commands));
-	}
-
-	// The text of a resource of the resources panel on a screen ("Metall", "Crystall", "Deuteriumm", "energy", "Credit").
-	static string Resource(string screen, string name)
-	{
-		Match m = Regex.Match(screen, "\\n    " + name + "[^\\n]*\\n\\s*(resourceAmount|btnText): \"([^\"]*)\"");
-		return m.Success ? m.Groups[2].Value : null;
+		return GameRun.Screens(GameRun.Play(true, commands));
 	}
 
 	// The main camera's position as `show` prints it.
@@ -54,24 +40,17 @@ public class BaseEconomyTests
 	[Fact]
 	public void QuickMenuAndArkAndLabMenusFlyToTheChosenBuildingOrResearchAndOpenItsMenu()
 	{
-		string[] screens = Run(new string[] { "wait 70" },
-			"click FlashGUI_QuickMenuHandler/main/btn1",
-			"wait 4",
+		string[] screens = Run("wait 70",
+			ToLab,
 			"show",
-			"click FlashGUI/LeftMenuThreeButtons/button1",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button3",
-			"wait 4",
+			Research(1, 3),
 			"show",
 			"click FlashGUI_QuickMenuHandler/main/btn2",
 			"wait 4",
 			"show",
 			"click FlashGUI_QuickMenuHandler/main/btn0",
 			"wait 4",
-			"click FlashGUI/LeftMenuFourButtons/button1",
-			"wait 1",
-			"click FlashGUI/RightMenuSixButtons/button1",
-			"wait 4",
+			MetalMine,
 			"show");
 		Assert.Equal(4, screens.Length);
 		// The lab: the camera circles the research and the lab's left menu is open.
@@ -92,7 +71,7 @@ public class BaseEconomyTests
 	[Fact]
 	public void OverviewShowsEachBuiltBuildingAndFliesToTheOneClicked()
 	{
-		string[] screens = Run(new string[] { "wait 70" },
+		string[] screens = Run("wait 70",
 			"click FlashGUI_QuickMenuHandler/main/btn4",
 			"wait 3",
 			"show",
@@ -126,10 +105,11 @@ public class BaseEconomyTests
 	[Fact]
 	public void UpgradeTakesThePriceAtOnceAndRaisesTheLevelAfterItsTime()
 	{
-		string[] screens = Run(ToMetalMine,
+		string[] screens = Run("wait 70",
+			MetalMine,
 			"show",
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 12",
+			Upgrade,
+			"wait 10",
 			"show",
 			"wait 220",
 			"show");
@@ -139,67 +119,63 @@ public class BaseEconomyTests
 		Assert.Contains("Time: \"0h:3m:24s\"", screens[0]);
 		// The server's answer, the price gone from the resources, the countdown and a worker busy.
 		Assert.Contains("label: MetallCollector: upgrade to level 6 started, 204 s", screens[1]);
-		Assert.Equal("19546", Resource(screens[1], "Metall"));
-		Assert.Equal("11887", Resource(screens[1], "Crystall"));
+		Assert.Equal("19546", GameRun.Resource(screens[1], "Metall"));
+		Assert.Equal("11887", GameRun.Resource(screens[1], "Crystall"));
 		Assert.Matches("timer 1/1\\s+PriceTxt: \"0h:3m:1[0-9]s\"", screens[1]);
 		Assert.Contains("buildings: \"3\"", screens[1]);
 		// Done: one level higher, the worker free again, the energy counted again.
 		Assert.Contains("LevelTxt: \"Level:6\"", screens[2]);
 		Assert.Contains("buildings: \"5\"", screens[2]);
-		Assert.Equal("99%", Resource(screens[2], "energy"));
+		Assert.Equal("99%", GameRun.Resource(screens[2], "energy"));
 	}
 
 	[Fact]
 	public void AccelerateFinishesTheUpgradeNowForItsCoins()
 	{
-		string[] screens = Run(ToMetalMine,
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 2",
+		string[] screens = Run("wait 70",
+			MetalMine,
+			Upgrade,
 			"click FlashGUI/BuildMenu/buttonFinish",
 			"wait 2",
 			"show");
 		Assert.Single(screens);
 		Assert.Contains("label: MetallCollector: level 6 finished now for 10 coins", screens[0]);
 		Assert.Contains("LevelTxt: \"Level:6\"", screens[0]);
-		Assert.Equal("490", Resource(screens[0], "Credit"));
+		Assert.Equal("490", GameRun.Resource(screens[0], "Credit"));
 	}
 
 	[Fact]
 	public void CancelTakesTheUpgradeOffTheQueueAndGivesItsPriceBack()
 	{
-		string[] screens = Run(ToMetalMine,
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 2",
+		string[] screens = Run("wait 70",
+			MetalMine,
+			Upgrade,
 			"click FlashGUI/BuildMenu/buttonCancel",
 			"wait 12",
 			"show");
 		Assert.Single(screens);
 		Assert.Contains("label: MetallCollector: upgrade to level 6 cancelled", screens[0]);
 		Assert.Contains("LevelTxt: \"Level:5\"", screens[0]);
-		Assert.Equal("20001", Resource(screens[0], "Metall"));
-		Assert.Equal("12000", Resource(screens[0], "Crystall"));
+		Assert.Equal("20001", GameRun.Resource(screens[0], "Metall"));
+		Assert.Equal("12000", GameRun.Resource(screens[0], "Crystall"));
 		Assert.Contains("buildings: \"4\"", screens[0]);
 	}
 
 	[Fact]
 	public void ResearchGoesToTheResearchEndpointAndRaisesItsLevelAfterItsTime()
 	{
-		string[] screens = Run(new string[] { "wait 70" },
-			"click FlashGUI_QuickMenuHandler/main/btn1",
-			"wait 4",
-			"click FlashGUI/LeftMenuThreeButtons/button2",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button3",
-			"wait 4",
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 12",
+		string[] screens = Run("wait 70",
+			ToLab,
+			Research(2, 3),
+			Upgrade,
+			"wait 10",
 			"show",
 			"wait 900",
 			"show");
 		Assert.Equal(2, screens.Length);
 		Assert.Contains("NameTxt: \"Armour Technology\"", screens[0]);
 		Assert.Contains("label: ArmourTechnology: upgrade to level 1 started, 900 s", screens[0]);
-		Assert.Equal("19001", Resource(screens[0], "Metall"));
+		Assert.Equal("19001", GameRun.Resource(screens[0], "Metall"));
 		Assert.Contains("researches: \"2\"", screens[0]);
 		Assert.Contains("LevelTxt: \"Level:1\"", screens[1]);
 		Assert.Contains("researches: \"3\"", screens[1]);
@@ -208,13 +184,9 @@ public class BaseEconomyTests
 	[Fact]
 	public void UnmetRequirementsOpenTheirListAndAClickFliesToOne()
 	{
-		string[] screens = Run(new string[] { "wait 70" },
-			"click FlashGUI_QuickMenuHandler/main/btn1",
-			"wait 4",
-			"click FlashGUI/LeftMenuThreeButtons/button1",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button1",
-			"wait 4",
+		string[] screens = Run("wait 70",
+			ToLab,
+			Research(1, 1),
 			"show",
 			"click FlashGUI/BuildMenu_req/depend/depend2",
 			"wait 4",
@@ -233,38 +205,18 @@ public class BaseEconomyTests
 	public void TooFewResourcesKeepTheUpgradeButtonInactiveAndSayWhy()
 	{
 		// Two researches take 4800 deuterium; the computer technology then needs 2400 of the 1200 left.
-		string[] screens = Run(new string[] { "wait 70" },
-			"click FlashGUI_QuickMenuHandler/main/btn1",
-			"wait 4",
-			"click FlashGUI/LeftMenuThreeButtons/button1",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button3",
-			"wait 4",
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 2",
-			"click FlashGUI/BuildMenu/buttonBack",
-			"wait 4",
-			"click FlashGUI/LeftMenuThreeButtons/button2",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button4",
-			"wait 4",
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 2",
-			"click FlashGUI/BuildMenu/buttonBack",
-			"wait 4",
-			"click FlashGUI/LeftMenuThreeButtons/button2",
-			"wait 1",
-			"click FlashGUI/RightMenuFiveButtons/button1",
-			"wait 4",
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 12",
+		string[] screens = Run("wait 70",
+			ToLab,
+			Research(1, 3), Upgrade, "click FlashGUI/BuildMenu/buttonBack", "wait 4",
+			Research(2, 4), Upgrade, "click FlashGUI/BuildMenu/buttonBack", "wait 4",
+			Research(2, 1), Upgrade, "wait 10",
 			"show");
 		Assert.Single(screens);
 		// The menu of the computer technology stays open on its build view, with the reason.
 		Assert.Contains("BuildMenu \"end1\"", screens[0]);
 		Assert.Contains("NameTxt: \"Computer Technology\"", screens[0]);
 		Assert.Contains("PriceTxt3: \"2400\"", screens[0]);
-		Assert.Equal("1200", Resource(screens[0], "Deuteriumm"));
+		Assert.Equal("1200", GameRun.Resource(screens[0], "Deuteriumm"));
 		Assert.Matches("buttonNotActiveGrade 1/1\\s+btnText 1/1\\s+btnText: \"Not enough resourses\"", screens[0]);
 		// The click did nothing: no request, the last answer is still the energy technology's.
 		Assert.Contains("label: EnergyTechnology: upgrade to level 3 started", screens[0]);
@@ -276,9 +228,9 @@ public class BaseEconomyTests
 	{
 		// The queue holds the crystal mine (from the server) and then the metal mine; the panel lists
 		// the later building first.
-		string[] screens = Run(ToMetalMine,
-			"click FlashGUI/BuildMenu/buttonActiveGrade",
-			"wait 2",
+		string[] screens = Run("wait 70",
+			MetalMine,
+			Upgrade,
 			"click FlashGUI_QuickMenuHandler/main/curent/buttonCatcher",
 			"wait 2",
 			"show",
@@ -292,27 +244,27 @@ public class BaseEconomyTests
 		Assert.Contains("label: MetallCollector: level 6 finished now for 10 coins", screens[1]);
 		Assert.Matches("bar1 \"active\" 2/2\\s+Name: \"Crystal Mine\"", screens[1]);
 		Assert.Contains("bar2 \"idle\"", screens[1]);
-		Assert.Equal("490", Resource(screens[1], "Credit"));
+		Assert.Equal("490", GameRun.Resource(screens[1], "Credit"));
 	}
 
 	[Fact]
 	public void MinesFillTheStoragesUpToTheirCapacity()
 	{
-		string[] screens = Run(new string[] { "wait 70" },
+		string[] screens = Run("wait 70",
 			"show",
 			"wait 360",
 			"show");
 		Assert.Equal(2, screens.Length);
-		Assert.Equal("20000", Resource(screens[0], "Metall"));
-		Assert.Equal("12000", Resource(screens[0], "Crystall"));
-		Assert.Equal("6000", Resource(screens[0], "Deuteriumm"));
-		Assert.Equal("121%", Resource(screens[0], "energy"));
+		Assert.Equal("20000", GameRun.Resource(screens[0], "Metall"));
+		Assert.Equal("12000", GameRun.Resource(screens[0], "Crystall"));
+		Assert.Equal("6000", GameRun.Resource(screens[0], "Deuteriumm"));
+		Assert.Equal("121%", GameRun.Resource(screens[0], "energy"));
 		// A tenth of an hour: metal +241.6/h and deuterium +49/h; the crystal is over its storage's
 		// 10000 and grows no more. The crystal mine's upgrade from the server has finished meanwhile,
 		// and the energy is counted again.
-		Assert.Equal("20024", Resource(screens[1], "Metall"));
-		Assert.Equal("12000", Resource(screens[1], "Crystall"));
-		Assert.Equal("6004", Resource(screens[1], "Deuteriumm"));
-		Assert.Equal("110%", Resource(screens[1], "energy"));
+		Assert.Equal("20024", GameRun.Resource(screens[1], "Metall"));
+		Assert.Equal("12000", GameRun.Resource(screens[1], "Crystall"));
+		Assert.Equal("6004", GameRun.Resource(screens[1], "Deuteriumm"));
+		Assert.Equal("110%", GameRun.Resource(screens[1], "energy"));
 	}
 }

@@ -1,15 +1,15 @@
-using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 10: the attack warning, the battle (full game and demo) and skip fighting, played from typed commands.
+/// Issue 10: the attack warning, the battle and skip fighting, played from typed commands (the demo's battle and
+/// its way back to Demo Kick: IntroDemoTests).
 /// </summary>
 public class BattleTests
 {
 	// Tactics: one's own cruisers (slot 8) take ability 0 and the enemy destroyers (slot 12) as target, then
 	// "start anyway"; in each of the super-cannon's five charge windows a tap on the enemy; the report.
-	static readonly string[] Fight = {
+	static readonly string Fight = GameRun.Steps(
 		"tap PlayerFleet/Cruiser1(Clone)", "wait 1", "click BattleGUI/abilities/btn0", "tap EnemyFleet/Destroyer1(Clone)",
 		"show",
 		"click BattleGUI/log/startAnyway",
@@ -19,15 +19,14 @@ public class BattleTests
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
 		"wait 2", "show",
-		"click BattleGUI/report/btnClose", "wait 5", "show"
-	};
+		"click BattleGUI/report/btnClose", "wait 5", "show");
 
 	[Fact]
 	public void AttackWarningHidesTheBaseScreensAndBattleLoadsBattlefield()
 	{
-		string output = GameRun.Play(true, "wait 70", "gui BATTLE", "wait 1", "show",
+		string output = GameRun.Play(true, GameRun.ToWarning, "show",
 			"click WarningFlashGUI/main/battle", "wait 1", "show");
-		string warning = Screen(output, 0);
+		string warning = GameRun.Screens(output)[0];
 		Assert.Contains("scene: Base", warning);
 		Assert.Contains("main \"init\"", warning);
 		Assert.Contains("    battle ", warning);
@@ -41,46 +40,10 @@ public class BattleTests
 	[Fact]
 	public void BattleOfTheFullGamePlaysTheServersRoundsShowsTheReportAndGoesBackToAdapter()
 	{
-		string output = GameRun.Play(true, Commands(new string[] {
-			"wait 70", "gui BATTLE", "wait 1", "click WarningFlashGUI/main/battle", "wait 12" }, Fight));
-		AssertBattle(output);
-		Assert.Contains("scene: Adapter", GameRun.LastScreen(output));
-	}
-
-	[Fact]
-	public void BattleOfTheDemoGoesBackToDemoKick()
-	{
-		string output = GameRun.Play(false, Commands(new string[] {
-			"wait 70", "tap InteractiveObjects/ResBase", "wait 46", "click FlashGUI_QuickMenuHandler/main/battle", "wait 16" }, Fight));
-		AssertBattle(output);
-		Assert.Contains("scene: Demo Kick", GameRun.LastScreen(output));
-	}
-
-	[Fact]
-	public void SkipFightingShowsTheServersReportOverTheBaseAndClosingBringsTheScreensBack()
-	{
-		string output = GameRun.Play(true, "wait 70", "gui BATTLE", "wait 1", "click WarningFlashGUI/main/skip", "wait 3", "show",
-			"click WarningFlashGUI/report/btnClose", "wait 2", "show");
-		string report = Screen(output, 0);
-		Assert.Contains("scene: Base", report);
-		Assert.Contains("report \"end\"", report);
-		Assert.Equal("120", Amount(report, "sk1"));
-		Assert.Equal("150", Amount(report, "sl2"));
-		Assert.Contains("result \"defeat\"", report);
-		Assert.DoesNotContain("stage FlashGUI_QuickMenuHandler:", report);
-		string back = GameRun.LastScreen(output);
-		Assert.Contains("stage FlashGUI:", back);
-		Assert.Contains("stage FlashGUI_QuickMenuHandler:", back);
-		Assert.Contains("stage FlashGUI_Map:", back);
-		Assert.Contains("report 1/", back);
-	}
-
-	/// <summary>
-	/// The tactics screen, the request with the chosen target and ability, the five cannon shots, the report.
-	/// </summary>
-	static void AssertBattle(string output)
-	{
-		string tactics = Screen(output, 0);
+		string output = GameRun.Play(true, GameRun.ToBattle, Fight);
+		string[] screens = GameRun.Screens(output);
+		// The tactics screen, the request with the chosen target and ability, the five cannon shots, the report.
+		string tactics = screens[0];
 		Assert.Contains("scene: Battlefield", tactics);
 		Assert.Contains("log \"endTactics\"", tactics);
 		Assert.Equal("160", Amount(tactics, "enemy11"));
@@ -95,37 +58,34 @@ public class BattleTests
 		Assert.Equal("0", values[66 + 8]);
 		Assert.Equal("2", values[66]);
 		Assert.Contains("attack_press_x5", output);
-		// The rounds' losses: the squads of the log stop on frame 19 plus the lost share in tenths.
-		Assert.Matches("squad_enemy 2[0-9]/29", Screen(output, 1));
 
-		string report = Screen(output, 1);
+		string report = screens[1];
+		// The rounds' losses: the squads of the log stop on frame 19 plus the lost share in tenths.
+		Assert.Matches("squad_enemy 2[0-9]/29", report);
 		Assert.Contains("report \"end\"", report);
 		Assert.Matches("result \"(victory|defeat)\"", report);
 		Assert.NotEqual("0", Amount(report, "sk1"));
 		Assert.NotEqual("0", Amount(report, "sl1"));
+		Assert.Contains("scene: Adapter", GameRun.LastScreen(output));
 	}
 
-	static string[] Commands(string[] first, string[] then)
+	[Fact]
+	public void SkipFightingShowsTheServersReportOverTheBaseAndClosingBringsTheScreensBack()
 	{
-		string[] all = new string[first.Length + then.Length];
-		first.CopyTo(all, 0);
-		then.CopyTo(all, first.Length);
-		return all;
-	}
-
-	/// <summary>
-	/// The text of the n-th `show` of a run (from its "scene: " line to the next one).
-	/// </summary>
-	static string Screen(string output, int n)
-	{
-		int at = -1;
-		for (int i = 0; i <= n; i++)
-		{
-			at = output.IndexOf("scene: ", at + 1, StringComparison.Ordinal);
-			Assert.True(at >= 0, "no screen " + n);
-		}
-		int end = output.IndexOf("scene: ", at + 1, StringComparison.Ordinal);
-		return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+		string output = GameRun.Play(true, GameRun.ToWarning, "click WarningFlashGUI/main/skip", "wait 3", "show",
+			"click WarningFlashGUI/report/btnClose", "wait 2", "show");
+		string report = GameRun.Screens(output)[0];
+		Assert.Contains("scene: Base", report);
+		Assert.Contains("report \"end\"", report);
+		Assert.Equal("120", Amount(report, "sk1"));
+		Assert.Equal("150", Amount(report, "sl2"));
+		Assert.Contains("result \"defeat\"", report);
+		Assert.DoesNotContain("stage FlashGUI_QuickMenuHandler:", report);
+		string back = GameRun.LastScreen(output);
+		Assert.Contains("stage FlashGUI:", back);
+		Assert.Contains("stage FlashGUI_QuickMenuHandler:", back);
+		Assert.Contains("stage FlashGUI_Map:", back);
+		Assert.Contains("report 1/", back);
 	}
 
 	/// <summary>

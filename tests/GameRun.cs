@@ -10,6 +10,24 @@ using StandInServer;
 /// </summary>
 public static class GameRun
 {
+	// From the base: the fleet menu, then fleet 1's Edit fleet.
+	public static readonly string EditFleetOne = Steps("click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
+		"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2");
+
+	// From the base: fleet 1 gets 15 of the 20 light fighters; its Send opens the map, where the planet's Attack
+	// sends it; then the fleet menu again.
+	public static readonly string SendFleetOne = Steps(EditFleetOne,
+		"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
+		"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
+		"click FlashGUI_QuickMenuHandler/main/bar1/Send", "wait 3", "tap Map3D/GoloPref/planet", "drag 46 -27", "wait 1",
+		"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3");
+
+	// From the start of the full game: the base, then the attack warning of its BATTLE button.
+	public static readonly string ToWarning = Steps("wait 70", "gui BATTLE", "wait 1");
+
+	// From the start of the full game: the attack warning's battle, to its tactics screen.
+	public static readonly string ToBattle = Steps(ToWarning, "click WarningFlashGUI/main/battle", "wait 12");
+
 	public static string Play(bool full, params string[] commands)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -48,6 +66,14 @@ public static class GameRun
 	}
 
 	/// <summary>
+	/// One command made of several, in order: Play writes each on its own line.
+	/// </summary>
+	public static string Steps(params string[] commands)
+	{
+		return string.Join("\n", commands);
+	}
+
+	/// <summary>
 	/// The text printed by the last `show` of a run.
 	/// </summary>
 	public static string LastScreen(string output)
@@ -65,5 +91,15 @@ public static class GameRun
 		string[] screens = new string[parts.Length - 1];
 		System.Array.Copy(parts, 1, screens, 0, screens.Length);
 		return screens;
+	}
+
+	/// <summary>
+	/// The text of a resource of the resources panel on a screen ("Metall", "Crystall", "Deuteriumm", "energy", "Credit").
+	/// </summary>
+	public static string Resource(string screen, string name)
+	{
+		System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(screen,
+			"\\n    " + name + "[^\\n]*\\n\\s*(resourceAmount|btnText): \"([^\"]*)\"");
+		return m.Success ? m.Groups[2].Value : null;
 	}
 }

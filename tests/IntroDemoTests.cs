@@ -7,19 +7,12 @@ using Xunit;
 /// </summary>
 public class IntroDemoTests
 {
-	// The screens of a run: the text of each `show`, in order (each from its "scene: " line to the next).
-	static List<string> Screens(string output)
-	{
-		List<string> screens = new List<string>();
-		int at = output.IndexOf("scene: ");
-		while (at >= 0)
-		{
-			int next = output.IndexOf("scene: ", at + 1);
-			screens.Add(next < 0 ? output.Substring(at) : output.Substring(at, next - at));
-			at = next;
-		}
-		return screens;
-	}
+	// From the start of the demo: a tap on the building, whose countdown ends in the attack warning; its battle.
+	static readonly string ToDemoBattle = GameRun.Steps("wait 70", "tap ResBase", "wait 46",
+		"click FlashGUI_QuickMenuHandler/main/battle");
+
+	// The demo's battle, its tactics skipped ("start anyway"): the super-cannon's first charge.
+	static readonly string ToDemoFight = GameRun.Steps(ToDemoBattle, "wait 15", "click BattleGUI/log/startAnyway", "wait 10");
 
 	// The numbers in the first "(a, b, c)" after marker in text.
 	static float[] Numbers(string text, string marker)
@@ -65,13 +58,30 @@ public class IntroDemoTests
 		return lines;
 	}
 
+	// Shows each part, lets the time of wait pass and shows them again: the numbers after marker have changed on each.
+	static void AssertEachChanges(string[] parts, string wait, string marker)
+	{
+		string[] shows = new string[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+		{
+			shows[i] = "show " + parts[i];
+		}
+		string output = GameRun.Play(true, "wait 70", GameRun.Steps(shows), wait, GameRun.Steps(shows));
+		foreach (string part in parts)
+		{
+			List<string> seen = Objects(output, part);
+			Assert.Equal(2, seen.Count);
+			Assert.NotEqual(Numbers(seen[0], marker), Numbers(seen[1], marker));
+		}
+	}
+
 	[Fact]
 	public void IntroCutsThroughItsCamerasThenTheAdapterLogoAndSoundsLeadToBase()
 	{
 		string output = GameRun.Play(true, "wait 2", "show", "wait 8", "show", "wait 35", "show",
 			"wait 12", "show", "wait 20", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(5, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(5, screens.Length);
 		Assert.Contains("scene: Intro", screens[0]);
 		Assert.Contains("camera: cam9 ", screens[0]);
 		Assert.Contains("camera: cam1 ", screens[1]);
@@ -91,8 +101,8 @@ public class IntroDemoTests
 		string output = GameRun.Play(false, "wait 70", "show", "drag 200 0", "show", "pinch 300", "show",
 			"wait 3", "tap ResBase", "wait 3", "show", "show Container", "show ResBase", "wait 44", "show",
 			"click FlashGUI_QuickMenuHandler/main/battle", "wait 3", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(6, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(6, screens.Length);
 		Assert.Contains("scene: Demo Kick", screens[0]);
 		Assert.Contains("picture: swipe", screens[0]);
 		Assert.Contains("picture: pinch", screens[0]);
@@ -133,8 +143,8 @@ public class IntroDemoTests
 			"click TutorialFlashController/RightMenuFiveButtons/button3", "wait 4",
 			"click TutorialFlashController/RightMenu/buttonActiveGrade", "wait 3",
 			"click TutorialFlashController/RightMenu/buttonFinish", "wait 3", "show", "wait 6", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(6, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(6, screens.Length);
 		Assert.Contains("scene: Tutor", screens[0]);
 		Assert.Contains("label: Resource buildings", screens[0]);
 		Assert.Contains("LeftMenuFourButtons \"4end\" 10/10\n    button1 \"tutorialBlink\"", screens[0].Replace("\r", ""));
@@ -159,8 +169,8 @@ public class IntroDemoTests
 	{
 		string output = GameRun.Play(true, "wait 70", "show", "drag 200 0", "show", "wait 2", "wheel 1", "wait 1", "show",
 			"wait 3", "pinch 400", "wait 1", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(4, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(4, screens.Length);
 		// The drag turns the camera around the Mothership at the same distance.
 		Assert.NotEqual(Numbers(screens[0], "camera: Main Camera at"), Numbers(screens[1], "camera: Main Camera at"));
 		Assert.InRange(CameraDistance(screens[1]), CameraDistance(screens[0]) - 0.01f, CameraDistance(screens[0]) + 0.01f);
@@ -174,49 +184,15 @@ public class IntroDemoTests
 	[Fact]
 	public void BuildingPartsTurnAsFramesPass()
 	{
-		string[] parts = { "MothershipRing", "ResBaseDrill", "EnergyBasePanels", "MothershipHarvester" };
-		List<string> commands = new List<string>();
-		commands.Add("wait 70");
-		foreach (string part in parts)
-		{
-			commands.Add("show " + part);
-		}
-		commands.Add("wait 1");
-		foreach (string part in parts)
-		{
-			commands.Add("show " + part);
-		}
-		string output = GameRun.Play(true, commands.ToArray());
-		foreach (string part in parts)
-		{
-			List<string> seen = Objects(output, part);
-			Assert.Equal(2, seen.Count);
-			Assert.NotEqual(Numbers(seen[0], " rotation"), Numbers(seen[1], " rotation"));
-		}
+		AssertEachChanges(new string[] { "MothershipRing", "ResBaseDrill", "EnergyBasePanels", "MothershipHarvester" },
+			"wait 1", " rotation");
 	}
 
 	[Fact]
 	public void TexturesScrollAsFramesPass()
 	{
-		string[] parts = { "MothershipClouds", "ResBase2Runes", "EnergyBaseGlow", "ResearchLabField", "FabricLaser", "conus" };
-		List<string> commands = new List<string>();
-		commands.Add("wait 70");
-		foreach (string part in parts)
-		{
-			commands.Add("show " + part);
-		}
-		commands.Add("wait 0.1");
-		foreach (string part in parts)
-		{
-			commands.Add("show " + part);
-		}
-		string output = GameRun.Play(true, commands.ToArray());
-		foreach (string part in parts)
-		{
-			List<string> seen = Objects(output, part);
-			Assert.Equal(2, seen.Count);
-			Assert.NotEqual(Numbers(seen[0], " offset"), Numbers(seen[1], " offset"));
-		}
+		AssertEachChanges(new string[] { "MothershipClouds", "ResBase2Runes", "EnergyBaseGlow", "ResearchLabField",
+			"FabricLaser", "conus" }, "wait 0.1", " offset");
 	}
 
 	[Fact]
@@ -235,8 +211,8 @@ public class IntroDemoTests
 	[Fact]
 	public void BattlefieldPortalOpensOnKeyAndAWreckExplodes()
 	{
-		string output = GameRun.Play(false, "wait 70", "tap ResBase", "wait 46", "click FlashGUI_QuickMenuHandler/main/battle",
-			"wait 4", "show Portal", "show Wreck", "show WreckHulk", "key O", "show Portal", "wait 9", "show Wreck", "show WreckHulk");
+		string output = GameRun.Play(false, ToDemoBattle, "wait 4", "show Portal", "show Wreck", "show WreckHulk", "key O",
+			"show Portal", "wait 9", "show Wreck", "show WreckHulk");
 		List<string> portal = Objects(output, "Portal");
 		Assert.Equal(2, portal.Count);
 		Assert.DoesNotContain("playing", portal[0]);
@@ -264,8 +240,8 @@ public class IntroDemoTests
 	{
 		string output = GameRun.Play(true, "wait 70", "show", "show Mothership(Clone)", "key Z", "wait 1", "show",
 			"show Mothership(Clone)", "show ResBase3(Clone)", "key L", "key K", "wait 2", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(3, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(3, screens.Length);
 		Assert.Contains("button: BATTLE", screens[0]);
 		Assert.Contains("button: Reset", screens[0]);
 		// Z: the attack warning, and the Mothership's and the deuterium mine's test clips.
@@ -282,11 +258,10 @@ public class IntroDemoTests
 	[Fact]
 	public void TheSuperCannonsChargeSlowsTimeUntilItFires()
 	{
-		string output = GameRun.Play(false, "wait 70", "tap ResBase", "wait 46", "click FlashGUI_QuickMenuHandler/main/battle",
-			"wait 15", "click BattleGUI/log/startAnyway", "wait 10", "show", "key R", "show BattlePlanet", "wait 1",
+		string output = GameRun.Play(false, ToDemoFight, "show", "key R", "show BattlePlanet", "wait 1",
 			"show BattlePlanet", "key H", "wait 1", "show BattlePlanet", "wait 1", "show BattlePlanet", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(2, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(2, screens.Length);
 		// Charging: the aiming arrows are up and the planet (turning on the debug key R) hardly moves.
 		Assert.Contains("  Arrows ", screens[0]);
 		List<string> planet = Objects(output, "BattlePlanet");
@@ -302,15 +277,14 @@ public class IntroDemoTests
 	[Fact]
 	public void DemoBattleReportLeadsBackToDemoKickWhoseLaterVisitsShowTheAboutTourAndItsLinks()
 	{
-		string output = GameRun.Play(false, "wait 70", "tap ResBase", "wait 46", "click FlashGUI_QuickMenuHandler/main/battle",
-			"wait 15", "click BattleGUI/log/startAnyway", "wait 10", "key H", "wait 7", "key H", "wait 7", "key H", "wait 7",
+		string output = GameRun.Play(false, ToDemoFight, "key H", "wait 7", "key H", "wait 7", "key H", "wait 7",
 			"key H", "wait 7", "key H", "wait 90", "show", "click BattleGUI/report/btnClose", "wait 12", "show",
 			"click FlashGUI_QuickMenuHandler/menu/button1", "wait 4", "show Container",
 			"click FlashGUI_QuickMenuHandler/continue/website", "click FlashGUI_QuickMenuHandler/continue/facebook",
 			"click FlashGUI_QuickMenuHandler/continue/post", "click FlashGUI_QuickMenuHandler/continue/kickStarter", "show",
 			"click FlashGUI_QuickMenuHandler/continue/button1", "wait 5", "show Container", "show");
-		List<string> screens = Screens(output);
-		Assert.Equal(4, screens.Count);
+		string[] screens = GameRun.Screens(output);
+		Assert.Equal(4, screens.Length);
 		Assert.Contains("scene: Battlefield", screens[0]);
 		Assert.Contains("report \"end\"", screens[0]);
 		// Back in Demo Kick: the start menu plays by itself; its button flies the camera to the hologram.
@@ -334,9 +308,9 @@ public class IntroDemoTests
 	[Fact]
 	public void BattleCameraTurnsWithADragDuringTheFightAndSwingsBack()
 	{
-		string output = GameRun.Play(true, "wait 70", "gui BATTLE", "wait 1", "click WarningFlashGUI/main/battle", "wait 12",
-			"click BattleGUI/log/startAnyway", "wait 7", "tap EnemyFleet/Bomber1(Clone)", "wait 1", "show BattleCamPivot",
-			"drag 150 80", "show BattleCamPivot", "wait 3", "show BattleCamPivot");
+		string output = GameRun.Play(true, GameRun.ToBattle, "click BattleGUI/log/startAnyway", "wait 7",
+			"tap EnemyFleet/Bomber1(Clone)", "wait 1", "show BattleCamPivot", "drag 150 80", "show BattleCamPivot", "wait 3",
+			"show BattleCamPivot");
 		List<string> pivot = Objects(output, "BattleCamPivot");
 		Assert.Equal(3, pivot.Count);
 		// After the fly-in the camera's parent turns slowly around the battle.

@@ -10,20 +10,24 @@ using Xunit;
 /// </summary>
 public class MapTests
 {
-	static readonly string[] ToPlanetMenu = { "wait 70", "click FlashGUI_Map/map_button", "wait 2", "tap Map3D/GoloPref/planet" };
+	static readonly string ToMap = GameRun.Steps("wait 70", "click FlashGUI_Map/map_button", "wait 2");
 
-	static string[] Then(string[] first, params string[] more)
+	// The planet's menu, released on the button a drag of the given pixels ends on: that mission's menu.
+	static string Mission(string drag)
 	{
-		string[] all = new string[first.Length + more.Length];
-		first.CopyTo(all, 0);
-		more.CopyTo(all, first.Length);
-		return all;
+		return GameRun.Steps("tap Map3D/GoloPref/planet", "drag " + drag, "wait 1");
 	}
+
+	// The mission menu's slider dragged to its end: all the ships it offers.
+	static readonly string AllOnTheSlider = GameRun.Steps("click FlashGUI_Map/scroller", "drag 500 0");
+
+	// The mission menu's send button: the first click arms it, the second sends.
+	static readonly string SendButton = GameRun.Steps("click FlashGUI_Map/main/sendButton", "wait 1");
 
 	[Fact]
 	public void MapOpensShowsTheGalaxyPansOpensAStarGoesHomeAndCloses()
 	{
-		string output = GameRun.Play(true, "wait 70", "click FlashGUI_Map/map_button", "wait 2", "show",
+		string output = GameRun.Play(true, ToMap, "show",
 			"click FlashGUI_Map/map_galaxy/catcher", "wait 3", "show", "drag -600 0", "wait 3", "show",
 			"tap sozvezdie13/GoloPref(Clone)", "wait 3", "show", "click FlashGUI_Map/map_home/catcher", "wait 3", "show",
 			"click FlashGUI_Map/map_button", "wait 2", "show");
@@ -57,7 +61,7 @@ public class MapTests
 	[Fact]
 	public void TappingAPlanetOpensItsMenuAndReleasingOnAButtonOpensThatMission()
 	{
-		string[] screens = GameRun.Screens(GameRun.Play(true, Then(ToPlanetMenu, "show", "drag -46 -27", "wait 1", "show")));
+		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, "tap Map3D/GoloPref/planet", "show", "drag -46 -27", "wait 1", "show"));
 
 		// The menu around the planet; the social panel makes way for it.
 		Assert.Matches("\\n  menu \\d+/10", screens[0]);
@@ -71,12 +75,7 @@ public class MapTests
 	public void AttackSendsFleetOneToThePlanetsUserAndTheSurvivorsComeBack()
 	{
 		// Fleet 1 gets 15 of the 20 light fighters; its Send opens the map, where the planet's Attack sends it.
-		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/Send", "wait 3", "tap Map3D/GoloPref/planet", "drag 46 -27", "wait 1",
-			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show",
+		string output = GameRun.Play(true, "wait 70", GameRun.SendFleetOne, "show",
 			"wait 240", "show", "click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
 		string[] screens = GameRun.Screens(output);
 		string flying = screens[screens.Length - 3];
@@ -98,9 +97,9 @@ public class MapTests
 	public void TransportLoadsCargoShipsAndResourcesAndIsSent()
 	{
 		// ResSend; the small cargo track's middle (2 of 5 ships: 10000 capacity), then half of it in deuterium.
-		string output = GameRun.Play(true, Then(ToPlanetMenu, "drag -46 -27", "wait 1",
+		string output = GameRun.Play(true, ToMap, Mission("-46 -27"),
 			"click FlashGUI_Map/main/scroll2", "click FlashGUI_Map/scroller", "drag 250 0", "show",
-			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", "show"));
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", "show");
 		string[] screens = GameRun.Screens(output);
 
 		Assert.Matches("scroll2 1/1\\s+NameTxt: \"2/5\"", screens[0]);
@@ -113,10 +112,8 @@ public class MapTests
 	[Fact]
 	public void SpySendsTheChosenProbesInTwoSteps()
 	{
-		string[] screens = GameRun.Screens(GameRun.Play(true, Then(ToPlanetMenu, "drag 0 -53", "wait 1",
-			"click FlashGUI_Map/scroller", "drag 500 0", "show",
-			"click FlashGUI_Map/main/sendButton", "wait 1", "show", "click FlashGUI_Map/main/sendButton", "wait 1",
-			"tap Map3D/GoloPref/planet", "drag 0 -53", "wait 1", "show")));
+		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, Mission("0 -53"), AllOnTheSlider, "show",
+			SendButton, "show", SendButton, Mission("0 -53"), "show"));
 
 		// All 3 probes on the slider, at 200 each; the first click arms, the second sends and closes.
 		Assert.Matches("txtCost: \"600\"\\s+sendButton [^\\n]*\\n\\s+scroll3 1/1\\s+NameTxt: \"3/3\"", screens[0]);
@@ -128,9 +125,7 @@ public class MapTests
 	[Fact]
 	public void RecycleSendsTheChosenRecyclersToThePlanetsUser()
 	{
-		string output = GameRun.Play(true, Then(ToPlanetMenu, "drag 46 27", "wait 1",
-			"click FlashGUI_Map/scroller", "drag 500 0", "show",
-			"click FlashGUI_Map/main/sendButton", "wait 1", "click FlashGUI_Map/main/sendButton", "wait 1", "show"));
+		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "show", SendButton, SendButton, "show");
 		string[] screens = GameRun.Screens(output);
 
 		// Both recyclers, 20000 capacity each; sent as a GarbageCollection mission with them in the Recycler slot.
@@ -148,5 +143,19 @@ public class MapTests
 		// Constellation 12's systems left and right: 11 and 13 (the stand-in answers both with its second system).
 		Assert.Contains("getSystemInhabitantsAdapter/11", output);
 		Assert.Equal(2, Regex.Matches(output, "\\{\"sectors\":\\[\\{\"sectorInhabitants\":\\[\\{\"userId\":2000\\}").Count);
+	}
+
+	[Fact]
+	public void DraggingRoundTheSunSpinsTheSunAndThePlanet()
+	{
+		// The map button's click leaves the pointer at the top-left corner, off the sun at the screen's centre;
+		// a drag along the top edge goes clockwise round it.
+		string output = GameRun.Play(true, ToMap, "drag 400 0", "show Map3D/GoloPref/SunPrefab - Mobile",
+			"show Map3D/GoloPref/planet");
+
+		// Both turn the same few degrees about y.
+		string turned = Regex.Match(output, "object SunPrefab - Mobile at [^\\n]* rotation (\\(0, [1-9]\\.\\d+, 0\\))").Groups[1].Value;
+		Assert.NotEqual("", turned);
+		Assert.Contains("object planet at (3, 100, 25) rotation " + turned, output);
 	}
 }

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -7,29 +6,20 @@ using Xunit;
 /// </summary>
 public class QuestShopTests
 {
-	// The screens printed by each `show` of a run, in order.
-	static string[] Screens(string output)
-	{
-		string[] parts = output.Split(new string[] { "scene: " }, System.StringSplitOptions.None);
-		string[] screens = new string[parts.Length - 1];
-		for (int i = 1; i < parts.Length; i++)
-		{
-			screens[i - 1] = "scene: " + parts[i];
-		}
-		return screens;
-	}
+	// The resources panel's Credit: the shop.
+	static readonly string ToShop = GameRun.Steps("click FlashGUI_QuickMenuHandler/ResourcesPanel/Credit", "wait 1");
 
-	// The text of a resource of the resources panel on a screen (e.g. "Metall" or "Credit").
-	static string Resource(string screen, string name)
+	// The shop's coin packs, then the pack of the given number bought.
+	static string BuyCoins(int pack)
 	{
-		Match m = Regex.Match(screen, "\\n    " + name + "[^\\n]*\\n\\s*(resourceAmount|btnText): \"([^\"]*)\"");
-		return m.Success ? m.Groups[2].Value : null;
+		return GameRun.Steps("click FlashGUI_QuickMenuHandler/main/getMore", "wait 1",
+			"click FlashGUI_QuickMenuHandler/main/buy" + pack, "wait 1");
 	}
 
 	[Fact]
 	public void AnUpgradeCountsDownAQuestAndItsRewardBringsTheNextQuest()
 	{
-		string[] screens = Screens(GameRun.Play(true,
+		string[] screens = GameRun.Screens(GameRun.Play(true,
 			"wait 70",
 			"click FlashGUI_QuickMenuHandler/main/quest/buttonCatcher",
 			"wait 2",
@@ -49,7 +39,7 @@ public class QuestShopTests
 		Assert.Contains("quest1 \"getReward0\"", screens[1]);
 		Assert.Contains("quest2 \"reward3\"", screens[1]);
 		// Its 500 metal, and completeQuest's next quest at the end of the list.
-		int gained = int.Parse(Resource(screens[2], "Metall")) - int.Parse(Resource(screens[1], "Metall"));
+		int gained = int.Parse(GameRun.Resource(screens[2], "Metall")) - int.Parse(GameRun.Resource(screens[1], "Metall"));
 		Assert.InRange(gained, 500, 510);
 		Assert.DoesNotContain("Raise the crystal mine by one level.", screens[2]);
 		Assert.Contains("mission: \"Raise the solar plant and the crystal mine.\"", screens[2]);
@@ -58,7 +48,7 @@ public class QuestShopTests
 	[Fact]
 	public void MailboxOpensWithItsTabsSlotsAndDetails()
 	{
-		string[] screens = Screens(GameRun.Play(true,
+		string[] screens = GameRun.Screens(GameRun.Play(true,
 			"wait 70",
 			"click FlashGUI_QuickMenuHandler/main/mailbox",
 			"wait 1",
@@ -83,38 +73,30 @@ public class QuestShopTests
 	{
 		string output = GameRun.Play(true,
 			"wait 70",
-			"click FlashGUI_QuickMenuHandler/ResourcesPanel/Credit",
-			"wait 1",
+			ToShop,
 			"show",
 			"click FlashGUI_QuickMenuHandler/main/block0/buttonFinish",
-			"click FlashGUI_QuickMenuHandler/main/getMore",
-			"wait 1",
-			"click FlashGUI_QuickMenuHandler/main/buy2",
-			"wait 1",
+			BuyCoins(2),
 			"show");
-		string[] screens = Screens(output);
+		string[] screens = GameRun.Screens(output);
 		Assert.Equal(2, screens.Length);
 		Assert.Contains("nameBlock: \"Additional worker\"", screens[0]);
 		Assert.Contains("icon \"fleet\"", screens[0]);
 		Assert.Contains("boost: \"5000\"", screens[0]);
 		// The item's button only names the item.
 		Assert.Contains("\nAdditional worker", output);
-		Assert.Equal("500", Resource(screens[0], "Credit"));
-		Assert.Equal("5500", Resource(screens[1], "Credit"));
+		Assert.Equal("500", GameRun.Resource(screens[0], "Credit"));
+		Assert.Equal("5500", GameRun.Resource(screens[1], "Credit"));
 		Assert.Matches("setUserReward/-?[0-9]+/0/0/0/5000", output);
 	}
 
 	[Fact]
 	public void ResetReloadsThePlayerFromTheServerThroughAdapter()
 	{
-		string[] screens = Screens(GameRun.Play(true,
+		string[] screens = GameRun.Screens(GameRun.Play(true,
 			"wait 70",
-			"click FlashGUI_QuickMenuHandler/ResourcesPanel/Credit",
-			"wait 1",
-			"click FlashGUI_QuickMenuHandler/main/getMore",
-			"wait 1",
-			"click FlashGUI_QuickMenuHandler/main/buy0",
-			"wait 1",
+			ToShop,
+			BuyCoins(0),
 			"show",
 			"gui Reset",
 			"wait 1",
@@ -122,17 +104,17 @@ public class QuestShopTests
 			"wait 70",
 			"show"));
 		Assert.Equal(3, screens.Length);
-		Assert.Equal("600", Resource(screens[0], "Credit"));
+		Assert.Equal("600", GameRun.Resource(screens[0], "Credit"));
 		Assert.StartsWith("scene: Adapter", screens[1]);
 		Assert.StartsWith("scene: Base", screens[2]);
 		// The server's player as it was first: the bought coins are gone.
-		Assert.Equal("500", Resource(screens[2], "Credit"));
+		Assert.Equal("500", GameRun.Resource(screens[2], "Credit"));
 	}
 
 	[Fact]
 	public void ResumeFetchesTheStateAgainAndBaseTakesIt()
 	{
-		string[] screens = Screens(GameRun.Play(true,
+		string[] screens = GameRun.Screens(GameRun.Play(true,
 			"wait 670",
 			"show",
 			"pause",
@@ -140,9 +122,9 @@ public class QuestShopTests
 			"show"));
 		Assert.Equal(2, screens.Length);
 		// The mines produced on the client; the server keeps the amounts it has.
-		Assert.NotEqual("20000", Resource(screens[0], "Metall"));
-		Assert.Equal("20000", Resource(screens[1], "Metall"));
-		Assert.Equal("6000", Resource(screens[1], "Deuteriumm"));
+		Assert.NotEqual("20000", GameRun.Resource(screens[0], "Metall"));
+		Assert.Equal("20000", GameRun.Resource(screens[1], "Metall"));
+		Assert.Equal("6000", GameRun.Resource(screens[1], "Deuteriumm"));
 	}
 
 	[Fact]

@@ -7,39 +7,16 @@ using Xunit;
 /// </summary>
 public class ShipYardTests
 {
-	static readonly string[] ToShipYard = { "wait 70", "click FlashGUI_QuickMenuHandler/main/btn2", "wait 8" };
-
-	static string[] Then(string[] first, params string[] more)
-	{
-		string[] all = new string[first.Length + more.Length];
-		first.CopyTo(all, 0);
-		more.CopyTo(all, first.Length);
-		return all;
-	}
-
-	// The screens printed by each `show` of a run, in order.
-	static string[] Screens(string output)
-	{
-		string[] parts = Regex.Split(output, "(?=scene: )");
-		return parts;
-	}
-
-	static int Metall(string screen)
-	{
-		Match m = Regex.Match(screen, "Metall 1/1\\s+resourceAmount: \"(\\d+)\"");
-		Assert.True(m.Success, screen);
-		return int.Parse(m.Groups[1].Value);
-	}
+	static readonly string ToShipYard = GameRun.Steps("wait 70", "click FlashGUI_QuickMenuHandler/main/btn2", "wait 8");
 
 	[Fact]
 	public void ShipsOrderedAtTheYardAreQueuedPaidAndJoinTheReserveOneAtATime()
 	{
-		string output = GameRun.Play(true, Then(ToShipYard,
+		string output = GameRun.Play(true, ToShipYard,
 			"click FlashGUI/shipyardLeft3/button1", "wait 2", "show",
 			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show",
-			"wait 330", "show", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show"));
-		string[] screens = Screens(output);
+			"wait 330", "show", GameRun.EditFleetOne, "show");
+		string[] screens = GameRun.Screens(output);
 		string panel = screens[screens.Length - 4];
 		string ordered = screens[screens.Length - 3];
 		string later = screens[screens.Length - 2];
@@ -58,7 +35,7 @@ public class ShipYardTests
 
 		// 330 s on: the price (6000 metal) has left the stock, the running order's first ship is done and
 		// the reserve counts it (fleet 0 of 21 light fighters).
-		Assert.True(Metall(later) < 20000 - 6000 + 500, later);
+		Assert.True(int.Parse(GameRun.Resource(later, "Metall")) < 20000 - 6000 + 500, later);
 		Assert.Matches("queue1 \\d+/13\\s+time 1/1\\s+timer: \"[^\"]+\"\\s+num 1/1\\s+amount: \"4\"", later);
 		Assert.Contains("NameTxt: \"0/21\"", reserve);
 	}
@@ -66,12 +43,12 @@ public class ShipYardTests
 	[Fact]
 	public void BuildIsRefusedWhenRequirementsOrPriceFail()
 	{
-		string output = GameRun.Play(true, Then(ToShipYard,
+		string output = GameRun.Play(true, ToShipYard,
 			"click FlashGUI/ShipYardTop/btn2", "wait 1", "click FlashGUI/shipyardLeft/button1", "wait 2",
 			"click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show",
 			"click FlashGUI/ShipYardTop/btn1", "wait 1", "click FlashGUI/shipyardLeft3/button1", "wait 2",
-			"click FlashGUI/Shipyard_right/plus10", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show"));
-		string[] screens = Screens(output);
+			"click FlashGUI/Shipyard_right/plus10", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show");
+		string[] screens = GameRun.Screens(output);
 		string requirements = screens[screens.Length - 2];
 		string price = screens[screens.Length - 1];
 
@@ -86,13 +63,12 @@ public class ShipYardTests
 	[Fact]
 	public void EditingFleetOneMovesShipsFromTheReserveAndTheFleetMenuShowsThem()
 	{
-		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show",
+		string output = GameRun.Play(true, "wait 70", GameRun.EditFleetOne, "show",
 			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
 			"click FlashGUI_QuickMenuHandler/main/scroll4", "drag 0 100", "show",
 			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show",
 			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
-		string[] screens = Screens(output);
+		string[] screens = GameRun.Screens(output);
 		string editing = screens[screens.Length - 4];
 		string dragged = screens[screens.Length - 3];
 		string done = screens[screens.Length - 2];
@@ -117,14 +93,9 @@ public class ShipYardTests
 	public void RecallSwitchesTheFlyingFleetsBarBackToEditAndStopsItsCountdown()
 	{
 		// Fleet 1 gets 15 light fighters, is sent (Send opens the map: a planet, then its Attack) and flies.
-		string output = GameRun.Play(true, "wait 70", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2",
-			"click FlashGUI_QuickMenuHandler/main/bar1/Send", "wait 3", "tap planet", "drag 46 -27", "wait 5",
-			"click FlashGUI_Map/map_button", "wait 5", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show",
+		string output = GameRun.Play(true, "wait 70", GameRun.SendFleetOne, "show",
 			"click FlashGUI_QuickMenuHandler/main/bar1/btnCancel", "wait 2", "show", "wait 5", "show");
-		string[] screens = Screens(output);
+		string[] screens = GameRun.Screens(output);
 		string flying = screens[screens.Length - 3];
 		string recalled = screens[screens.Length - 2];
 		string later = screens[screens.Length - 1];
