@@ -32,11 +32,12 @@ public static class Play
 	public const string DefaultServer = "http://127.0.0.1:5080/economic/";
 
 	/// <summary>
-	/// Applies the settings and registers the scenes, prefabs and Resources entries.
+	/// Applies the settings, registers the scenes, prefabs and Resources entries, then loads the first scene
+	/// (the intro).
 	/// full: the full game (UniverseSystemInfo.Demo = false); otherwise Demo keeps its value.
 	/// server: the game server's base address (null: DefaultServer).
 	/// </summary>
-	public static void Setup(bool full, string server)
+	public static void Start(bool full, string server)
 	{
 		if (full)
 		{
@@ -51,14 +52,6 @@ public static class Play
 		Engine.RegisterScene(BattlefieldScene.Name, BattlefieldScene.Build);
 		Engine.RegisterScene(TutorScene.Name, TutorScene.Build);
 		Prefabs.RegisterResources();
-	}
-
-	/// <summary>
-	/// Setup, then loads the first scene (the intro).
-	/// </summary>
-	public static void Start(bool full, string server)
-	{
-		Setup(full, server);
 		Engine.LoadFirstScene(IntroScene.Name);
 	}
 
@@ -329,19 +322,13 @@ public static class Play
 				output.WriteLine("  " + l);
 			}
 		}
-		if (Engine.GuiLabels != null)
+		foreach (string label in Engine.GuiLabels)
 		{
-			foreach (string label in Engine.GuiLabels)
-			{
-				output.WriteLine("label: " + label);
-			}
+			output.WriteLine("label: " + label);
 		}
-		if (Engine.GuiButtons != null)
+		foreach (string button in Engine.GuiButtons)
 		{
-			foreach (string button in Engine.GuiButtons)
-			{
-				output.WriteLine("button: " + button);
-			}
+			output.WriteLine("button: " + button);
 		}
 	}
 }

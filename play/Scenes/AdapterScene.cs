@@ -46,10 +46,8 @@ public static class AdapterScene
 		GameObject intro = Make.Obj("Intro", null);
 		HollyWoodEffectInAdapter hollywood = intro.AddComponent<HollyWoodEffectInAdapter>();
 		hollywood.camForFlash = flashCamera;
-		hollywood.adapter = adapter;
 		hollywood.loadingPref = loadingPref;
 		AnimationClip introClip = Make.Clip(intro, "intro", 8f,
-			Make.Event(0f, "Intro1"),
 			Make.Event(0.2f, "StartSound", 0),
 			Make.Event(0.5f, "StartScaleBg"),
 			Make.Event(1f, "StartScaleAster"),

@@ -85,7 +85,6 @@ public static class BattlefieldScene
 		for (int i = 0; i < 22; i++)
 		{
 			MyPrefabs slot = new MyPrefabs();
-			slot.type = "slot" + i;
 			slot.prefForType = new List<GameObject>();
 			if (shipPrefabs.ContainsKey(i))
 			{
@@ -163,8 +162,6 @@ public static class BattlefieldScene
 		menu.prefSelect = selectPrefab;
 		menu.selectMaskForEnemy = Make.Mask(EnemyLayer);
 		menu.selectMaskForPlayer = Make.Mask(PlayerLayer);
-		menu.matAttackCell = Make.Material("attackCell");
-		menu.matDefeatCell = Make.Material("defeatCell");
 		gui.AddComponent<GridControll>();
 		gui.AddComponent<BattleReport>();
 	}

@@ -26,7 +26,7 @@ public static class DemoScene
 		for (int i = 0; i < names.Length; i++)
 		{
 			float angle = i * 2f * Mathf.PI / names.Length;
-			GameObject building = i == 0 ? Make.Obj(names[i], container, 0f, 0f, 0f)
+			GameObject building = i == 0 ? Make.Obj(names[i], container)
 				: Make.Obj(names[i], container, 3f * Mathf.Cos(angle), 0f, 3f * Mathf.Sin(angle));
 			Make.Collider(building, BuildingLayer);
 			building.AddComponent<buildingRef>().BuildingObject = building;

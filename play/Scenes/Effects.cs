@@ -11,9 +11,9 @@ public static class Effects
 	{
 		if (name == "Mothership")
 		{
-			Rotation ring = Make.Obj("MothershipRing", go, 0f, 0f, 0f).AddComponent<Rotation>();
+			Rotation ring = Make.Obj("MothershipRing", go).AddComponent<Rotation>();
 			ring.speed = 20f;
-			GameObject clouds = Make.Obj("MothershipClouds", go, 0f, 0f, 0f);
+			GameObject clouds = Make.Obj("MothershipClouds", go);
 			clouds.AddComponent<MeshRenderer>().sharedMaterial = Make.Material("clouds");
 			clouds.AddComponent<RotateCloud>();
 			// The harvester that circles the Mothership (its centre is found at Start).
@@ -24,7 +24,7 @@ public static class Effects
 		}
 		if (name == "ResBase")
 		{
-			Make.Obj("ResBaseDrill", go, 0f, 0f, 0f).AddComponent<RotationResBase>().speed = 30f;
+			Make.Obj("ResBaseDrill", go).AddComponent<RotationResBase>().speed = 30f;
 			// The dock of the harvesters: they fly in at EnteringPoint, land at Entering, take off at Exiting
 			// and leave at ExitingPoint (ShipMoving finds "ResBase(Clone)" and its Waipoints).
 			Waipoints points = go.AddComponent<Waipoints>();
@@ -43,29 +43,29 @@ public static class Effects
 		}
 		if (name == "ResBase2")
 		{
-			GameObject runes = Make.Obj("ResBase2Runes", go, 0f, 0f, 0f);
+			GameObject runes = Make.Obj("ResBase2Runes", go);
 			runes.AddComponent<MeshRenderer>();
 			runes.AddComponent<TexRunesOffset>();
 		}
 		if (name == "EnergyBase")
 		{
-			RotationAxis panels = Make.Obj("EnergyBasePanels", go, 0f, 0f, 0f).AddComponent<RotationAxis>();
+			RotationAxis panels = Make.Obj("EnergyBasePanels", go).AddComponent<RotationAxis>();
 			panels.speed = 15f;
 			panels.y = true;
-			GameObject glow = Make.Obj("EnergyBaseGlow", go, 0f, 0f, 0f);
+			GameObject glow = Make.Obj("EnergyBaseGlow", go);
 			glow.AddComponent<MeshRenderer>().sharedMaterial = Make.Material("glow");
 			glow.AddComponent<OffsetRotate>();
 		}
 		if (name == "ResearchLab")
 		{
-			GameObject field = Make.Obj("ResearchLabField", go, 0f, 0f, 0f);
+			GameObject field = Make.Obj("ResearchLabField", go);
 			texOffset fieldScroll = field.AddComponent<texOffset>();
 			fieldScroll.tex = Make.Material("field");
 			field.AddComponent<MeshRenderer>().sharedMaterial = fieldScroll.tex;
 		}
 		if (name == "Fabric")
 		{
-			GameObject laser = Make.Obj("FabricLaser", go, 0f, 0f, 0f);
+			GameObject laser = Make.Obj("FabricLaser", go);
 			LaserTiling tiling = laser.AddComponent<LaserTiling>();
 			tiling.speed = 0.5f;
 			tiling.laser = Make.Material("laser");
@@ -92,7 +92,7 @@ public static class Effects
 		moving.rotationSpeed = 2f;
 		harvester.AddComponent<AudioSource>().clip = Make.Sound("harvester_beam");
 		harvester.AddComponent<PlaySounds>();
-		GameObject beam = Make.Obj("HarvesterBeam", harvester, 0f, 0f, 0f);
+		GameObject beam = Make.Obj("HarvesterBeam", harvester);
 		beam.AddComponent<LineRenderer>();
 		beam.AddComponent<LaserBeam>();
 		return harvester;
@@ -120,7 +120,7 @@ public static class Effects
 		GameObject field = Make.Obj("AsteroidField", null);
 		AsteroidManager manager = field.AddComponent<AsteroidManager>();
 		manager.AsteroidMat = Make.Material("asteroid");
-		manager.Parent = Make.Obj("Asteroids", field, 0f, 0f, 0f);
+		manager.Parent = Make.Obj("Asteroids", field);
 		manager.LayerDistances = new float[] { 25f, 28f };
 		manager.AsteroidsPerLayer = 4;
 		GameObject[] prefabs = new GameObject[4];
@@ -133,10 +133,10 @@ public static class Effects
 		// The asteroids the harvesters pick, near the ResBase (at 15 units from the Mothership, see Prefabs.Place).
 		manager.Instances2 = new List<GameObject>();
 		manager.SearchingDistance = 8f;
-		Vector3 resBase = Prefabs.Buildings()[System.Array.IndexOf(Prefabs.BuildingNames, "ResBase")].transform.position;
+		Vector3 resBase = Prefabs.Place("ResBase");
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject rock = Make.Obj("Asteroid", field, 0f, 0f, 0f);
+			GameObject rock = Make.Obj("Asteroid", field);
 			rock.transform.position = resBase + new Vector3(3f + i, 1f, 2f - 2f * i);
 			rock.AddComponent<MeshRenderer>();
 			manager.Instances2.Add(rock);
@@ -166,22 +166,22 @@ public static class Effects
 		Make.Clip(portal, "close portal", 2f);
 		portal.AddComponent<PortalControl>();
 		// Its glow, a sprite that always faces the camera.
-		Make.Obj("PortalGlow", portal, 0f, 0f, 0f).AddComponent<RotateToCamera>();
+		Make.Obj("PortalGlow", portal).AddComponent<RotateToCamera>();
 
 		GameObject wreck = Make.Obj("Wreck", null, 10f, 0f, 20f);
 		wreck.AddComponent<MeshRenderer>();
-		GameObject blast = Make.Obj("WreckExplosion", wreck, 0f, 0f, 0f);
+		GameObject blast = Make.Obj("WreckExplosion", wreck);
 		blast.AddComponent<ParticleSystem>();
 		blast.SetActive(false);
 		explosionScriptForMovie explosion = wreck.AddComponent<explosionScriptForMovie>();
 		explosion.explosion = blast;
-		GameObject hulk = Make.Obj("WreckHulk", wreck, 0f, 0f, 0f);
+		GameObject hulk = Make.Obj("WreckHulk", wreck);
 		hulk.AddComponent<shipDestroy>().ship = hulk;
 
 		// Debug keys: E swaps the two environments, R turns the planet back and forth.
 		ChooseEnvironment environment = Make.Obj("Environment", null).AddComponent<ChooseEnvironment>();
-		environment.var1 = Make.Obj("EnvironmentNebula", environment.gameObject, 0f, 0f, 0f);
-		environment.var2 = Make.Obj("EnvironmentStars", environment.gameObject, 0f, 0f, 0f);
+		environment.var1 = Make.Obj("EnvironmentNebula", environment.gameObject);
+		environment.var2 = Make.Obj("EnvironmentStars", environment.gameObject);
 		environment.var2.SetActive(false);
 		rotateAxisOnKey planet = Make.Obj("BattlePlanet", null, 0f, -30f, 80f).AddComponent<rotateAxisOnKey>();
 		planet.speed = 10f;

@@ -4,7 +4,7 @@ using UnityEngine;
 public static class Make
 {
 	/// <summary>
-	/// A new GameObject under parent (null: at the scene's root), at a local position.
+	/// A new GameObject under parent (null: at the scene's root), at its parent's origin (or at a local position).
 	/// </summary>
 	public static GameObject Obj(string name, GameObject parent)
 	{

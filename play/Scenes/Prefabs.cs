@@ -4,7 +4,7 @@ using UnityEngine;
 public static class Prefabs
 {
 	// The names BuildManager.Start knows (its switch on the prefab's name).
-	public static readonly string[] BuildingNames = {
+	static readonly string[] BuildingNames = {
 		"Mothership", "ResBase", "ResBase2", "ResBase3", "Storage", "Storage2", "Storage3",
 		"EnergyBase", "EnergyBase2", "Fabric", "Fabric2", "ResearchLab", "ShipYard"
 	};
@@ -37,7 +37,7 @@ public static class Prefabs
 
 	// Where each building stands on the base (BuildManager instantiates them at the prefab's place): the
 	// Mothership in the middle, the ship yard by "shipPoint" (BaseScene), the others in a ring around them.
-	static Vector3 Place(string name)
+	public static Vector3 Place(string name)
 	{
 		if (name == "Mothership")
 		{
@@ -96,29 +96,20 @@ public static class Prefabs
 	/// </summary>
 	public static void RegisterResources()
 	{
-		if (resources == null)
-		{
-			resources = new GameObject[6];
-			// The workers around a building under construction (AbstractEconomicsObjectController.InstantiateWorkers).
-			GameObject buildEffect = Make.Prefab("BuildEffect");
-			Make.Obj("worker", buildEffect).AddComponent<workerFly>();
-			Effects.BuildEffect(buildEffect);
-			resources[0] = buildEffect;
-			resources[1] = Make.Prefab("derbis");
-			// The escort fighters (Escort plays their animation).
-			GameObject fighters = Make.Prefab("fighters5");
-			AnimationClip fly = Make.Clip(fighters, "fly", 5f);
-			fighters.GetComponent<Animation>().clip = fly;
-			resources[2] = fighters;
-			resources[3] = Make.Prefab("e_ResBase2_2");
-			resources[4] = Make.Prefab("e_ResBase2_3");
-			resources[5] = Make.Prefab("starEffect");
-		}
+		// The workers around a building under construction (AbstractEconomicsObjectController.InstantiateWorkers).
+		GameObject buildEffect = Make.Prefab("BuildEffect");
+		Make.Obj("worker", buildEffect).AddComponent<workerFly>();
+		Effects.BuildEffect(buildEffect);
+		GameObject derbis = Make.Prefab("derbis");
+		// The escort fighters (Escort plays their animation).
+		GameObject fighters = Make.Prefab("fighters5");
+		AnimationClip fly = Make.Clip(fighters, "fly", 5f);
+		fighters.GetComponent<Animation>().clip = fly;
+		GameObject[] resources = { buildEffect, derbis, fighters, Make.Prefab("e_ResBase2_2"), Make.Prefab("e_ResBase2_3"),
+			Make.Prefab("starEffect") };
 		foreach (GameObject r in resources)
 		{
 			Engine.RegisterResource(r.name, r);
 		}
 	}
-
-	static GameObject[] resources;
 }

@@ -20,7 +20,7 @@ public static class TutorScene
 		for (int i = 0; i < names.Length; i++)
 		{
 			float angle = i * 2f * Mathf.PI / names.Length;
-			GameObject building = i == 0 ? Make.Obj(names[i], container, 0f, 0f, 0f)
+			GameObject building = i == 0 ? Make.Obj(names[i], container)
 				: Make.Obj(names[i], container, 3f * Mathf.Cos(angle), 0f, 3f * Mathf.Sin(angle));
 			Make.BuildUpgrade(building);
 		}
@@ -38,7 +38,6 @@ public static class TutorScene
 		controller.buttonClick = Make.Sound("buttonClick");
 		controller.openMenu = Make.Sound("openMenu");
 		controller.upgradeButton = Make.Sound("upgradeButton");
-		controller.cancelButton = Make.Sound("cancelButton");
 
 		// The tutorial's quick menu, switched on by CameraFly.Start.
 		GameObject quick = Make.Obj("QuickMenuForTutorial", cam);

@@ -28,8 +28,6 @@ public class MeshCombineUtility
 		for (int i = 0; i < combines.Length; i++)
 		{
 			MeshInstance combine = combines[i];
-			if (combine.mesh == null)
-				continue;
 			Vector3[] meshVertices = combine.mesh.vertices;
 			int offset = vertices.Count;
 			for (int v = 0; v < meshVertices.Length; v++)

@@ -1,10 +1,10 @@
 // Stand-in for the waypoint-path asset: hoMove, a path follower moving its transform along a PathManager's waypoints.
 //
-// SetPath(path) starts it from the first waypoint; so does Start when onStart is set and a path is given.
-// Each Update (while enabled, moving and not paused) moves the transform toward the next waypoint at `speed`
-// units per second, facing it when orientToPath is set. moveToPath: it travels from where it is to the first
-// waypoint (else it is put there at once). After the last waypoint, LoopType.loop goes on to the first waypoint
-// again; LoopType.none stops there, after going back to the first waypoint when closePath is set.
+// SetPath(path) starts it from the first waypoint. Each Update (while enabled, moving and not paused) moves the
+// transform toward the next waypoint at `speed` units per second, facing it when orientToPath is set.
+// moveToPath: it travels from where it is to the first waypoint (else it is put there at once). After the last
+// waypoint, LoopType.loop goes on to the first waypoint again; LoopType.none stops there. onStart and closePath
+// are only set by the scripts (with a path given by SetPath and LoopType.loop they change nothing).
 using UnityEngine;
 
 public class hoMove : MonoBehaviour
@@ -26,19 +26,23 @@ public class hoMove : MonoBehaviour
 	private int next;
 	private bool moving;
 	private bool paused;
-	private bool closing;
-
-	void Start()
-	{
-		if (onStart && path != null && !moving)
-			StartMove();
-	}
 
 	/// <summary>Follows this path from its first waypoint.</summary>
 	public void SetPath(PathManager newPath)
 	{
 		path = newPath;
-		StartMove();
+		next = 0;
+		paused = false;
+		moving = path != null;
+		if (moving && !moveToPath)
+		{
+			Transform[] points = path.waypoints;
+			if (points.Length > 0)
+			{
+				transform.position = points[0].position;
+				next = 1;
+			}
+		}
 	}
 
 	public void Pause()
@@ -59,23 +63,6 @@ public class hoMove : MonoBehaviour
 		next = 0;
 	}
 
-	private void StartMove()
-	{
-		next = 0;
-		closing = false;
-		paused = false;
-		moving = path != null;
-		if (moving && !moveToPath)
-		{
-			Transform[] points = path.waypoints;
-			if (points.Length > 0)
-			{
-				transform.position = points[0].position;
-				next = 1;
-			}
-		}
-	}
-
 	void Update()
 	{
 		if (!moving || paused || path == null)
@@ -91,21 +78,11 @@ public class hoMove : MonoBehaviour
 		transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 		if (Vector3.Distance(transform.position, target) > 0.001f)
 			return;
-		if (closing)
-		{
-			moving = false;
-			return;
-		}
 		next++;
 		if (next < points.Length)
 			return;
 		if (looptype == LoopType.loop)
 			next = 0;
-		else if (closePath && points.Length > 1)
-		{
-			next = 0;
-			closing = true;
-		}
 		else
 			moving = false;
 	}

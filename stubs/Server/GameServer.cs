@@ -15,7 +15,7 @@ namespace StandInServer
 	/// One player, whatever UID is asked. Each request is matched on its endpoint segment, so any base
 	/// path works (e.g. http://127.0.0.1:PORT/economic/getUserAdapter/1/vasya5). State lives in memory,
 	/// one set per Start, and resetUserExperience reloads it from the data files. Metal, crystal and
-	/// deuterium are not produced or spent here (the game works those out itself); rewards add to them.
+	/// deuterium stay as the data has them (the game works those out itself); coins follow the requests.
 	/// </summary>
 	public class GameServer
 	{
@@ -88,13 +88,6 @@ namespace StandInServer
 			public double FirstLeft;
 		}
 
-		private class Mission
-		{
-			public string Type;
-			public int[] Fleet;
-			public string Report;
-		}
-
 		private readonly string dataDir;
 		private readonly object gate = new object();
 		private JsonObject user;
@@ -104,7 +97,8 @@ namespace StandInServer
 		private JsonArray quests;
 		private List<JsonNode> availableQuests;
 		private int nextQuest;
-		private Dictionary<string, Mission> missions;
+		// The ships sent on each mission, by its id.
+		private Dictionary<string, int[]> missions;
 		private int missionCount;
 
 		private GameServer(string dataDir)
@@ -229,7 +223,7 @@ namespace StandInServer
 			{
 				availableQuests.Add(quests[nextQuest]);
 			}
-			missions = new Dictionary<string, Mission>();
+			missions = new Dictionary<string, int[]>();
 		}
 
 		private JsonNode ReadData(string file)
@@ -298,10 +292,10 @@ namespace StandInServer
 				return Upgrade(args[1], endpoint == "upgradeResearch");
 			case "accelerate":
 			case "accelerateResearch":
-				return Accelerate(args[1], endpoint == "accelerateResearch");
+				return Accelerate(args[1]);
 			case "cancel":
 			case "cancelResearch":
-				return Cancel(args[1], endpoint == "cancelResearch");
+				return Cancel(args[1]);
 			case "buildShip":
 				return BuildShip(args[1], int.Parse(args[2]));
 			case "registerFlyMission":
@@ -313,8 +307,7 @@ namespace StandInServer
 			case "completeQuest":
 				return CompleteQuest(int.Parse(args[1]));
 			case "setUserReward":
-				AddResources(int.Parse(args[1]), int.Parse(args[2]), int.Parse(args[3]));
-				user["coinsAmount"] = (int)user["coinsAmount"] + int.Parse(args[4]);
+				AddCoins(int.Parse(args[4]));
 				return Reply(true, "Reward credited: " + args[4] + " coins", 0);
 			case "resetUserExperience":
 				Load();
@@ -412,11 +405,9 @@ namespace StandInServer
 			ships[ShipFields[slot]] = Math.Max(0, (int)ships[ShipFields[slot]] + amount);
 		}
 
-		private void AddResources(int metall, int crystall, int deuterium)
+		private void AddCoins(int coins)
 		{
-			user["metallAmount"] = (double)user["metallAmount"] + metall;
-			user["crystalAmount"] = (double)user["crystalAmount"] + crystall;
-			user["deuteriumAmount"] = (double)user["deuteriumAmount"] + deuterium;
+			user["coinsAmount"] = (int)user["coinsAmount"] + coins;
 		}
 
 		/// <summary>
@@ -506,17 +497,8 @@ namespace StandInServer
 			return (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d);
 		}
 
-		private bool Known(string name, bool research)
-		{
-			return research ? ResearchLevels.ContainsKey(name) : BuildingLevels.ContainsKey(name);
-		}
-
 		private string Upgrade(string name, bool research)
 		{
-			if (!Known(name, research))
-			{
-				return Reply(false, "Unknown " + (research ? "research " : "building ") + name, 0);
-			}
 			// The game asks again only after its own timer ran out, so an earlier upgrade still
 			// running here counts as finished.
 			Grading earlier = Running(name);
@@ -534,25 +516,25 @@ namespace StandInServer
 			return Reply(true, name + ": upgrade to level " + (Level(name) + 1) + " started, " + g.Time + " s", 0);
 		}
 
-		private string Accelerate(string name, bool research)
+		private string Accelerate(string name)
 		{
 			Grading g = Running(name);
-			if (!Known(name, research) || g == null)
+			if (g == null)
 			{
 				return Reply(false, name + ": nothing to accelerate", 0);
 			}
 			int remaining = (int)Math.Ceiling((g.End - lastAdvance).TotalSeconds);
 			int coins = (int)Math.Ceiling(remaining / 3600f) * 10;
-			user["coinsAmount"] = (int)user["coinsAmount"] - coins;
+			AddCoins(-coins);
 			RaiseLevel(g);
 			gradings.Remove(g);
 			return Reply(true, name + ": level " + Level(name) + " finished now for " + coins + " coins", 0);
 		}
 
-		private string Cancel(string name, bool research)
+		private string Cancel(string name)
 		{
 			Grading g = Running(name);
-			if (!Known(name, research) || g == null)
+			if (g == null)
 			{
 				return Reply(false, name + ": nothing to cancel", 0);
 			}
@@ -583,14 +565,12 @@ namespace StandInServer
 
 		private string RegisterFlyMission(string[] args)
 		{
-			Mission mission = new Mission();
-			mission.Type = args[0];
-			mission.Fleet = new int[22];
+			int[] fleet = new int[22];
 			int total = 0;
 			for (int i = 0; i < 22; i++)
 			{
-				mission.Fleet[i] = int.Parse(args[3 + i]);
-				total += mission.Fleet[i];
+				fleet[i] = int.Parse(args[3 + i]);
+				total += fleet[i];
 			}
 			JsonObject reply = new JsonObject();
 			if (total <= 0)
@@ -602,7 +582,7 @@ namespace StandInServer
 			}
 			missionCount++;
 			string id = "mission" + missionCount;
-			missions[id] = mission;
+			missions[id] = fleet;
 			reply["state"] = true;
 			reply["flyMissionId"] = id;
 			reply["flyTimeSeconds"] = (int)ReadData("settings.json")["flyTimeSeconds"];
@@ -610,44 +590,27 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The messages about one mission. For an attack: the data's Attack message, its battle report
-		/// fitted to the ships sent (no more lost than sent), and those losses taken from the player.
+		/// The messages about one mission: the data's Attack message, which the game asks for once, when
+		/// an attack reaches its target. Its battle report is fitted to the ships sent (no more lost than
+		/// sent), and those losses are taken from the player.
 		/// </summary>
 		private string MissionMessages(string id)
 		{
 			JsonObject data = (JsonObject)ReadData("messages.json");
-			JsonArray types = (JsonArray)data["messageType"];
-			JsonArray bodies = (JsonArray)data["messageBody"];
-			Mission mission;
-			missions.TryGetValue(id, out mission);
-			string type = mission != null ? mission.Type : "Attack";
-			int index = 0;
-			while (index < types.Count - 1 && (string)types[index] != type)
+			int[] fleet;
+			if (missions.TryGetValue(id, out fleet))
 			{
-				index++;
-			}
-			string body = (string)bodies[index];
-			if (type == "Attack" && mission != null)
-			{
-				if (mission.Report == null)
+				JsonObject report = (JsonObject)JsonNode.Parse((string)data["messageBody"][0]);
+				JsonArray lost = (JsonArray)report["atackerLost"];
+				for (int i = 0; i < 22; i++)
 				{
-					int cut = body.IndexOf('!');
-					JsonObject report = (JsonObject)JsonNode.Parse(cut >= 0 ? body.Substring(0, cut) : body);
-					JsonArray lost = (JsonArray)report["atackerLost"];
-					for (int i = 0; i < 22; i++)
-					{
-						int n = Math.Min((int)lost[i], mission.Fleet[i]);
-						lost[i] = n;
-						AddShips(i, -n);
-					}
-					mission.Report = report.ToJsonString(Json) + (cut >= 0 ? body.Substring(cut) : "");
+					int n = Math.Min((int)lost[i], fleet[i]);
+					lost[i] = n;
+					AddShips(i, -n);
 				}
-				body = mission.Report;
+				data["messageBody"][0] = report.ToJsonString(Json);
 			}
-			JsonObject answer = new JsonObject();
-			answer["messageType"] = new JsonArray(JsonValue.Create(type));
-			answer["messageBody"] = new JsonArray(JsonValue.Create(body));
-			return answer.ToJsonString(Json);
+			return data.ToJsonString(Json);
 		}
 
 		/// <summary>
@@ -717,9 +680,7 @@ namespace StandInServer
 				return "";
 			}
 			availableQuests.Remove(done);
-			JsonArray reward = (JsonArray)done["reward"]["reward"];
-			AddResources((int)reward[0], (int)reward[1], (int)reward[2]);
-			user["coinsAmount"] = (int)user["coinsAmount"] + (int)reward[3];
+			AddCoins((int)done["reward"]["reward"][3]);
 			if (nextQuest >= quests.Count)
 			{
 				return "";

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the console start, `dotnet run --project stubs/Server -- <port> [dataDir]`.
+// Stand-in for the game server: the console start, `dotnet run --project stubs/Server -- <port>`.
 using System;
 using System.Net;
 
@@ -11,11 +11,10 @@ namespace StandInServer
 			int port;
 			if (args.Length < 1 || !int.TryParse(args[0], out port))
 			{
-				Console.Error.WriteLine("usage: Server <port> [dataDir]");
+				Console.Error.WriteLine("usage: Server <port>");
 				return 2;
 			}
-			string dataDir = args.Length > 1 ? args[1] : null;
-			HttpListener listener = GameServer.Start(port, dataDir);
+			HttpListener listener = GameServer.Start(port, null);
 			Console.WriteLine("Game server stand-in on http://127.0.0.1:" + port + "/ (any base path). Enter or Ctrl+C stops it.");
 			Console.CancelKeyPress += delegate { GameServer.Stop(listener); };
 			// Without a console (run in the background) ReadLine returns null at once, so wait then.

@@ -1,20 +1,10 @@
-// Stand-in for the Unity engine: legacy Animation playing clips that the start gives it (lengths and events only).
+// Stand-in for the Unity engine: legacy Animation playing clips that the start gives it (lengths and events only, each played once).
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum WrapMode
-	{
-		Default = 0,
-		Once = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
-	}
-
 	public enum QueueMode
 	{
 		CompleteOthers = 0,
@@ -32,10 +22,7 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName;
-		public string stringParameter;
-		public float floatParameter;
 		public int intParameter;
-		public Object objectReferenceParameter;
 	}
 
 	public sealed class AnimationClip : Object
@@ -44,7 +31,6 @@ namespace UnityEngine
 
 		// Settable here: the start gives each clip its length.
 		public float length;
-		public WrapMode wrapMode;
 
 		public void AddEvent(AnimationEvent evt)
 		{
@@ -62,18 +48,8 @@ namespace UnityEngine
 
 		public bool enabled;
 		public float time;
-		public float speed = 1f;
-		public WrapMode wrapMode;
 
 		public string name { get { return stateName; } }
-		public AnimationClip clip { get { return clipRef; } }
-		public float length { get { return clipRef.length; } }
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
 	public sealed class Animation : Behaviour, IEnumerable
@@ -84,7 +60,6 @@ namespace UnityEngine
 
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 
 		internal override void EngineEnable()
 		{
@@ -104,13 +79,10 @@ namespace UnityEngine
 			Animation a = (Animation)source;
 			clip = a.clip;
 			playAutomatically = a.playAutomatically;
-			wrapMode = a.wrapMode;
 			SetEnabledRaw(a.enabled);
 			foreach (AnimationState s in a.states)
 			{
 				AddClip(s.clipRef, s.stateName);
-				this[s.stateName].speed = s.speed;
-				this[s.stateName].wrapMode = s.wrapMode;
 			}
 		}
 
@@ -147,21 +119,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return states.ToArray().GetEnumerator();
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in AllStates())
-				{
-					if (s.enabled)
-					{
-						return true;
-					}
-				}
-				return queued.Count > 0;
-			}
 		}
 
 		List<AnimationState> AllStates()
@@ -264,8 +221,6 @@ namespace UnityEngine
 			q.stateName = animation + " - Queued Clone";
 			q.baseName = animation;
 			q.clipRef = s.clipRef;
-			q.speed = s.speed;
-			q.wrapMode = s.wrapMode;
 			if (queue == QueueMode.PlayNow)
 			{
 				clones.Add(q);
@@ -300,20 +255,7 @@ namespace UnityEngine
 			clones.RemoveAll(delegate (AnimationState s) { return !s.enabled; });
 		}
 
-		WrapMode ModeOf(AnimationState s)
-		{
-			if (s.wrapMode != WrapMode.Default)
-			{
-				return s.wrapMode;
-			}
-			if (s.clipRef.wrapMode != WrapMode.Default)
-			{
-				return s.clipRef.wrapMode;
-			}
-			return wrapMode != WrapMode.Default ? wrapMode : WrapMode.Once;
-		}
-
-		// Advances the playing states by dt seconds, sending the events they pass.
+		// Advances the playing states by dt seconds, sending the events they pass; a state stops at its clip's end.
 		internal void Step(float dt)
 		{
 			foreach (AnimationState s in AllStates())
@@ -323,36 +265,14 @@ namespace UnityEngine
 					continue;
 				}
 				float len = s.clipRef.length;
-				WrapMode mode = ModeOf(s);
 				float from = s.time;
 				bool inclusive = s.fresh;
 				s.fresh = false;
-				s.time += dt * s.speed;
-				if ((mode == WrapMode.Loop || mode == WrapMode.PingPong) && len > 0f)
+				s.time += dt;
+				FireEvents(s, from, Math.Min(s.time, len), inclusive);
+				if (s.time >= len && s.enabled)
 				{
-					while (s.time >= len && s.enabled)
-					{
-						FireEvents(s, from, len, inclusive);
-						s.time -= len;
-						from = 0f;
-						inclusive = true;
-					}
-					FireEvents(s, from, s.time, inclusive);
-				}
-				else
-				{
-					FireEvents(s, from, Math.Min(s.time, len), inclusive);
-					if (s.time >= len && s.enabled)
-					{
-						if (mode == WrapMode.ClampForever)
-						{
-							s.time = len;
-						}
-						else
-						{
-							Halt(s);
-						}
-					}
+					Halt(s);
 				}
 			}
 			clones.RemoveAll(delegate (AnimationState s) { return !s.enabled; });
@@ -388,91 +308,46 @@ namespace UnityEngine
 			}
 		}
 
+		// SendMessage with the event's int: a receiver with one parameter gets it.
 		void Fire(AnimationEvent e)
 		{
-			bool received = false;
-			foreach (Component c in gameObject.components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || mb.destroyed)
-				{
-					continue;
-				}
-				MethodInfo m = Engine.FindMethod(mb.GetType(), e.functionName, true);
-				if (m == null)
-				{
-					continue;
-				}
-				received = true;
-				object arg = null;
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 1)
-				{
-					Type t = ps[0].ParameterType;
-					if (t == typeof(string))
-					{
-						arg = e.stringParameter;
-					}
-					else if (t == typeof(float))
-					{
-						arg = e.floatParameter;
-					}
-					else if (t == typeof(int))
-					{
-						arg = e.intParameter;
-					}
-					else if (t == typeof(AnimationEvent))
-					{
-						arg = e;
-					}
-					else
-					{
-						arg = e.objectReferenceParameter;
-					}
-				}
-				Engine.Call(mb, m, arg);
-			}
-			if (!received)
+			if (!Engine.Send(gameObject, e.functionName, e.intParameter))
 			{
 				Debug.LogError("AnimationEvent '" + e.functionName + "' has no receiver! Are you missing a component?");
 			}
 		}
 	}
 
-	// A curve through keys, eased between them with flat tangents (all that EaseInOut makes).
+	// The curve that EaseInOut makes: from the start key to the end key, eased with flat tangents.
 	public sealed class AnimationCurve
 	{
-		float[] times = new float[0];
-		float[] values = new float[0];
+		float timeStart;
+		float valueStart;
+		float timeEnd;
+		float valueEnd;
 
 		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
 			AnimationCurve c = new AnimationCurve();
-			c.times = new float[] { timeStart, timeEnd };
-			c.values = new float[] { valueStart, valueEnd };
+			c.timeStart = timeStart;
+			c.valueStart = valueStart;
+			c.timeEnd = timeEnd;
+			c.valueEnd = valueEnd;
 			return c;
 		}
 
 		public float Evaluate(float time)
 		{
-			int n = times.Length;
-			if (n == 0)
+			if (time <= timeStart)
 			{
-				return 0f;
+				return valueStart;
 			}
-			if (time <= times[0])
+			if (time < timeEnd)
 			{
-				return values[0];
+				float t = (time - timeStart) / (timeEnd - timeStart);
+				return valueStart + (valueEnd - valueStart) * t * t * (3f - 2f * t);
 			}
-			for (int i = 1; i < n; i++)
-			{
-				if (time < times[i])
-				{
-					float t = (time - times[i - 1]) / (times[i] - times[i - 1]);
-					return values[i - 1] + (values[i] - values[i - 1]) * t * t * (3f - 2f * t);
-				}
-			}
-			return values[n - 1];
+			return valueEnd;
 		}
 	}
 }

@@ -3,28 +3,28 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length = 1f;
 	}
 
 	public class AudioSource : Behaviour
 	{
+		// Every clip lasts this long.
+		const float ClipLength = 1f;
+
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop;
 		bool playing;
 		float endTime;
 
-		// True from Play or PlayOneShot until the clip's length has passed (for ever for a looping Play) or Stop.
+		// True from Play or PlayOneShot until a clip's length has passed, or Stop.
 		public bool isPlaying
 		{
-			get { return playing && (endTime < 0f || Time.time < endTime); }
+			get { return playing && Time.time < endTime; }
 		}
 
 		public void Play()
 		{
 			Print(clip);
 			playing = clip != null;
-			endTime = loop ? -1f : Time.time + (clip != null ? clip.length : 0f);
+			endTime = Time.time + ClipLength;
 		}
 
 		public void Stop()
@@ -44,14 +44,10 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if (!isPlaying)
+			if (!isPlaying || Time.time + ClipLength > endTime)
 			{
 				playing = true;
-				endTime = Time.time + clip.length;
-			}
-			else if (endTime >= 0f && Time.time + clip.length > endTime)
-			{
-				endTime = Time.time + clip.length;
+				endTime = Time.time + ClipLength;
 			}
 		}
 

@@ -61,10 +61,8 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		public AudioSource audio { get { return owner.audio; } }
@@ -72,8 +70,6 @@ namespace UnityEngine
 		public Camera camera { get { return owner.camera; } }
 		public Animation animation { get { return owner.animation; } }
 		public Collider collider { get { return owner.collider; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 		public GUITexture guiTexture { get { return owner.guiTexture; } }
 	}
 
@@ -149,11 +145,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
 		}
 
 		public void CancelInvoke(string methodName)

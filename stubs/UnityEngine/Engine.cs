@@ -10,7 +10,7 @@
 //   LoadFirstScene(name)           loads a scene now
 //   Frame()                        one frame: 1/30 s * Time.timeScale of game time
 //   Run(seconds)                   seconds * 30 frames
-//   PressKey(key)                  Input.GetKeyDown(key) / GetKey(key) true in the next frame
+//   PressKey(key)                  Input.GetKeyDown(key) true in the next frame
 //   PressGuiButton(text)           GUI.Button / GUILayout.Button with that text returns true in the next frame
 //   GuiLabels, GuiButtons          texts of the labels/boxes and of the buttons that the last frame's OnGUI drew
 //   Tap(target)                    mouse to the target's screen point (Camera.main, or else the enabled camera that
@@ -91,12 +91,10 @@ namespace UnityEngine
 
 		public static void LoadFirstScene(string name)
 		{
-			if (!scenes.ContainsKey(name))
+			if (Known(name))
 			{
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
-				return;
+				LoadNow(name);
 			}
-			LoadNow(name);
 		}
 
 		public static void Run(float seconds)
@@ -311,12 +309,21 @@ namespace UnityEngine
 
 		internal static void RequestLevel(string name)
 		{
+			if (Known(name))
+			{
+				levelToLoad = name;
+			}
+		}
+
+		// A level with a builder; for another, the error Unity gives for a level not in the build.
+		static bool Known(string name)
+		{
 			if (!scenes.ContainsKey(name))
 			{
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
-				return;
+				return false;
 			}
-			levelToLoad = name;
+			return true;
 		}
 
 		static void LoadNow(string name)
@@ -386,6 +393,12 @@ namespace UnityEngine
 		internal static void Added(Component c)
 		{
 			components.Add(c);
+			WakeSoon(c);
+		}
+
+		// Awake now, or when the builder or Instantiate that is running returns.
+		static void WakeSoon(Component c)
+		{
 			if (suspended > 0)
 			{
 				pending.Add(c);
@@ -444,14 +457,7 @@ namespace UnityEngine
 				{
 					if (!c.awoken)
 					{
-						if (suspended > 0)
-						{
-							pending.Add(c);
-						}
-						else
-						{
-							Wake(c);
-						}
+						WakeSoon(c);
 					}
 					else if (c.IsEnabled)
 					{
@@ -563,7 +569,6 @@ namespace UnityEngine
 				Object copy = (Object)ShallowCopy(original);
 				copy.name = original.name + "(Clone)";
 				copy.assetFlag = false;
-				copy.keepOnLoad = false;
 				return copy;
 			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -667,7 +672,7 @@ namespace UnityEngine
 			}
 			if (t.Namespace == "UnityEngine")
 			{
-				return t.IsValueType || t == typeof(AnimationCurve) || t == typeof(GUIStyle);
+				return t.IsValueType || t == typeof(AnimationCurve);
 			}
 			return IsUserSerializable(t);
 		}
@@ -876,7 +881,7 @@ namespace UnityEngine
 		{
 			foreach (Invocation inv in invokes)
 			{
-				if (ReferenceEquals(inv.owner, mb) && (method == null || inv.method == method))
+				if (ReferenceEquals(inv.owner, mb) && inv.method == method)
 				{
 					inv.cancelled = true;
 				}

@@ -58,7 +58,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
 		// "Mouse X" and "Mouse Y" follow the mouse's movement in the frame (Unity's sensitivity 0.1 a pixel),
 		// "Mouse ScrollWheel" the wheel's turn in the frame; no other axis is driven by the start.
@@ -111,7 +110,6 @@ namespace UnityEngine
 	{
 		Began = 0,
 		Moved = 1,
-		Stationary = 2,
 		Ended = 3,
 		Canceled = 4
 	}

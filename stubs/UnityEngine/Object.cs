@@ -9,7 +9,6 @@ namespace UnityEngine
 		// True once destroyed, and for a script made with `new` (no engine counterpart): both compare == null.
 		internal bool destroyed;
 		internal bool assetFlag;
-		internal bool keepOnLoad;
 		string objectName = "";
 
 		public string name
@@ -112,10 +111,6 @@ namespace UnityEngine
 			if (go != null)
 			{
 				go.transform.root.gameObject.keepOnLoad = true;
-			}
-			else
-			{
-				obj.keepOnLoad = true;
 			}
 		}
 

@@ -22,19 +22,15 @@ namespace UnityEngine
 	{
 		Collider hitCollider;
 		Vector3 hitPoint;
-		float hitDistance;
 
-		internal RaycastHit(Collider collider, Vector3 point, float distance)
+		internal RaycastHit(Collider collider, Vector3 point)
 		{
 			hitCollider = collider;
 			hitPoint = point;
-			hitDistance = distance;
 		}
 
 		public Collider collider { get { return hitCollider; } }
-		public Transform transform { get { return hitCollider != null ? hitCollider.transform : null; } }
 		public Vector3 point { get { return hitPoint; } }
-		public float distance { get { return hitDistance; } }
 	}
 
 	public struct LayerMask
@@ -99,7 +95,7 @@ namespace UnityEngine
 			for (int i = 0; i < colliders.Length; i++)
 			{
 				Collider c = (Collider)colliders[i];
-				if (c == null || !c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0)
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0)
 				{
 					continue;
 				}
@@ -110,7 +106,7 @@ namespace UnityEngine
 				if (Enter(origin, direction, center - size * 0.5f, center + size * 0.5f, out enter) && enter <= nearest)
 				{
 					nearest = enter;
-					hitInfo = new RaycastHit(c, origin + direction * enter, enter);
+					hitInfo = new RaycastHit(c, origin + direction * enter);
 					found = true;
 				}
 			}

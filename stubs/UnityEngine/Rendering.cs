@@ -18,7 +18,7 @@ namespace UnityEngine
 				for (int i = 0; i < cameras.Length; i++)
 				{
 					Camera c = (Camera)cameras[i];
-					if (c != null && c.enabled && c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera")
+					if (c.enabled && c.gameObject.tag == "MainCamera")
 					{
 						return c;
 					}

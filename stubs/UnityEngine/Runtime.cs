@@ -32,13 +32,8 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		IPhonePlayer = 8
 	}
 
 	public static class Application
@@ -106,7 +101,6 @@ namespace UnityEngine
 	{
 		public int width;
 		public int height;
-		public int refreshRate;
 	}
 
 	public static class Screen
@@ -121,7 +115,6 @@ namespace UnityEngine
 				Resolution r = new Resolution();
 				r.width = width;
 				r.height = height;
-				r.refreshRate = 60;
 				return r;
 			}
 		}

@@ -6,19 +6,11 @@ namespace pumpkin.display
 	/// <summary>What both behaviours do: hold a stage and play it.</summary>
 	public abstract class StageBehaviour : MonoBehaviour
 	{
-		private Stage ownStage;
+		private Stage ownStage = new Stage();
 
 		public Stage stage
 		{
-			get
-			{
-				if (ownStage == null)
-				{
-					ownStage = new Stage();
-					StageTools.register(this);
-				}
-				return ownStage;
-			}
+			get { return ownStage; }
 		}
 
 		void Awake()

@@ -1,4 +1,4 @@
-// Stand-in for the uniSWF runtime: the display list (pumpkin.display) - DisplayObject, DisplayObjectContainer, Sprite, MovieClip, Stage - playing timelines read from the blank .swf placeholders.
+// Stand-in for the uniSWF runtime: the display list (pumpkin.display) - DisplayObject, DisplayObjectContainer, MovieClip, Stage - playing timelines read from the blank .swf placeholders.
 //
 // Timeline rules of this stand-in:
 // - new MovieClip("<path>.swf:<Symbol>") reads the symbol's frame count and labels from
@@ -82,6 +82,7 @@ namespace pumpkin.display
 			return null;
 		}
 
+		/// <summary>"[MovieClip name]", "[TextField name]"...: a script reads a slot digit from its second-last character.</summary>
 		public override string ToString()
 		{
 			return "[" + GetType().Name + " " + name + "]";
@@ -161,9 +162,7 @@ namespace pumpkin.display
 
 		private static void sendRemovedFromStage(DisplayObject obj)
 		{
-			CEvent e = new CEvent(CEvent.REMOVED_FROM_STAGE);
-			e.target = obj;
-			obj.runListeners(e);
+			obj.runListeners(new CEvent(CEvent.REMOVED_FROM_STAGE));
 			DisplayObjectContainer c = obj as DisplayObjectContainer;
 			if (c != null)
 			{
@@ -194,11 +193,7 @@ namespace pumpkin.display
 		}
 	}
 
-	public class Sprite : DisplayObjectContainer
-	{
-	}
-
-	public class MovieClip : Sprite
+	public class MovieClip : DisplayObjectContainer
 	{
 		private string swfPath;
 		private string timelineKey;
@@ -214,8 +209,8 @@ namespace pumpkin.display
 		public MovieClip(string symbolPath)
 		{
 			int colon = symbolPath.LastIndexOf(':');
-			swfPath = colon >= 0 ? symbolPath.Substring(0, colon) : symbolPath;
-			timelineKey = colon >= 0 ? symbolPath.Substring(colon + 1) : symbolPath.Substring(symbolPath.LastIndexOf('/') + 1);
+			swfPath = symbolPath.Substring(0, colon);
+			timelineKey = symbolPath.Substring(colon + 1);
 			name = timelineKey;
 			timeline = SwfPlaceholders.Find(swfPath, timelineKey);
 			if (timeline == null)
@@ -238,11 +233,8 @@ namespace pumpkin.display
 			timeline = SwfPlaceholders.Find(swfPath, timelineKey);
 			if (timeline == null)
 				timeline = Timeline.Blank;
-			if (timeline.placed)
-			{
-				x = timeline.x;
-				y = timeline.y;
-			}
+			x = timeline.x;
+			y = timeline.y;
 		}
 
 		internal bool offItsFrames()
@@ -295,10 +287,8 @@ namespace pumpkin.display
 		public void gotoAndStop(string label)
 		{
 			int f = labelFrame(label);
-			if (f < 1)
-				return;
-			playing = false;
-			moveTo(f);
+			if (f >= 1)
+				gotoAndStop(f);
 		}
 
 		public void gotoAndPlay(int frame)
@@ -311,11 +301,8 @@ namespace pumpkin.display
 		public void gotoAndPlay(string label)
 		{
 			int f = labelFrame(label);
-			if (f < 1)
-				return;
-			playing = true;
-			backwards = false;
-			moveTo(f);
+			if (f >= 1)
+				gotoAndPlay(f);
 		}
 
 		public void play()
@@ -370,11 +357,6 @@ namespace pumpkin.display
 				list.Add(script);
 		}
 
-		public override string ToString()
-		{
-			return "[MovieClip " + name + "]";
-		}
-
 		private int labelFrame(string label)
 		{
 			for (int i = 0; i < timeline.labels.Count; i++)
@@ -403,7 +385,6 @@ namespace pumpkin.display
 			for (int i = 0; i < snapshot.Length; i++)
 			{
 				CEvent e = new CEvent(CEvent.ENTER_FRAME);
-				e.target = this;
 				e.currentTarget = this;
 				snapshot[i](e);
 			}
@@ -447,11 +428,6 @@ namespace pumpkin.display
 	/// </summary>
 	public class Stage : DisplayObjectContainer
 	{
-		public Stage()
-		{
-			name = "stage";
-		}
-
 		public const float HitSize = 100f;
 
 		private MovieClip hovered;
@@ -502,9 +478,7 @@ namespace pumpkin.display
 			{
 				if (listening[i].onStage() != this)
 					continue;
-				CEvent e = new CEvent(CEvent.ENTER_FRAME);
-				e.target = listening[i];
-				listening[i].runListeners(e);
+				listening[i].runListeners(new CEvent(CEvent.ENTER_FRAME));
 			}
 		}
 

@@ -5,9 +5,9 @@ using pumpkin.display;
 namespace pumpkin.events
 {
 	/// <summary>
-	/// An event: its type, the object it was dispatched on (target) and the object whose listener
-	/// is running (currentTarget). The scripts also build one themselves and set currentTarget before
-	/// calling a handler directly.
+	/// An event: its type, the object it was dispatched on (target) and the object whose listener is
+	/// running (currentTarget). The scripts also
+	/// build one themselves and set currentTarget before calling a handler directly.
 	/// </summary>
 	public class CEvent
 	{
@@ -15,18 +15,13 @@ namespace pumpkin.events
 		public const string REMOVED_FROM_STAGE = "removedFromStage";
 
 		public string type;
-		public object target;
+		public object target { get; set; }
 		public object currentTarget { get; set; }
 		internal bool bubbles;
 
 		public CEvent(string type)
 		{
 			this.type = type;
-		}
-
-		public override string ToString()
-		{
-			return "[CEvent " + type + "]";
 		}
 	}
 
@@ -85,13 +80,11 @@ namespace pumpkin.events
 
 		/// <summary>
 		/// Runs the listeners for e.type on this object; a bubbling event (a MouseEvent) then runs
-		/// those of each parent in turn. target is this object (unless already set), currentTarget
-		/// the object whose listeners run.
+		/// those of each parent in turn. currentTarget is the object whose listeners run.
 		/// </summary>
 		public bool dispatchEvent(CEvent e)
 		{
-			if (e.target == null)
-				e.target = this;
+			e.target = this;
 			EventDispatcher node = this;
 			while (node != null)
 			{

@@ -3,15 +3,14 @@
 //   List<GameObject> StageTools.Holders()                       live, active objects holding a stage, in the order they got one
 //   List<Stage> StageTools.StagesOf(GameObject holder)          its MovieClipOverlayCameraBehaviour's stage, then its
 //                                                               InteractiveMovieClipBehaviour's (only those it has)
-//   Stage StageTools.FindStage(GameObject holder)               the first of StagesOf(holder), or null
 //   MovieClip StageTools.FindClip(Stage stage, string path)     "clip/child/child": the first name is a top-level clip's name
 //                                                               (the topmost of that name holding the path), each next name a child made so far
 //                                                               by getChildByName; only visible clips (those Describe lists)
 //                                                               are found; null if none
 //   MovieClip StageTools.FindClip(GameObject holder, string path)   the same over each stage of the holder
 //   void StageTools.Click(MovieClip clip)                       the pointer (Input.mousePosition) to the clip's registration
-//                                                               point on the stage, then MOUSE_DOWN, MOUSE_UP, CLICK with the
-//                                                               clip as target, bubbling up through its parents
+//                                                               point on the stage, then MOUSE_DOWN, MOUSE_UP, CLICK dispatched
+//                                                               on the clip, bubbling up through its parents
 //   bool StageTools.Click(GameObject holder, string path)       FindClip then Click; false when no clip has that path
 //   List<string> StageTools.Describe(Stage stage)               one line per visible clip (children made so far indented by
 //                                                               two spaces): name, "label", frame/total, "playing"; and one per
@@ -29,8 +28,7 @@ namespace pumpkin.display
 
 		internal static void register(MonoBehaviour behaviour)
 		{
-			if (!holders.Contains(behaviour))
-				holders.Add(behaviour);
+			holders.Add(behaviour);
 		}
 
 		public static List<GameObject> Holders()
@@ -58,12 +56,6 @@ namespace pumpkin.display
 			if (interactive != null)
 				result.Add(interactive.stage);
 			return result;
-		}
-
-		public static Stage FindStage(GameObject holder)
-		{
-			List<Stage> stages = StagesOf(holder);
-			return stages.Count > 0 ? stages[0] : null;
 		}
 
 		public static MovieClip FindClip(Stage stage, string path)

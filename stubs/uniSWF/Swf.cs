@@ -16,12 +16,11 @@ namespace pumpkin.swf
 
 	/// <summary>
 	/// A timeline from a placeholder: its frame count, its labels (frame, name) in timeline order, and for a
-	/// named child the position the art gives it in its parent (x, y), if the placeholder says.
+	/// named child the position the art gives it in its parent (x, y; 0, 0 unless the placeholder says).
 	/// </summary>
 	internal class Timeline
 	{
 		public int frames = 1;
-		public bool placed;
 		// The frames of its parent a named child is on ("on:FROM-TO"); 0: every frame.
 		public int shownFrom;
 		public int shownTo;
@@ -112,8 +111,8 @@ namespace pumpkin.swf
 							current.frames = count;
 						if (numbers.Length >= 3)
 						{
-							current.placed = float.TryParse(numbers[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.x)
-								&& float.TryParse(numbers[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.y);
+							float.TryParse(numbers[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.x);
+							float.TryParse(numbers[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out current.y);
 						}
 						file[first] = current;
 					}

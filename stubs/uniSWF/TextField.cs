@@ -11,10 +11,5 @@ namespace pumpkin.text
 		{
 			text = "";
 		}
-
-		public override string ToString()
-		{
-			return "[TextField " + name + "]";
-		}
 	}
 }
