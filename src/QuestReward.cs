@@ -8,7 +8,7 @@ public class QuestReward {
 	public QuestReward (int metallReward, int crystallReward, int deuteriumReward, int coinsReward, string description, recType type)
 	{
 		// Index order is 0 metal, 1 crystal, 2 deuterium, 3 coins. QuestsHandler.addQuest casts an
-		// index to RewardType.
+		// index to recType.
 		reward = new int[4];
 		reward[0] = metallReward;
 		reward[1] = crystallReward;

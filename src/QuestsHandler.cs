@@ -61,7 +61,7 @@ public class QuestsHandler : MonoBehaviour {
 		// entries.
 		newQuest.setTaskComplited(new bool[newQuest.questPositionsAmount]);
 		// reward.type becomes the first index with a positive amount. For example, {0, 50, 0, 10}
-		// gives (RewardType)1. If nothing is positive, type keeps its value.
+		// gives (recType)1. If nothing is positive, type keeps its value.
 		for (int i = 0; i < newQuest.reward.reward.Length; i++) {
 			if(newQuest.reward.reward[i] > 0){
 				newQuest.reward.type = (recType)i;

@@ -195,9 +195,9 @@ public class TutorialFlashController : MonoBehaviour
 		// Added last, so in display-list order the build menu is drawn above the other menus.
 		OurStage.addChild (buildMenu);
 
-		// BugFix hides them all now, before CameraFly.Start calls startArkGUI, so nothing shows
-		// until then; the labels are set on a later frame.
-		BugFix();
+		// Both run on a later frame, after every clip has been added to the stage. BugFix hides
+		// them all, so nothing shows until startArkGUI.
+		Invoke("BugFix", 0.01f);
 		Invoke("bugFix_Button_END_Finish_Labels", 0.01f);
 	}
 

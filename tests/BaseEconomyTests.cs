@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 7 in the full game against the server stand-in: the base's menus, the overview, upgrades and
+/// The full game against the server stand-in: the base's menus, the overview, upgrades and
 /// research with their boost and cancel, the requirements menu, the activity panel and the production,
 /// each from the start's commands.
 /// </summary>

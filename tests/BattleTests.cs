@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Issue 10: the attack warning, the battle and skip fighting, played from typed commands (the demo's battle and
+/// The attack warning, the battle and skip fighting, played from typed commands (the demo's battle and
 /// its way back to Demo Kick: IntroDemoTests).
 /// </summary>
 public class BattleTests

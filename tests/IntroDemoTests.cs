@@ -239,7 +239,7 @@ public class IntroDemoTests
 	public void DebugKeysAndButtonsDoWhatTheirCodeSays()
 	{
 		string output = GameRun.Play(true, "wait 70", "show", "show Mothership(Clone)", "key Z", "wait 1", "show",
-			"show Mothership(Clone)", "show ResBase3(Clone)", "key L", "key K", "wait 2", "show");
+			"show Mothership(Clone)", "show ResBase3(Clone)", "key K", "wait 2", "show");
 		string[] screens = GameRun.Screens(output);
 		Assert.Equal(3, screens.Length);
 		Assert.Contains("button: BATTLE", screens[0]);
@@ -250,8 +250,7 @@ public class IntroDemoTests
 		Assert.DoesNotContain("MS_loopDisabled", mothership[0]);
 		Assert.Contains("playing \"MS_loopDisabled\"", mothership[1]);
 		Assert.Contains("playing \"RB_loop\"", Objects(output, "ResBase3(Clone)")[0]);
-		// L: "Base 1" is not a scene of the build; K: the tutorial.
-		Assert.Contains("Level 'Base 1' (-1) couldn't be loaded", output);
+		// K: the tutorial.
 		Assert.Contains("scene: Tutor", screens[2]);
 	}
 

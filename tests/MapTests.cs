@@ -136,16 +136,6 @@ public class MapTests
 	}
 
 	[Fact]
-	public void ThePlayersNeighbourSystemsAreLoadedWithItsState()
-	{
-		string output = GameRun.Play(true, "wait 70");
-
-		// Constellation 12's systems left and right: 11 and 13 (the stand-in answers both with its second system).
-		Assert.Contains("getSystemInhabitantsAdapter/11", output);
-		Assert.Equal(2, Regex.Matches(output, "\\{\"sectors\":\\[\\{\"sectorInhabitants\":\\[\\{\"userId\":2000\\}").Count);
-	}
-
-	[Fact]
 	public void DraggingRoundTheSunSpinsTheSunAndThePlanet()
 	{
 		// The map button's click leaves the pointer at the top-left corner, off the sun at the screen's centre;

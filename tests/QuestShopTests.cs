@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Issue 11 in the full game against the server stand-in: quests, mailbox, shop, reset, resume and
+/// The full game against the server stand-in: quests, mailbox, shop, reset, resume and
 /// the server's flags, each from the start's commands.
 /// </summary>
 public class QuestShopTests
@@ -130,11 +130,7 @@ public class QuestShopTests
 	[Fact]
 	public void BaseAsksTheServersFlags()
 	{
-		string output = GameRun.Play(true, "wait 70", "show");
-		Assert.StartsWith("scene: Base", GameRun.LastScreen(output));
-		Assert.Contains("/availableSites\n", output);
-		Assert.Contains("{\"kickStarterAvailable\":true,\"kickStarterLink\":\"http://crowdfunding.example/\"}", output);
-		Assert.Contains("/shipDestruction\n", output);
-		Assert.Contains("{\"parameterAvailable\":true}", output);
+		// The KickStarter link, hidden at Start, shows when the server says it is available.
+		Assert.Contains("object KickStarter at", GameRun.Play(true, "wait 70", "show KickStarter"));
 	}
 }

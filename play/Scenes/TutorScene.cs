@@ -7,7 +7,8 @@ public static class TutorScene
 	public const string Name = "Tutor";
 
 	/// <summary>
-	/// TutorialFlashController starts before CameraFly, whose Start (tutor) calls its startArkGUI.
+	/// CameraFly, whose Start (tutor) calls TutorialFlashController's startArkGUI, starts after the BugFix
+	/// that TutorialFlashController invokes 0.01 s after its own Start has hidden every menu.
 	/// </summary>
 	public static void Build()
 	{
@@ -52,5 +53,25 @@ public static class TutorScene
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
 		fly.sensivityZoom = 100f;
+		fly.enabled = false;
+		cam.AddComponent<EnableLater>().target = fly;
+	}
+
+	/// <summary>
+	/// Enables its target two frames after the scene starts.
+	/// </summary>
+	public class EnableLater : MonoBehaviour
+	{
+		public Behaviour target;
+
+		void Start()
+		{
+			Invoke("Enable", 0.05f);
+		}
+
+		void Enable()
+		{
+			target.enabled = true;
+		}
 	}
 }

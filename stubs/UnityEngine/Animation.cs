@@ -170,7 +170,7 @@ namespace UnityEngine
 			AnimationState s = this[animation];
 			if (s == null)
 			{
-				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				Debug.LogWarning("Animation: no clip " + animation + " on " + name + ".");
 				return false;
 			}
 			foreach (AnimationState o in AllStates())
@@ -194,7 +194,7 @@ namespace UnityEngine
 			AnimationState s = this[animation];
 			if (s == null)
 			{
-				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				Debug.LogWarning("Animation: no clip " + animation + " on " + name + ".");
 				return;
 			}
 			if (!s.enabled)
@@ -214,7 +214,7 @@ namespace UnityEngine
 			AnimationState s = this[animation];
 			if (s == null)
 			{
-				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				Debug.LogWarning("Animation: no clip " + animation + " on " + name + ".");
 				return null;
 			}
 			AnimationState q = new AnimationState();
@@ -313,7 +313,7 @@ namespace UnityEngine
 		{
 			if (!Engine.Send(gameObject, e.functionName, e.intParameter))
 			{
-				Debug.LogError("AnimationEvent '" + e.functionName + "' has no receiver! Are you missing a component?");
+				Debug.LogError("Animation event " + e.functionName + ": no script of " + name + " takes it.");
 			}
 		}
 	}

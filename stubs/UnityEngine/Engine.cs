@@ -315,12 +315,12 @@ namespace UnityEngine
 			}
 		}
 
-		// A level with a builder; for another, the error Unity gives for a level not in the build.
+		// A level with a builder; another is refused with an error, as a level not in the build is.
 		static bool Known(string name)
 		{
 			if (!scenes.ContainsKey(name))
 			{
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("LoadLevel: no scene '" + name + "' in this build; nothing is loaded.");
 				return false;
 			}
 			return true;
@@ -495,7 +495,7 @@ namespace UnityEngine
 			}
 			if (go != null ? go.IsAsset : obj.assetFlag)
 			{
-				Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+				Debug.LogError("Destroy: " + obj.name + " is an asset and stays.");
 				return;
 			}
 			Doomed d = new Doomed();
@@ -519,7 +519,7 @@ namespace UnityEngine
 			}
 			else if (c is Transform)
 			{
-				Debug.LogError("Can't destroy Transform component of '" + c.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
+				Debug.LogError("Destroy: the Transform of " + c.name + " goes only with its GameObject.");
 			}
 			else if (c != null)
 			{
@@ -906,7 +906,7 @@ namespace UnityEngine
 					MethodInfo m = FindMethod(inv.owner.GetType(), inv.method, false);
 					if (m == null)
 					{
-						Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
+						Debug.LogError("Invoke: " + inv.owner.GetType().Name + " has no method " + inv.method + ".");
 						inv.cancelled = true;
 					}
 					else
@@ -928,7 +928,7 @@ namespace UnityEngine
 			}
 			if (!mb.gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+				Debug.LogError("StartCoroutine: " + mb.name + " is not active; the coroutine does not run.");
 				return null;
 			}
 			Coroutine c = new Coroutine();

@@ -247,7 +247,7 @@ namespace UnityEngine
 		{
 			if (!Engine.Send(this, methodName, value))
 			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("SendMessage: no script of " + name + " takes " + methodName + ".");
 			}
 		}
 

@@ -49,7 +49,8 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+		// Equal when no axis differs by more than a hundred-thousandth of a unit.
+		public static bool operator ==(Vector2 a, Vector2 b) { return Mathf.Abs(a.x - b.x) <= 1E-05f && Mathf.Abs(a.y - b.y) <= 1E-05f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -61,7 +62,7 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2);
+			return System.HashCode.Combine(x, y);
 		}
 
 		public override string ToString()
@@ -148,7 +149,7 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator ==(Vector3 a, Vector3 b) { return (Vector2)a == (Vector2)b && Mathf.Abs(a.z - b.z) <= 1E-05f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
 		public override bool Equals(object other)
@@ -163,7 +164,7 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+			return System.HashCode.Combine(x, y, z);
 		}
 
 		public override string ToString()
@@ -369,7 +370,7 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+			return System.HashCode.Combine(x, y, z, w);
 		}
 
 		public override string ToString()
