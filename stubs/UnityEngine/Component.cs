@@ -162,7 +162,7 @@ namespace UnityEngine
 			IEnumerator routine = Engine.CallByName(this, methodName, null) as IEnumerator;
 			if (routine == null)
 			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				Debug.LogError("StartCoroutine: " + GetType().Name + "." + methodName + " is no coroutine.");
 				return null;
 			}
 			return Engine.StartRoutine(this, routine, methodName);
