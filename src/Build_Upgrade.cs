@@ -4,8 +4,9 @@ using UnityEngine;
 /// The construction side of a building, on a child of it: the hologram, the built model and a
 /// label. A building of level 0 exists only as its hologram, shown while the camera is at it
 /// (setLevel) and hidden when the camera leaves (Hide). build_and_upgrade shows the hologram and
-/// counts down the construction on the label; at zero, or on finish or cancel, the label shows
-/// the level again. Until first told a level, the building stays as it was placed.
+/// counts down the construction on the label; at zero, or on finish, the level rises by one and
+/// the label shows it; on cancel it shows the level again. Until first told a level, the building
+/// stays as it was placed.
 /// </summary>
 public class Build_Upgrade : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class Build_Upgrade : MonoBehaviour
 			if (remaining <= 0f)
 			{
 				constructing = false;
+				level++;
 				Refresh ();
 			}
 			else
@@ -48,10 +50,13 @@ public class Build_Upgrade : MonoBehaviour
 		label.text = Converter.timeFormat (Mathf.CeilToInt (timeRemaining));
 	}
 
+	/// <summary>
+	/// Ends the countdown in the next frame: the caller's setLevel gives the level before the
+	/// upgrade (AbstractEconomicsObjectController raises it after), and the next Update adds one.
+	/// </summary>
 	public void finish ()
 	{
-		constructing = false;
-		Refresh ();
+		endTime = Time.time;
 	}
 
 	public void cancel ()

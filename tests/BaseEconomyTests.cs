@@ -109,7 +109,9 @@ public class BaseEconomyTests
 			MetalMine,
 			"show",
 			Upgrade,
-			"wait 10",
+			"click FlashGUI/BuildMenu/buttonBack",
+			"wait 4",
+			MetalMine,
 			"show",
 			"wait 220",
 			"show");
@@ -117,14 +119,16 @@ public class BaseEconomyTests
 		Assert.Contains("PriceTxt1: \"455\"", screens[0]);
 		Assert.Contains("PriceTxt2: \"113\"", screens[0]);
 		Assert.Contains("Time: \"0h:3m:24s\"", screens[0]);
-		// The server's answer, the price gone from the resources, the countdown and a worker busy.
+		// The server's answer, the price gone from the resources, a worker busy, and on reopening the
+		// countdown.
 		Assert.Contains("label: MetallCollector: upgrade to level 6 started, 204 s", screens[1]);
 		Assert.Equal("19546", GameRun.Resource(screens[1], "Metall"));
 		Assert.Equal("11887", GameRun.Resource(screens[1], "Crystall"));
 		Assert.Matches("timer 1/1\\s+PriceTxt: \"0h:3m:1[0-9]s\"", screens[1]);
 		Assert.Contains("buildings: \"3\"", screens[1]);
-		// Done: one level higher, the worker free again, the energy counted again.
+		// Done: one level higher, on the menu and the mine's label, the worker free again, the energy counted again.
 		Assert.Contains("LevelTxt: \"Level:6\"", screens[2]);
+		Assert.Contains("text: Level 6", screens[2]);
 		Assert.Contains("buildings: \"5\"", screens[2]);
 		Assert.Equal("99%", GameRun.Resource(screens[2], "energy"));
 	}
@@ -141,6 +145,7 @@ public class BaseEconomyTests
 		Assert.Single(screens);
 		Assert.Contains("label: MetallCollector: level 6 finished now for 10 coins", screens[0]);
 		Assert.Contains("LevelTxt: \"Level:6\"", screens[0]);
+		Assert.Contains("text: Level 6", screens[0]);
 		Assert.Equal("490", GameRun.Resource(screens[0], "Credit"));
 	}
 

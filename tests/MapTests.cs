@@ -117,7 +117,7 @@ public class MapTests
 
 		// All 3 probes on the slider, at 200 each; the first click arms, the second sends and closes.
 		Assert.Matches("txtCost: \"600\"\\s+sendButton [^\\n]*\\n\\s+scroll3 1/1\\s+NameTxt: \"3/3\"", screens[0]);
-		Assert.Matches("sendButton \"(clickConfirm|confirm)\"", screens[1]);
+		Assert.Contains("sendButton \"confirm\"", screens[1]);
 		// Reopened: the probes have left.
 		Assert.Matches("scroll3 1/1\\s+NameTxt: \"\\d+/0\"", screens[2]);
 	}

@@ -53,19 +53,23 @@ public class QuestShopTests
 			"click FlashGUI_QuickMenuHandler/main/mailbox",
 			"wait 1",
 			"show",
+			"click FlashGUI_QuickMenuHandler/main/slot0/short/detailBtn",
+			"wait 1",
+			"show",
 			"click FlashGUI_QuickMenuHandler/main/warnings",
 			"wait 1",
 			"show"));
-		Assert.Equal(2, screens.Length);
+		Assert.Equal(3, screens.Length);
 		Assert.Contains("count: \"(5)\"", screens[0]);
 		Assert.Contains("count: \"(4)\"", screens[0]);
 		Assert.Contains("count: \"(0)\"", screens[0]);
 		Assert.Contains("target: \"fleet4\"", screens[0]);
 		Assert.Contains("short \"shortInfo\"", screens[0]);
-		Assert.Contains("long \"attack\"", screens[0]);
-		Assert.Contains("target: \"warning3\"", screens[1]);
-		Assert.Contains("short \"attackWarning\"", screens[1]);
-		Assert.Contains("slot4 \"idle\"", screens[1]);
+		Assert.DoesNotContain("long \"", screens[0]);
+		Assert.Contains("long \"attack\"", screens[1]);
+		Assert.Contains("target: \"warning3\"", screens[2]);
+		Assert.Contains("short \"attackWarning\"", screens[2]);
+		Assert.Contains("slot4 \"idle\"", screens[2]);
 	}
 
 	[Fact]

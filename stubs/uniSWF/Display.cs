@@ -5,9 +5,10 @@
 //   "<AppContext.BaseDirectory>/<path>.swf.txt"; the clip is named <Symbol>. A missing file or symbol gives a
 //   one-frame blank clip (a warning is printed once).
 // - A clip made with new MovieClip starts playing at frame 1 (as Flash does); a child made by getChildByName
-//   starts stopped at frame 1. `looping` is false until a script sets it: the placeholders hold no stop()
-//   frame actions, so a clip that plays runs to its last frame and stops there (to frame 1 when playing
-//   backwards); with looping = true it goes on from frame 1 after its last frame.
+//   starts stopped at frame 1. A clip playing forwards stops on entering a frame that its placeholder marks
+//   "stop()" (the art's stop() action; a gotoAndPlay to such a frame stops there too), or else at its last
+//   frame; playing backwards it runs to frame 1. `looping` is false until a script sets it; with looping = true
+//   it goes on from frame 1 after its last frame.
 // - A named child is on every frame of its parent, unless its placeholder line says "on:FROM-TO": off those
 //   frames getChildByName gives null and `show` leaves it out, as Flash does with a child not on the frame.
 // - Clips on a stage advance one frame per engine frame while playing (the stage's behaviour Update), and
@@ -378,6 +379,9 @@ namespace pumpkin.display
 			if (f == frame)
 				return;
 			frame = f;
+			// The art's stop(), before the frame's scripts, so that they may start it again.
+			if (!backwards && timeline.stops.Contains(f))
+				playing = false;
 			List<MovieClipPlayer.FrameCallback> list;
 			if (scripts == null || !scripts.TryGetValue(f, out list) || list.Count == 0)
 				return;

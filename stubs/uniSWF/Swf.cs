@@ -27,6 +27,8 @@ namespace pumpkin.swf
 		public float x;
 		public float y;
 		public List<KeyValuePair<int, string>> labels = new List<KeyValuePair<int, string>>();
+		// The frames whose missing art holds a stop() action.
+		public List<int> stops = new List<int>();
 
 		public static readonly Timeline Blank = new Timeline();
 	}
@@ -34,7 +36,8 @@ namespace pumpkin.swf
 	/// <summary>
 	/// Reads "<path>.swf" as the text file "<AppContext.BaseDirectory>/<path>.swf.txt" (format: one
 	/// "<Symbol> <frameCount>" line per timeline, "<Symbol>/<child>/... <frameCount> [<x> <y>] [on:<from>-<to>]" for a named
-	/// child's timeline, its position and the frames of its parent it is on, "<frame> <label>" lines for the labels of the timeline above; '#' comments).
+	/// child's timeline, its position and the frames of its parent it is on, "<frame> <label>" lines for the labels of the timeline above,
+	/// "<frame> stop()" for a frame of it where the art stops the playhead; '#' comments).
 	/// Each file is read once.
 	/// </summary>
 	internal static class SwfPlaceholders
@@ -90,7 +93,9 @@ namespace pumpkin.swf
 					int frame;
 					if (int.TryParse(first, out frame))
 					{
-						if (current != null)
+						if (current != null && rest == "stop()")
+							current.stops.Add(frame);
+						else if (current != null)
 							current.labels.Add(new KeyValuePair<int, string>(frame, rest));
 					}
 					else
