@@ -214,6 +214,10 @@ public static class Play
 				{
 					line += " playing \"" + state.name + "\"";
 				}
+				else if (state.name.EndsWith(" - Queued Clone"))
+				{
+					line += " queued \"" + state.name + "\"";
+				}
 			}
 		}
 		output.WriteLine(line);
@@ -303,7 +307,8 @@ public static class Play
 		{
 			if (picture.enabled)
 			{
-				output.WriteLine("picture: " + picture.name);
+				// A GUITexture doubles its colour's alpha: 0.5 covers.
+				output.WriteLine("picture: " + picture.name + " opacity " + Num(Mathf.Min(1f, picture.color.a * 2f)));
 			}
 		}
 		foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))

@@ -7,10 +7,10 @@ using Xunit;
 /// </summary>
 public class BattleTests
 {
-	// Tactics: one's own cruisers (slot 8) take ability 0 and the enemy destroyers (slot 12) as target, then
+	// Tactics: one's own cruisers (slot 8, two cells) take ability 0 and the enemy destroyers (slot 12) as target, then
 	// "start anyway"; in each of the super-cannon's five charge windows a tap on the enemy; the report.
 	static readonly string Fight = GameRun.Steps(
-		"tap PlayerFleet/Cruiser1(Clone)", "wait 1", "click BattleGUI/abilities/btn0", "tap EnemyFleet/Destroyer1(Clone)",
+		"tap PlayerFleet/Cruiser2(Clone)", "wait 1", "click BattleGUI/abilities/btn0", "tap EnemyFleet/Destroyer1(Clone)",
 		"show",
 		"click BattleGUI/log/startAnyway",
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
@@ -66,6 +66,12 @@ public class BattleTests
 		Assert.Matches("result \"(victory|defeat)\"", report);
 		Assert.NotEqual("0", Amount(report, "sk1"));
 		Assert.NotEqual("0", Amount(report, "sl1"));
+		// Both sides' lasers fire; the cruisers sent at the bombers instead kill fewer destroyers (sk7).
+		Assert.Matches("play laser[12]", output);
+		Assert.Matches("play laser[34]", output);
+		string other = GameRun.Screens(GameRun.Play(true, GameRun.ToBattle, Fight.Replace("Destroyer1", "Bomber1")))[1];
+		Assert.Contains("icons \"ship12\"", other.Substring(other.IndexOf("sk7")));
+		Assert.NotEqual(Amount(report, "sk7"), Amount(other, "sk7"));
 		Assert.Contains("scene: Adapter", GameRun.LastScreen(output));
 	}
 

@@ -156,7 +156,7 @@ public class IntroDemoTests
 		Assert.NotEqual(Numbers(screens[0], "camera: Main Camera at"), Numbers(screens[1], "camera: Main Camera at"));
 		List<string> worker = Objects(output, "worker");
 		Assert.Equal(2, worker.Count);
-		Assert.NotEqual(worker[0], worker[1]);
+		Assert.NotEqual(worker[0].Substring(0, worker[0].IndexOf(" rotation")), worker[1].Substring(0, worker[1].IndexOf(" rotation")));
 		Assert.Contains("label: Energy", screens[2]);
 		Assert.Contains("label: Combustion Drive", screens[3]);
 		Assert.Contains("button2 \"tutorialBlink\"", screens[3].Substring(screens[3].IndexOf("BottomLeftQuickMenu")));

@@ -1,4 +1,4 @@
-// The start: the "Battlefield" scene: BattleController's fleets (a group prefab per slot), the battle camera and its Flash screens.
+// The start: the "Battlefield" scene: BattleController's fleets (1-, 2- and 3-cell groups per slot, their guns), the battle camera and its Flash screens.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,10 +18,10 @@ public static class BattlefieldScene
 		{ 10, typeof(battleCruzer) }, { 11, typeof(bomber) }, { 12, typeof(destroyer) }
 	};
 
-	// The group prefabs' names; boomAndSlow aims at "EnemyFleet/Bomber1(Clone)/model".
+	// The group prefabs' names, followed by their number of cells; boomAndSlow aims at "EnemyFleet/Bomber1(Clone)/model".
 	static readonly Dictionary<int, string> ShipNames = new Dictionary<int, string> {
-		{ 0, "LightFighter1" }, { 4, "HeavyFighter1" }, { 8, "Cruiser1" }, { 9, "Battleship1" },
-		{ 10, "BattleCruiser1" }, { 11, "Bomber1" }, { 12, "Destroyer1" }
+		{ 0, "LightFighter" }, { 4, "HeavyFighter" }, { 8, "Cruiser" }, { 9, "Battleship" },
+		{ 10, "BattleCruiser" }, { 11, "Bomber" }, { 12, "Destroyer" }
 	};
 
 	// The defence slots (14-21): their groups stand in the scene (BattleController uses them as they are).
@@ -32,7 +32,7 @@ public static class BattlefieldScene
 
 	const int CellsPerGroup = 3;
 
-	static Dictionary<int, GameObject> shipPrefabs;
+	static Dictionary<int, GameObject[]> shipPrefabs;
 	static GameObject selectPrefab;
 	static GameObject rocketPrefab;
 
@@ -57,6 +57,7 @@ public static class BattlefieldScene
 		Make.SoundObject("SoundAttack", null).AddComponent<audioListBattle>().lasers = new AudioClip[] { Make.Sound("laser1"), Make.Sound("laser2") };
 		Make.SoundObject("SoundDefeat", null).AddComponent<audioListBattle>().lasers = new AudioClip[] { Make.Sound("laser3"), Make.Sound("laser4") };
 		GameObject incoming = Make.SoundObject("SoundIncoming", null);
+		incoming.audio.clip = Make.Sound("incoming");
 
 		// The world-space stages of the trophy and of the battle tips.
 		Make.Obj("TrophyGUI", null).AddComponent<InteractiveMovieClipBehaviour>();
@@ -79,7 +80,8 @@ public static class BattlefieldScene
 			defeatPos[i] = Make.Obj("DefeatPos" + i, null, (i - 11) * 3f, 0f, -10f);
 		}
 
-		// Per slot the groups BattleController picks from: prefabs for ships, scene groups for defences.
+		// Per slot the groups BattleController picks from, of 1, 2 and 3 cells: prefabs for ships, scene groups
+		// for defences (the one picked is made alive).
 		List<MyPrefabs> allPref = new List<MyPrefabs>();
 		PlasmaDemoShot2 superCannon = null;
 		for (int i = 0; i < 22; i++)
@@ -88,19 +90,25 @@ public static class BattlefieldScene
 			slot.prefForType = new List<GameObject>();
 			if (shipPrefabs.ContainsKey(i))
 			{
-				slot.prefForType.Add(shipPrefabs[i]);
+				slot.prefForType.AddRange(shipPrefabs[i]);
 			}
-			if (TurretSlots.ContainsKey(i))
+			for (int cells = 1; TurretSlots.ContainsKey(i) && cells <= CellsPerGroup; cells++)
 			{
-				GameObject turret = Turret(TurretSlots[i], defeatPos[i].transform.position);
-				slot.prefForType.Add(turret);
-				if (i == 21)
-				{
-					superCannon = SuperCannon(turret);
-				}
+				slot.prefForType.Add(Turret(TurretSlots[i], defeatPos[i].transform.position, cells));
+			}
+			if (i == 21)
+			{
+				superCannon = SuperCannon(slot.prefForType[0]);
 			}
 			allPref.Add(slot);
 		}
+
+		// The player's shield: the shots that strike it light it (shield).
+		GameObject sphereShield = Make.Obj("SphereShield", null, 0f, 0f, -10f);
+		sphereShield.transform.localScale = new Vector3(80f, 10f, 10f);
+		sphereShield.AddComponent<BoxCollider>();
+		sphereShield.AddComponent<MeshRenderer>();
+		sphereShield.AddComponent<shield>();
 
 		// The charged shot of the plasma turret (boomAndSlow, started with the battle).
 		GameObject loadEffect = Make.Obj("LoadEffect", superCannon.gameObject);
@@ -108,6 +116,7 @@ public static class BattlefieldScene
 		loadEffect.SetActive(false);
 		GameObject dark = Make.Obj("Dark", null);
 		GUITexture darkTexture = dark.AddComponent<GUITexture>();
+		darkTexture.color = new Color(0f, 0f, 0f, 0f);
 		boomAndSlow boom = Make.Obj("BoomAndSlow", null).AddComponent<boomAndSlow>();
 		boom.superCannon = superCannon;
 		boom.LoadEffect = loadEffect;
@@ -167,7 +176,7 @@ public static class BattlefieldScene
 	}
 
 	/// <summary>
-	/// The prefabs, made once: a group per ship slot, the selection marker, the rocket.
+	/// The prefabs, made once: the groups of each ship slot, the selection marker, the rocket.
 	/// </summary>
 	static void MakePrefabs()
 	{
@@ -175,39 +184,14 @@ public static class BattlefieldScene
 		{
 			return;
 		}
-		shipPrefabs = new Dictionary<int, GameObject>();
+		shipPrefabs = new Dictionary<int, GameObject[]>();
 		foreach (KeyValuePair<int, Type> slot in ShipSlots)
 		{
-			GameObject group = Make.Prefab(ShipNames[slot.Key]);
-			// The group's own collider (BattleMenu adds its tap box after it and switches this first one).
-			group.AddComponent<BoxCollider>();
-			Army army = (Army)group.AddComponent(slot.Value);
-			army.cells = new List<GameObject>();
-			bool fighter = slot.Value == typeof(LigthFigthers) || slot.Value == typeof(heavyFigther);
-			bool cut = slot.Value == typeof(battleCruzer) || slot.Value == typeof(battleShip) || slot.Value == typeof(destroyer);
-			for (int c = 0; c < CellsPerGroup; c++)
+			shipPrefabs[slot.Key] = new GameObject[CellsPerGroup];
+			for (int cells = 1; cells <= CellsPerGroup; cells++)
 			{
-				GameObject cell = Cell(group, c);
-				if (fighter)
-				{
-					// The fighters' cells follow a path once the fight is on.
-					cell.AddComponent<hoMove>();
-				}
-				if (cut)
-				{
-					// The models that break apart (Army.Die with the server's cut-ship flag): the engine
-					// trails, which the defender's copies drop, and the cut pieces, shown when the cell dies.
-					GameObject sample = cell.transform.Find("sample").gameObject;
-					Make.Obj("trail container", sample);
-					Make.Obj("cut_lite", sample).SetActive(false);
-				}
-				army.cells.Add(cell);
+				shipPrefabs[slot.Key][cells - 1] = ShipGroup(slot.Key, slot.Value, cells);
 			}
-			if (slot.Key == 11)
-			{
-				Make.Obj("model", group);
-			}
-			shipPrefabs[slot.Key] = group;
 		}
 
 		selectPrefab = Make.Prefab("SelectLine");
@@ -223,28 +207,101 @@ public static class BattlefieldScene
 		rocketPrefab = rocket;
 	}
 
-	static GameObject Cell(GameObject group, int index)
+	static GameObject ShipGroup(int slot, Type type, int cells)
+	{
+		GameObject group = Make.Prefab(ShipNames[slot] + cells);
+		// The group's own collider (BattleMenu adds its tap box after it and switches this first one).
+		group.AddComponent<BoxCollider>();
+		Army army = (Army)group.AddComponent(type);
+		army.cells = new List<GameObject>();
+		bool fighter = type == typeof(LigthFigthers) || type == typeof(heavyFigther);
+		bool cut = type == typeof(battleCruzer) || type == typeof(battleShip) || type == typeof(destroyer);
+		for (int c = 0; c < cells; c++)
+		{
+			GameObject cell = Cell(group, c, type);
+			GameObject sample = cell.transform.Find("sample").gameObject;
+			// The attacker's ships warp in (BattleController.warp plays the default clip).
+			AnimationClip warp = Make.Clip(sample, "warp", 1f);
+			sample.animation.clip = warp;
+			sample.animation.playAutomatically = false;
+			if (fighter)
+			{
+				// The fighters' cells follow a path once the fight is on; their models face the attacker.
+				cell.AddComponent<hoMove>();
+				sample.AddComponent<flyAndShoot>();
+			}
+			if (cut)
+			{
+				// The models that break apart (Army.Die with the server's cut-ship flag): the engine
+				// trails, which the defender's copies drop, and the cut pieces, shown when the cell dies.
+				Make.Obj("trail container", sample);
+				Make.Obj("cut_lite", sample).SetActive(false);
+			}
+			army.cells.Add(cell);
+		}
+		if (slot == 11)
+		{
+			Make.Obj("model", group);
+		}
+		return group;
+	}
+
+	/// <summary>
+	/// A cell: its model ("sample"), its box that shots strike, its gun as the gun's script looks it up
+	/// (on the cell, whose parent holds the Army).
+	/// </summary>
+	static GameObject Cell(GameObject group, int index, Type type)
 	{
 		GameObject cell = Make.Obj("cell" + index, group, index * 1f, 0f, 0f);
 		Make.Obj("sample", cell).AddComponent<MeshRenderer>();
+		cell.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+		if (type == typeof(LigthFigthers) || type == typeof(heavyFigther))
+		{
+			GameObject beam = Make.Obj("beam", cell);
+			beam.AddComponent<ParticleSystem>();
+			beam.SetActive(false);
+			cell.AddComponent<ShotForFighters>().particle = beam;
+		}
+		else if (type == typeof(gaussCannon))
+		{
+			cell.AddComponent<LineRenderer>();
+			shotGaussGun gauss = cell.AddComponent<shotGaussGun>();
+			gauss.popal = Make.Obj("popal", cell);
+			gauss.spark = Make.Obj("spark", cell);
+			gauss.guns = new GameObject[] { Make.Obj("gun0", cell), Make.Obj("gun1", cell) };
+		}
+		else if (type == typeof(plasmaTurret))
+		{
+			ShotPlasmaGun plasma = cell.AddComponent<ShotPlasmaGun>();
+			plasma.edge = Make.Obj("edge", cell);
+			plasma.edge.AddComponent<ParticleSystem>();
+			plasma.guns = new GameObject[] { Make.Obj("gun0", cell), Make.Obj("gun1", cell) };
+		}
+		else if (type != typeof(rocketLauncher))
+		{
+			cell.AddComponent<LineRenderer>();
+			cell.AddComponent<shotScript>().popal = Make.Obj("popal", cell);
+		}
 		return cell;
 	}
 
 	/// <summary>
-	/// A defence group standing in the scene: its barrel (child 0), "cannon/mouth" (AbstractGuns) and its cells.
+	/// A defence group standing in the scene: its barrel (child 0), "cannon/mouth" (AbstractGuns) and its cells;
+	/// not alive until BattleController picks it.
 	/// </summary>
-	static GameObject Turret(Type type, Vector3 position)
+	static GameObject Turret(Type type, Vector3 position, int cells)
 	{
-		GameObject turret = Make.Obj(type.Name, null);
+		GameObject turret = Make.Obj(type.Name + cells, null);
 		turret.transform.position = position;
 		Make.Obj("barrel", turret);
 		Make.Obj("mouth", Make.Obj("cannon", turret));
 		turret.AddComponent<BoxCollider>();
 		AbstractGuns guns = (AbstractGuns)turret.AddComponent(type);
+		guns.alive = false;
 		guns.cells = new List<GameObject>();
-		for (int c = 0; c < CellsPerGroup; c++)
+		for (int c = 0; c < cells; c++)
 		{
-			guns.cells.Add(Cell(turret, c));
+			guns.cells.Add(Cell(turret, c, type));
 		}
 		if (type == typeof(rocketLauncher))
 		{

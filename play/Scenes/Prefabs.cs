@@ -96,9 +96,10 @@ public static class Prefabs
 	/// </summary>
 	public static void RegisterResources()
 	{
-		// The workers around a building under construction (AbstractEconomicsObjectController.InstantiateWorkers).
+		// The workers around a building under construction (AbstractEconomicsObjectController.InstantiateWorkers):
+		// each starts off the building's centre, so that workerFly takes it round the building.
 		GameObject buildEffect = Make.Prefab("BuildEffect");
-		Make.Obj("worker", buildEffect).AddComponent<workerFly>();
+		Make.Obj("worker", buildEffect, 3f, 1f, 0f).AddComponent<workerFly>();
 		Effects.BuildEffect(buildEffect);
 		GameObject derbis = Make.Prefab("derbis");
 		// The escort fighters (Escort plays their animation).

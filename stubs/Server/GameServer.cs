@@ -614,18 +614,22 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The data's battle fitted to the request: each attacking slot fires at the target asked, a
-		/// side fires only from slots it has, at slots the other side has, and kills no more than are left.
+		/// The data's battle fitted to the request: the player defends, so each defending slot fires at the
+		/// target asked, and its ability steers it (0 doubles its kills, 1 halves the kills made on it, 2 as
+		/// the data); a side fires only from slots it has, at slots the other side has, and kills no more
+		/// than are left.
 		/// </summary>
 		private string SimulateFighting(string[] args)
 		{
 			int[] targets = new int[22];
+			int[] abilities = new int[22];
 			int[] left = new int[44];
 			for (int i = 0; i < 22; i++)
 			{
 				targets[i] = int.Parse(args[i]);
 				left[i] = int.Parse(args[22 + i]);
 				left[22 + i] = int.Parse(args[44 + i]);
+				abilities[i] = int.Parse(args[66 + i]);
 			}
 			JsonObject battle = (JsonObject)ReadData("battle.json");
 			foreach (JsonNode round in (JsonArray)battle["rounds"])
@@ -634,13 +638,13 @@ namespace StandInServer
 				{
 					continue;
 				}
-				FitShots((JsonArray)round["atackerShots"], left, 0, 22, targets);
-				FitShots((JsonArray)round["defenderShots"], left, 22, 0, null);
+				FitShots((JsonArray)round["atackerShots"], left, 0, 22, null, abilities);
+				FitShots((JsonArray)round["defenderShots"], left, 22, 0, targets, abilities);
 			}
 			return battle.ToJsonString(Json);
 		}
 
-		private static void FitShots(JsonArray shots, int[] left, int own, int other, int[] targets)
+		private static void FitShots(JsonArray shots, int[] left, int own, int other, int[] targets, int[] abilities)
 		{
 			for (int i = 0; i < 22; i++)
 			{
@@ -659,7 +663,16 @@ namespace StandInServer
 					shots[i] = null;
 					continue;
 				}
-				int kills = Math.Min((int)shot["killCount"], left[other + target]);
+				int kills = (int)shot["killCount"];
+				if (targets != null && abilities[i] == 0)
+				{
+					kills *= 2;
+				}
+				if (targets == null && abilities[target] == 1)
+				{
+					kills /= 2;
+				}
+				kills = Math.Min(kills, left[other + target]);
 				shot["killCount"] = kills;
 				left[other + target] -= kills;
 			}

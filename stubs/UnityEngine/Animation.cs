@@ -116,9 +116,12 @@ namespace UnityEngine
 			}
 		}
 
+		// The clips' states, then the queued copies: those playing, then those waiting.
 		public IEnumerator GetEnumerator()
 		{
-			return states.ToArray().GetEnumerator();
+			List<AnimationState> all = AllStates();
+			all.AddRange(queued);
+			return all.ToArray().GetEnumerator();
 		}
 
 		List<AnimationState> AllStates()
