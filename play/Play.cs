@@ -17,10 +17,10 @@ using pumpkin.display;
 ///   gui TEXT                     presses the IMGUI button with that text
 ///   wait SECONDS                 runs that much game time (30 frames a second)
 ///   pause                        the device pauses and resumes: OnApplicationPause(true), a frame, OnApplicationPause(false)
-///   show                         prints the screen: the scene, the cameras that render, the screen pictures, the 3D
+///   show                         prints the screen: the scene, the cameras that render, the screen pictures (their opacity), the 3D
 ///                                texts in view, each stage's visible clips with their labels and texts, the IMGUI labels and buttons of the last frame
 ///   show OBJECT                  prints one active scene object: position, rotation, scale, drawn or hidden, texture offset,
-///                                the animation clips it plays
+///                                the animation clips it plays and those queued
 ///   quit                         ends the loop
 /// After each click, tap, drag, key, gui and pause, FramesAfterCommand frames run so that it takes effect.
 /// </summary>
@@ -182,7 +182,7 @@ public static class Play
 
 	/// <summary>
 	/// One object of the scene as it is seen: where it is, its turn and size, whether it is drawn, its texture offset,
-	/// the animation clips it plays.
+	/// the animation clips it plays and those queued.
 	/// </summary>
 	public static void ShowObject(string name, TextWriter output)
 	{
@@ -291,7 +291,7 @@ public static class Play
 
 	/// <summary>
 	/// The screen: the scene's name, the cameras that render (where they are, their field of view), the screen
-	/// pictures (GUITextures), the 3D texts in view, each stage with its visible clips, the IMGUI labels and buttons.
+	/// pictures (GUITextures, how opaque), the 3D texts in view, each stage with its visible clips, the IMGUI labels and buttons.
 	/// </summary>
 	public static void Show(TextWriter output)
 	{
