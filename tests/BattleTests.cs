@@ -63,7 +63,7 @@ public class BattleTests
 		// The rounds' losses: the squads of the log stop on frame 19 plus the lost share in tenths.
 		Assert.Matches("squad_enemy 2[0-9]/29", report);
 		Assert.Contains("report \"end\"", report);
-		Assert.Matches("result \"(victory|defeat)\"", report);
+		Assert.Contains("result \"victory\"", report);
 		Assert.NotEqual("0", Amount(report, "sk1"));
 		Assert.NotEqual("0", Amount(report, "sl1"));
 		// Both sides' lasers fire; the cruisers sent at the bombers instead kill fewer destroyers (sk7).
