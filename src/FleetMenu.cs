@@ -86,9 +86,6 @@ public class FleetMenu : MonoBehaviour
     {
         //open window
         isMenuOpen = true;
-        // Pending counts restart at zero on every open. buttonDone writes all 22 entries into the
-        // fleet, so a type whose slider is never dragged ends up as 0 in the fleet.
-        allShipCurFleet = new int[22];
         Fleet.gotoAndPlay(1);
     }
     //#openFleetMenu
@@ -223,6 +220,7 @@ public class FleetMenu : MonoBehaviour
     void cancelFly()
     {
         likePetr = false;
+        EntityManager.GetInstance().TaskQueue.recallFleet(0);
         Fleet.getChildByName<MovieClip>("bar1").gotoAndStop("edit");
     }
 
@@ -265,6 +263,9 @@ public class FleetMenu : MonoBehaviour
     {
         CameraFly.view = true;
         edit = true;
+        // Pending counts start from the fleet being edited. buttonDone writes all 22 entries into
+        // the fleet, so a type whose slider is never dragged keeps its count.
+        allShipCurFleet = (int[])UniverseSystemInfo.AttackFleets[numOfFleetSelectToEdit - 1].Clone();
         Fleet.gotoAndPlay("edit");
     }
 

@@ -120,11 +120,14 @@ public class FleetMissionController : MonoBehaviour {
             
             if(missionReport.state == true)
             {
-                // Resources are passed in the order metal, crystal, deuterium. The sent fleet's
-                // slot is then emptied and marked as flying.
+                // Resources are passed in the order metal, crystal, deuterium. Only an attack's
+                // fleet slot is then emptied and marked as flying.
                 EntityManager.GetInstance().TaskQueue.AddFleetMission(missionReport.flyMissionId,missionReport.flyTimeSeconds,missionType,fleetToFly, numberOfFleet,new int[]{metallSend,crystallSend,deitSend});
-                UniverseSystemInfo.AttackFleets[numberOfFleet]    = new int[22];
-                UniverseSystemInfo.AttackFleetsFly[numberOfFleet] = true;
+                if(missionType == FleetMissionType.Attack)
+                {
+                    UniverseSystemInfo.AttackFleets[numberOfFleet]    = new int[22];
+                    UniverseSystemInfo.AttackFleetsFly[numberOfFleet] = true;
+                }
                 
                 FleetMenu fleet = FindObjectOfType(typeof(FleetMenu)) as FleetMenu;
                 if(fleet != null)
@@ -173,6 +176,12 @@ public class FleetMissionController : MonoBehaviour {
         FleetWasSet = true;
     }
     
+    
+    public static void SetSpyFleet(int numOfProbes)
+    {
+        fleetToFly[(int)Enumchic.AvailableShipTypes.EspionageProbe] = numOfProbes;
+        FleetWasSet = true;
+    }
     
     public static void SetTransportFleet(int[] fleetFormation)
     {

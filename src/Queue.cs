@@ -144,16 +144,17 @@ public class Queue : MonoBehaviour {
                                 {
                                     UniverseSystemInfo.Ships[j]+=node.fleetInMission[j];
                                 }
-                                UniverseSystemInfo.AttackFleetsFly[node.numberOfFleet] = false;
+                                if (node.missionType == FleetMissionController.FleetMissionType.Attack)
+                                { UniverseSystemInfo.AttackFleetsFly[node.numberOfFleet] = false; }
                                 _fleetMissionQueue.Remove(node);
                                 break;
 
                             case FleetMissionController.FleetMissionType.Spying:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             case FleetMissionController.FleetMissionType.Transport:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             case FleetMissionController.FleetMissionType.GarbageCollection:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             default:
                                 break;
                         }
@@ -164,7 +165,7 @@ public class Queue : MonoBehaviour {
                         switch (node.missionType)
                         {
                             case FleetMissionController.FleetMissionType.Attack:
-                                // An outbound attack reuses the node for the return trip. comeBack
+                                // An outbound mission reuses the node for the return trip. comeBack
                                 // is set and Time restarts at the full one-way time, AllTime.
                                 node.comeBack = true;
                                 node.Time = node.AllTime;
@@ -172,11 +173,11 @@ public class Queue : MonoBehaviour {
 
                                 break;
                             case FleetMissionController.FleetMissionType.Spying:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             case FleetMissionController.FleetMissionType.Transport:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             case FleetMissionController.FleetMissionType.GarbageCollection:
-                                break;
+                                goto case FleetMissionController.FleetMissionType.Attack;
                             default:
                                 break;
                         }
@@ -625,6 +626,27 @@ public class Queue : MonoBehaviour {
                 }               
             }
         }
+    }
+
+    /// <summary>
+    /// A recalled attack fleet is home at once: its mission leaves the queue, so no report is asked,
+    /// and its ships rejoin the reserve.
+    /// </summary>
+    internal void recallFleet(int numFleet)
+    {
+        for (int i = _fleetMissionQueue.Count - 1; i >= 0; i--)
+        {
+            FleetMissionNode node = _fleetMissionQueue[i];
+            if (node.missionType == FleetMissionController.FleetMissionType.Attack && node.numberOfFleet == numFleet)
+            {
+                for (int j = 0; j < 22; j++)
+                {
+                    UniverseSystemInfo.Ships[j] += node.fleetInMission[j];
+                }
+                _fleetMissionQueue.Remove(node);
+            }
+        }
+        UniverseSystemInfo.AttackFleetsFly[numFleet] = false;
     }
 
     internal float getTimeForTask(Type type3)

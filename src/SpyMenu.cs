@@ -131,6 +131,11 @@ public class SpyMenu : MonoBehaviour
 		buttonsAudio.PlayOneShot(buttonClick);
 		if (((MovieClip)e.currentTarget).currentLabel == "confirm")
 		{
+			FleetMissionController.SetSpyFleet(SpyFleet);
+			if (FleetMissionController.CheckAllParam())
+			{
+				FleetMissionController.SendFleet();
+			}
 			// This deducts SpyFleet, which was saved on the first click, not the slider value at
 			// the moment of confirming.
 			UniverseSystemInfo.Ships[3] -= SpyFleet;

@@ -259,7 +259,11 @@ public class TransportSendMenu :MonoBehaviour {
 				print ("Recycler can't fly");
 			}
 			// This runs whether or not CheckAllParam passed.
-			UniverseSystemInfo.Ships[6]=UniverseSystemInfo.Ships[6]-RecyclerFleet;
+			UniverseSystemInfo.Ships[2]=UniverseSystemInfo.Ships[2]-allShipCurFleet[2];
+			UniverseSystemInfo.Ships[5]=UniverseSystemInfo.Ships[5]-allShipCurFleet[5];
+			EntityManager.GetInstance().TotalR1InStorages-=resAmount[0];
+			EntityManager.GetInstance().TotalR2InStorages-=resAmount[1];
+			EntityManager.GetInstance().TotalR3InStorages-=resAmount[2];
 			CloseMenu();
 		}
 		else

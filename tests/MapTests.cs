@@ -99,40 +99,47 @@ public class MapTests
 		// ResSend; the small cargo track's middle (2 of 5 ships: 10000 capacity), then half of it in deuterium.
 		string output = GameRun.Play(true, ToMap, Mission("-46 -27"),
 			"click FlashGUI_Map/main/scroll2", "click FlashGUI_Map/scroller", "drag 250 0", "show",
-			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", "show");
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", Mission("-46 -27"), "show");
 		string[] screens = GameRun.Screens(output);
 
 		Assert.Matches("scroll2 1/1\\s+NameTxt: \"2/5\"", screens[0]);
 		Assert.Matches("scrollRes2 1/1\\s+NameTxt: \"5000/10000\"", screens[0]);
-		// Sent as every other mission is, to the planet's user; the menu closes.
+		// Sent as every other mission is, to the planet's user; reopened, the 2 ships have left the reserve
+		// and the 5000 deuterium the storages.
 		Assert.Matches("registerFlyMission/Transport/-?\\d+/1040/0/0/2/0/", output);
-		Assert.DoesNotContain("scrollRes2", screens[1]);
+		Assert.Matches("scroll2 1/1\\s+NameTxt: \"0/3\"", screens[1]);
+		Assert.Equal(int.Parse(GameRun.Resource(screens[0], "Deuteriumm")) - 5000, int.Parse(GameRun.Resource(screens[1], "Deuteriumm")));
 	}
 
 	[Fact]
-	public void SpySendsTheChosenProbesInTwoSteps()
+	public void SpySendsTheChosenProbesInTwoStepsAndTheyComeBack()
 	{
-		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, Mission("0 -53"), AllOnTheSlider, "show",
-			SendButton, "show", SendButton, Mission("0 -53"), "show"));
+		string output = GameRun.Play(true, ToMap, Mission("0 -53"), AllOnTheSlider, "show",
+			SendButton, "show", SendButton, Mission("0 -53"), "show", "wait 250", Mission("0 -53"), "show");
+		string[] screens = GameRun.Screens(output);
 
-		// All 3 probes on the slider, at 200 each; the first click arms, the second sends and closes.
+		// All 3 probes on the slider, at 200 each; the first click arms, the second sends them to the planet's user.
 		Assert.Matches("txtCost: \"600\"\\s+sendButton [^\\n]*\\n\\s+scroll3 1/1\\s+NameTxt: \"3/3\"", screens[0]);
 		Assert.Matches("sendButton \"(clickConfirm|confirm)\"", screens[1]);
-		// Reopened: the probes have left.
+		Assert.Matches("registerFlyMission/Spying/-?\\d+/1040/0/0/0/3/0/", output);
+		// Reopened: the probes have left; after the round trip they are back in the reserve.
 		Assert.Matches("scroll3 1/1\\s+NameTxt: \"\\d+/0\"", screens[2]);
+		Assert.Matches("scroll3 1/1\\s+NameTxt: \"\\d+/3\"", screens[3]);
 	}
 
 	[Fact]
 	public void RecycleSendsTheChosenRecyclersToThePlanetsUser()
 	{
-		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "show", SendButton, SendButton, "show");
+		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "show", SendButton, SendButton,
+			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show");
 		string[] screens = GameRun.Screens(output);
 
 		// Both recyclers, 20000 capacity each; sent as a GarbageCollection mission with them in the Recycler slot.
 		Assert.Matches("txtCapacity: \"40000\"", screens[0]);
 		Assert.Matches("scroll6 1/1\\s+NameTxt: \"2/2\"", screens[0]);
 		Assert.Matches("registerFlyMission/GarbageCollection/-?\\d+/1040/0/0/0/0/0/0/2/0/", output);
-		Assert.DoesNotContain("scroll6", screens[1]);
+		// The attack fleet stays home: fleet 1 is not marked flying.
+		Assert.Matches("bar1 \"edit\" 1/3", screens[1]);
 	}
 
 	[Fact]

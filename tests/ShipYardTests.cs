@@ -67,7 +67,7 @@ public class ShipYardTests
 			"click FlashGUI_QuickMenuHandler/main/scroll0", "drag 0 50",
 			"click FlashGUI_QuickMenuHandler/main/scroll4", "drag 0 100", "show",
 			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show",
-			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
+			GameRun.EditFleetOne, "click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show");
 		string[] screens = GameRun.Screens(output);
 		string editing = screens[screens.Length - 4];
 		string dragged = screens[screens.Length - 3];
@@ -85,26 +85,27 @@ public class ShipYardTests
 		Assert.Matches("bar1 \"editAndSend\" 2/3\\s+buttonActiveGrade 1/1\\s+btnText: \"Edit fleet\"", done);
 		Assert.Matches("slot0 \"ship0\" 2/23\\s+amount: \"15\"", done);
 		Assert.Matches("slot1 \"ship4\" 6/23\\s+amount: \"5\"", done);
-		// Editing again starts from the new split: 15 of 20 in the fleet, 5 left in the reserve.
-		Assert.Contains("NameTxt: \"15/20\"", again);
+		// Reopened, edited again and Done without a drag: fleet 1 keeps its ships.
+		Assert.Matches("slot0 \"ship0\" 2/23\\s+amount: \"15\"", again);
 	}
 
 	[Fact]
-	public void RecallSwitchesTheFlyingFleetsBarBackToEditAndStopsItsCountdown()
+	public void RecallBringsTheFlyingFleetHomeAtOnce()
 	{
 		// Fleet 1 gets 15 light fighters, is sent (Send opens the map: a planet, then its Attack) and flies.
 		string output = GameRun.Play(true, "wait 70", GameRun.SendFleetOne, "show",
-			"click FlashGUI_QuickMenuHandler/main/bar1/btnCancel", "wait 2", "show", "wait 5", "show");
+			"click FlashGUI_QuickMenuHandler/main/bar1/btnCancel", "wait 2", "show",
+			"click FlashGUI_QuickMenuHandler/main/bar1/buttonActiveGrade", "wait 2", "show", "wait 130");
 		string[] screens = GameRun.Screens(output);
 		string flying = screens[screens.Length - 3];
 		string recalled = screens[screens.Length - 2];
-		string later = screens[screens.Length - 1];
+		string reserve = screens[screens.Length - 1];
 
 		Assert.Contains("registerFlyMission/Attack/", output);
-		Assert.Matches("bar1 \"fleetAway\" 3/3", flying);
 		Assert.Matches("btnCancel 1/1\\s+timeBar \\d+/31\\s+time: \"0h:1m:\\d+s\"", flying);
+		// Home: fleet 1 no longer flies, all 20 light fighters are in the reserve, and no report is ever asked.
 		Assert.Matches("bar1 \"edit\" 1/3", recalled);
-		string time = Regex.Match(recalled, "time: \"[^\"]+\"").Value;
-		Assert.Contains(time, later);
+		Assert.Contains("NameTxt: \"0/20\"", reserve);
+		Assert.DoesNotMatch("getMessages/-?\\d+/", output);
 	}
 }

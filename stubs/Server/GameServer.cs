@@ -97,8 +97,9 @@ namespace StandInServer
 		private JsonArray quests;
 		private List<JsonNode> availableQuests;
 		private int nextQuest;
-		// The ships sent on each mission, by its id.
+		// The ships sent on each mission, and its type, by its id.
 		private Dictionary<string, int[]> missions;
+		private Dictionary<string, string> missionTypes;
 		private int missionCount;
 
 		private GameServer(string dataDir)
@@ -224,6 +225,7 @@ namespace StandInServer
 				availableQuests.Add(quests[nextQuest]);
 			}
 			missions = new Dictionary<string, int[]>();
+			missionTypes = new Dictionary<string, string>();
 		}
 
 		private JsonNode ReadData(string file)
@@ -583,6 +585,7 @@ namespace StandInServer
 			missionCount++;
 			string id = "mission" + missionCount;
 			missions[id] = fleet;
+			missionTypes[id] = args[0];
 			reply["state"] = true;
 			reply["flyMissionId"] = id;
 			reply["flyTimeSeconds"] = (int)ReadData("settings.json")["flyTimeSeconds"];
@@ -590,15 +593,21 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The messages about one mission: the data's Attack message, which the game asks for once, when
-		/// an attack reaches its target. Its battle report is fitted to the ships sent (no more lost than
-		/// sent), and those losses are taken from the player.
+		/// The messages about one mission, which the game asks for once, when it reaches its target. An
+		/// attack gets the data's Attack message: its battle report fitted to the ships sent (no more lost
+		/// than sent), and those losses are taken from the player. Another mission gets a message of its
+		/// own type with no report.
 		/// </summary>
 		private string MissionMessages(string id)
 		{
 			JsonObject data = (JsonObject)ReadData("messages.json");
 			int[] fleet;
-			if (missions.TryGetValue(id, out fleet))
+			if (missions.TryGetValue(id, out fleet) && missionTypes[id] != "Attack")
+			{
+				data["messageType"][0] = missionTypes[id];
+				data["messageBody"][0] = "{}";
+			}
+			else if (fleet != null)
 			{
 				JsonObject report = (JsonObject)JsonNode.Parse((string)data["messageBody"][0]);
 				JsonArray lost = (JsonArray)report["atackerLost"];
