@@ -247,7 +247,8 @@ public class CurrentBuild : MonoBehaviour
 			Camera.main.GetComponentInChildren<QuickMenuHandlerScript>().SetCreditBonus(questsHandler.quests[currentQuest].reward.reward[(int)recType.uni]);
 		
 		string url = UniverseSystemInfo.server + "completeQuest/" + UniverseSystemInfo.UID+"/"+questsHandler.quests[currentQuest].questId;
-		StartCoroutine(addNewQuest(url));
+		// Run on the quests' object: the warning below deactivates this one, which would stop it.
+		questsHandler.StartCoroutine(addNewQuest(url));
 		
 		// A reward of exactly 300 uni also opens the warning window.
 		if(questsHandler.quests[currentQuest].reward.reward[(int)recType.uni]==300)

@@ -204,6 +204,10 @@ public class EntityManager : MonoBehaviour {
 		TotalR2InStorages			= _adaptersManager.InitialInfo.crystalAmount;
 		TotalR3InStorages 			= _adaptersManager.InitialInfo.deuteriumAmount;
 		TotalCoins 					= _adaptersManager.InitialInfo.coinsAmount;
+		// The Credit text shows the new coins, as after an acceleration; the warning may have hidden the quick menu.
+		QuickMenuHandlerScript camQuick = (QuickMenuHandlerScript)FindObjectOfType(typeof(QuickMenuHandlerScript));
+		if (camQuick != null)
+			camQuick.SetCredits();
 	}
 	
 	void Init()

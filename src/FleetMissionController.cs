@@ -217,6 +217,7 @@ public class FleetMissionController : MonoBehaviour {
         if(www.error == null)
         {
             var messages = LitJson.JsonMapper.ToObject<MessagesAdapter>(www.text);
+            MailboxMenu.addReport(messages);
             
             // Only the first message is read. Its body is split on '!' and only the first part is
             // parsed as the battle report.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using pumpkin.events;
 using pumpkin.display;
 using pumpkin.swf;
@@ -87,6 +88,22 @@ public class MailboxMenu : MonoBehaviour
         curMailBtn = BtnMailbox.fleet;
     }
 
+    /// <summary>
+    /// A mission's report joins the messages the fleet tab lists, and the mailbox blinks where it is on screen.
+    /// </summary>
+    public static void addReport(MessagesAdapter report)
+    {
+        List<string> types = new List<string>(UniverseSystemInfo.messages.messageType);
+        List<string> bodies = new List<string>(UniverseSystemInfo.messages.messageBody);
+        types.AddRange(report.messageType);
+        bodies.AddRange(report.messageBody);
+        UniverseSystemInfo.messages.messageType = types.ToArray();
+        UniverseSystemInfo.messages.messageBody = bodies.ToArray();
+        MailboxMenu mailbox = FindObjectOfType(typeof(MailboxMenu)) as MailboxMenu;
+        if (mailbox != null)
+            mailbox.newReport();
+    }
+
     void blinkMail(CEvent e)
     {
         Mailbox.getChildByName<MovieClip>("mailbox").addEventListener(MouseEvent.CLICK, StartMenu);
@@ -111,6 +128,8 @@ public class MailboxMenu : MonoBehaviour
             btn[i] = Mailbox.getChildByName<MovieClip>("" + (BtnMailbox)i);
         }
 
+        // The fleet tab counts the messages the game holds: getMessages' and the missions' reports.
+        messFleetCount = UniverseSystemInfo.messages.messageType.Length;
         btn[0].getChildByName<TextField>("count").text = "(" + messFleetCount + ")";
         btn[1].getChildByName<TextField>("count").text = "(" + messWarningCount + ")";
         btn[2].getChildByName<TextField>("count").text = "(" + messChatCount + ")";
@@ -135,7 +154,7 @@ public class MailboxMenu : MonoBehaviour
                     if (i < messFleetCount)
                     {
                         slot[i].gotoAndStop("short");
-                        slot[i].getChildByName<TextField>("target").text = "fleet" + i;
+                        slot[i].getChildByName<TextField>("target").text = UniverseSystemInfo.messages.messageType[i];
                     }
                     else slot[i].gotoAndStop("idle");
                 }

@@ -28,6 +28,8 @@ public class QuestShopTests
 			"show",
 			"click FlashGUI_QuickMenuHandler/main/quest1/getButton",
 			"wait 11",
+			"click FlashGUI_QuickMenuHandler/main/quest1/getButton",
+			"wait 2",
 			"show"));
 		Assert.Equal(3, screens.Length);
 		// The server's quests, each with its reward; the crystal mine's upgrade is still running.
@@ -43,29 +45,58 @@ public class QuestShopTests
 		Assert.InRange(gained, 500, 510);
 		Assert.DoesNotContain("Raise the crystal mine by one level.", screens[2]);
 		Assert.Contains("mission: \"Raise the solar plant and the crystal mine.\"", screens[2]);
+		// The bar now holds the unfinished light fighters' quest: its button is gone, nothing more is paid.
+		Assert.Contains("mission: \"Build five light fighters.\"", screens[2]);
+		Assert.Equal("500", GameRun.Resource(screens[2], "Credit"));
 	}
 
 	[Fact]
-	public void MailboxOpensWithItsTabsSlotsAndDetails()
+	public void TheRewardThatOpensTheWarningStillBringsTheNextQuest()
 	{
+		// The combustion drive's research finishes quest 3, whose 300 coins open the attack warning.
+		string screen = GameRun.LastScreen(GameRun.Play(true,
+			"wait 70",
+			"click FlashGUI_QuickMenuHandler/main/btn1", "wait 4",
+			"click FlashGUI/LeftMenuThreeButtons/button1", "wait 1",
+			"click FlashGUI/RightMenuFiveButtons/button3", "wait 4",
+			"click FlashGUI/BuildMenu/buttonActiveGrade", "wait 1500",
+			"click FlashGUI_QuickMenuHandler/main/quest/buttonCatcher", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/quest3/getButton", "wait 3",
+			"click WarningFlashGUI/main/skip", "wait 3",
+			"click WarningFlashGUI/report/btnClose", "wait 2",
+			"click FlashGUI_QuickMenuHandler/main/quest/buttonCatcher", "wait 2",
+			"show"));
+		Assert.Equal("800", GameRun.Resource(screen, "Credit"));
+		Assert.Contains("mission: \"Raise the solar plant and the crystal mine.\"", screen);
+	}
+
+	[Fact]
+	public void MailboxListsTheGamesMessagesAndBlinksWhenAMissionsReportJoinsThem()
+	{
+		// Fleet 1's attack reaches its target after 120 s: its report joins the server's message.
 		string[] screens = GameRun.Screens(GameRun.Play(true,
 			"wait 70",
+			GameRun.SendFleetOne,
+			"wait 120",
+			"show",
 			"click FlashGUI_QuickMenuHandler/main/mailbox",
 			"wait 1",
 			"show",
 			"click FlashGUI_QuickMenuHandler/main/warnings",
 			"wait 1",
 			"show"));
-		Assert.Equal(2, screens.Length);
-		Assert.Contains("count: \"(5)\"", screens[0]);
-		Assert.Contains("count: \"(4)\"", screens[0]);
-		Assert.Contains("count: \"(0)\"", screens[0]);
-		Assert.Contains("target: \"fleet4\"", screens[0]);
-		Assert.Contains("short \"shortInfo\"", screens[0]);
-		Assert.Contains("long \"attack\"", screens[0]);
-		Assert.Contains("target: \"warning3\"", screens[1]);
-		Assert.Contains("short \"attackWarning\"", screens[1]);
-		Assert.Contains("slot4 \"idle\"", screens[1]);
+		Assert.Equal(3, screens.Length);
+		Assert.Contains("main \"blink\"", screens[0]);
+		Assert.Contains("count: \"(2)\"", screens[1]);
+		Assert.Contains("count: \"(4)\"", screens[1]);
+		Assert.Contains("count: \"(0)\"", screens[1]);
+		Assert.Matches("slot1 \"short\" 2/2(\n      .*)*\n      target: \"Attack\"", screens[1]);
+		Assert.Contains("slot2 \"idle\"", screens[1]);
+		Assert.Contains("short \"shortInfo\"", screens[1]);
+		Assert.Contains("long \"attack\"", screens[1]);
+		Assert.Contains("target: \"warning3\"", screens[2]);
+		Assert.Contains("short \"attackWarning\"", screens[2]);
+		Assert.Contains("slot4 \"idle\"", screens[2]);
 	}
 
 	[Fact]
@@ -112,19 +143,25 @@ public class QuestShopTests
 	}
 
 	[Fact]
-	public void ResumeFetchesTheStateAgainAndBaseTakesIt()
+	public void ResumeTakesTheServersStateAfterAnUpgradeAndAWait()
 	{
-		string[] screens = GameRun.Screens(GameRun.Play(true,
-			"wait 670",
-			"show",
+		// The metal mine's upgrade, finished at once for 10 coins; 300 s on, the device pauses; the overview.
+		string screen = GameRun.LastScreen(GameRun.Play(true,
+			"wait 70",
+			"click FlashGUI/LeftMenuFourButtons/button1", "wait 1",
+			"click FlashGUI/RightMenuSixButtons/button1", "wait 4",
+			"click FlashGUI/BuildMenu/buttonActiveGrade", "wait 2",
+			"click FlashGUI/BuildMenu/buttonFinish",
+			"wait 300",
 			"pause",
 			"wait 11",
+			"click FlashGUI_QuickMenuHandler/main/btn4", "wait 3",
 			"show"));
-		Assert.Equal(2, screens.Length);
-		// The mines produced on the client; the server keeps the amounts it has.
-		Assert.NotEqual("20000", GameRun.Resource(screens[0], "Metall"));
-		Assert.Equal("20000", GameRun.Resource(screens[1], "Metall"));
-		Assert.Equal("6000", GameRun.Resource(screens[1], "Deuteriumm"));
+		// The server took the upgrade's price and the coins, and on the game's clock finished the crystal mine
+		// (what the mines produced on the client it does not keep).
+		Assert.Equal("19545", GameRun.Resource(screen, "Metall"));
+		Assert.Equal("490", GameRun.Resource(screen, "Credit"));
+		Assert.Matches("ResBase2 1/1\\s+Text 1/1\\s+lvl: \"5\"", screen);
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public class ShipYardTests
 		string output = GameRun.Play(true, ToShipYard,
 			"click FlashGUI/shipyardLeft3/button1", "wait 2", "show",
 			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 2", "show",
-			"wait 330", "show", GameRun.EditFleetOne, "show");
+			"wait 330", "pause", "wait 11", "show", GameRun.EditFleetOne, "show");
 		string[] screens = GameRun.Screens(output);
 		string panel = screens[screens.Length - 4];
 		string ordered = screens[screens.Length - 3];
@@ -33,9 +33,9 @@ public class ShipYardTests
 		Assert.Matches("queue2 3/13\\s+time 1/1\\s+timer: \"1h:4m\"\\s+num 1/1\\s+amount: \"2\"", ordered);
 		Assert.Contains("num: \"0\"", ordered);
 
-		// 330 s on: the price (6000 metal) has left the stock, the running order's first ship is done and
-		// the reserve counts it (fleet 0 of 21 light fighters).
-		Assert.True(int.Parse(GameRun.Resource(later, "Metall")) < 20000 - 6000 + 500, later);
+		// 330 s on, after a resume: the server took the price (6000 metal), the running order's first ship is
+		// done and the reserve counts it (fleet 0 of 21 light fighters).
+		Assert.Equal("14000", GameRun.Resource(later, "Metall"));
 		Assert.Matches("queue1 \\d+/13\\s+time 1/1\\s+timer: \"[^\"]+\"\\s+num 1/1\\s+amount: \"4\"", later);
 		Assert.Contains("NameTxt: \"0/21\"", reserve);
 	}

@@ -14,8 +14,9 @@ namespace StandInServer
 	/// <summary>
 	/// One player, whatever UID is asked. Each request is matched on its endpoint segment, so any base
 	/// path works (e.g. http://127.0.0.1:PORT/economic/getUserAdapter/1/vasya5). State lives in memory,
-	/// one set per Start, and resetUserExperience reloads it from the data files. Metal, crystal and
-	/// deuterium stay as the data has them (the game works those out itself); coins follow the requests.
+	/// one set per Start, and resetUserExperience reloads it from the data files. The prices and rewards
+	/// follow the requests (what the mines produce the game works out itself), and time is the game's:
+	/// the seconds its WWW sends in a Game-Time header.
 	/// </summary>
 	public class GameServer
 	{
@@ -77,7 +78,7 @@ namespace StandInServer
 			public string Name;
 			public bool Research;
 			public int Time;
-			public DateTime End;
+			public double End;
 		}
 
 		private class ShipOrder
@@ -93,7 +94,10 @@ namespace StandInServer
 		private JsonObject user;
 		private List<Grading> gradings;
 		private List<ShipOrder> shipOrders;
-		private DateTime lastAdvance;
+		// The game's seconds since its first request, when the data's state holds.
+		private double now;
+		private double firstRequest = -1;
+		private double lastAdvance;
 		private JsonArray quests;
 		private List<JsonNode> availableQuests;
 		private int nextQuest;
@@ -156,6 +160,16 @@ namespace StandInServer
 				{
 					lock (gate)
 					{
+						string gameTime = context.Request.Headers["Game-Time"];
+						if (gameTime != null)
+						{
+							double time = double.Parse(gameTime, System.Globalization.CultureInfo.InvariantCulture);
+							if (firstRequest < 0)
+							{
+								firstRequest = time;
+							}
+							now = time - firstRequest;
+						}
 						body = Answer(context.Request.Url.AbsolutePath);
 					}
 					if (body == null)
@@ -187,7 +201,7 @@ namespace StandInServer
 		private void Load()
 		{
 			user = (JsonObject)ReadData("user.json");
-			lastAdvance = DateTime.UtcNow;
+			lastAdvance = now;
 			gradings = new List<Grading>();
 			JsonObject running = (JsonObject)user["currentGraidindStructuresAndResearches"];
 			JsonArray names = running["structureName"] as JsonArray;
@@ -201,7 +215,7 @@ namespace StandInServer
 				g.Name = ServerName((string)names[i]);
 				g.Research = ResearchLevels.ContainsKey(g.Name);
 				g.Time = (int)running["gradeTime"][i];
-				g.End = lastAdvance.AddSeconds((int)running["gradeTimeRemaining"][i]);
+				g.End = lastAdvance + (int)running["gradeTimeRemaining"][i];
 				gradings.Add(g);
 			}
 			shipOrders = new List<ShipOrder>();
@@ -364,12 +378,11 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// Lets the wall-clock time since the last request pass: finished upgrades raise their level,
+		/// Lets the game time since the last request pass: finished upgrades raise their level,
 		/// and the ship orders turn into ships one by one.
 		/// </summary>
 		private void Advance()
 		{
-			DateTime now = DateTime.UtcNow;
 			for (int i = gradings.Count - 1; i >= 0; i--)
 			{
 				if (gradings[i].End <= now)
@@ -378,7 +391,7 @@ namespace StandInServer
 					gradings.RemoveAt(i);
 				}
 			}
-			double elapsed = (now - lastAdvance).TotalSeconds;
+			double elapsed = now - lastAdvance;
 			lastAdvance = now;
 			while (elapsed > 0 && shipOrders.Count > 0)
 			{
@@ -411,6 +424,16 @@ namespace StandInServer
 		}
 
 		/// <summary>
+		/// Adds metal, crystal and deuterium, each amount times the factor (a negative factor takes them).
+		/// </summary>
+		private void AddResources(int metall, int crystall, int deuterium, int factor)
+		{
+			user["metallAmount"] = (int)user["metallAmount"] + metall * factor;
+			user["crystalAmount"] = (int)user["crystalAmount"] + crystall * factor;
+			user["deuteriumAmount"] = (int)user["deuteriumAmount"] + deuterium * factor;
+		}
+
+		/// <summary>
 		/// The player's state as getUserAdapter answers it, with the running upgrades and ship orders
 		/// as they stand now.
 		/// </summary>
@@ -426,7 +449,7 @@ namespace StandInServer
 			{
 				names.Add(g.Research && ResearchClassNames.ContainsKey(g.Name) ? ResearchClassNames[g.Name] : g.Name);
 				status.Add(1);
-				remaining.Add((int)Math.Ceiling((g.End - lastAdvance).TotalSeconds));
+				remaining.Add((int)Math.Ceiling(g.End - lastAdvance));
 				times.Add(g.Time);
 			}
 			running["structureName"] = gradings.Count > 0 ? names : null;
@@ -449,10 +472,10 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// Seconds the next level takes, worked out from its price as the game works both out from the
-		/// same tables.
+		/// The next level's price (metal, crystal, deuterium) and the seconds it takes, worked out as the
+		/// game works both out from the same tables.
 		/// </summary>
-		private int NextLevelTime(string name, bool research)
+		private int[] NextLevelPrice(string name, bool research)
 		{
 			int level = Level(name) + 1;
 			string names = research ? "researchType" : "buildingType";
@@ -464,6 +487,7 @@ namespace StandInServer
 			}
 			int metall = (int)table["metallCost"][row];
 			int crystall = (int)table["crystallCost"][row];
+			int deuterium = (int)table["deuteriumCost"][row];
 			if (research)
 			{
 				double coef = name == "Astrophysics" ? 1.75 : 2;
@@ -471,8 +495,9 @@ namespace StandInServer
 				{
 					metall = (int)(metall * level * coef);
 					crystall = (int)(crystall * level * coef);
+					deuterium = (int)(deuterium * level * coef);
 				}
-				return (int)(((double)metall + (double)crystall) / (1000f * (1f + Level("ResearchLab"))) * 3600d);
+				return new int[] { metall, crystall, deuterium, (int)(((double)metall + (double)crystall) / (1000f * (1f + Level("ResearchLab"))) * 3600d) };
 			}
 			float buildingCoef = 2f;
 			if (name == "MetallCollector" || name == "SolarPlant" || name == "DeuteriumCollector")
@@ -491,10 +516,11 @@ namespace StandInServer
 			{
 				metall = (int)(metall * Math.Pow(buildingCoef, level - 1));
 				crystall = (int)(crystall * Math.Pow(buildingCoef, level - 1));
+				deuterium = (int)(deuterium * Math.Pow(buildingCoef, level - 1));
 			}
 			// The nanite factory divides as the game's EntityManager.Fabric2Divider does: 1 unbuilt, else twice its level.
 			int nanite = Level("NaniteFactory") > 0 ? 2 * Level("NaniteFactory") : 1;
-			return (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d);
+			return new int[] { metall, crystall, deuterium, (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d) };
 		}
 
 		private string Upgrade(string name, bool research)
@@ -510,8 +536,10 @@ namespace StandInServer
 			Grading g = new Grading();
 			g.Name = name;
 			g.Research = research;
-			g.Time = NextLevelTime(name, research);
-			g.End = lastAdvance.AddSeconds(g.Time);
+			int[] price = NextLevelPrice(name, research);
+			AddResources(price[0], price[1], price[2], -1);
+			g.Time = price[3];
+			g.End = lastAdvance + g.Time;
 			gradings.Add(g);
 			return Reply(true, name + ": upgrade to level " + (Level(name) + 1) + " started, " + g.Time + " s", 0);
 		}
@@ -523,7 +551,7 @@ namespace StandInServer
 			{
 				return Reply(false, name + ": nothing to accelerate", 0);
 			}
-			int remaining = (int)Math.Ceiling((g.End - lastAdvance).TotalSeconds);
+			int remaining = (int)Math.Ceiling(g.End - lastAdvance);
 			int coins = (int)Math.Ceiling(remaining / 3600f) * 10;
 			AddCoins(-coins);
 			RaiseLevel(g);
@@ -539,6 +567,8 @@ namespace StandInServer
 				return Reply(false, name + ": nothing to cancel", 0);
 			}
 			gradings.Remove(g);
+			int[] price = NextLevelPrice(name, g.Research);
+			AddResources(price[0], price[1], price[2], 1);
 			return Reply(true, name + ": upgrade to level " + (Level(name) + 1) + " cancelled", 0);
 		}
 
@@ -552,6 +582,7 @@ namespace StandInServer
 			JsonObject table = (JsonObject)user["shipsGradeTableAdapter"];
 			int metall = (int)table["metallCost"][slot];
 			int crystall = (int)table["crystallCost"][slot];
+			AddResources(metall, crystall, (int)table["deuteriumCost"][slot], -amount);
 			// The game's own per-ship time: (metal + crystal) / 5000 h, scaled by the ship yard and
 			// halved per nanite factory level.
 			ShipOrder order = new ShipOrder();
@@ -680,7 +711,9 @@ namespace StandInServer
 				return "";
 			}
 			availableQuests.Remove(done);
-			AddCoins((int)done["reward"]["reward"][3]);
+			JsonNode reward = done["reward"]["reward"];
+			AddResources((int)reward[0], (int)reward[1], (int)reward[2], 1);
+			AddCoins((int)reward[3]);
 			if (nextQuest >= quests.Count)
 			{
 				return "";

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: WWW, a real HTTP GET done at once (`yield return www` resumes next frame).
+// Stand-in for the Unity engine: WWW, a real HTTP GET done at once (`yield return www` resumes next frame), with the
+// game's time in a Game-Time header.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -23,7 +24,10 @@ namespace UnityEngine
 		{
 			try
 			{
-				HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult();
+				// The game's time goes with each request, so that a server can time what it runs by the game's clock.
+				HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
+				request.Headers.Add("Game-Time", Time.now.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+				HttpResponseMessage response = client.SendAsync(request).GetAwaiter().GetResult();
 				byte[] data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
 				body = Encoding.UTF8.GetString(data);
 				if (!response.IsSuccessStatusCode)
