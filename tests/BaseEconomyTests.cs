@@ -53,8 +53,9 @@ public class BaseEconomyTests
 			MetalMine,
 			"show");
 		Assert.Equal(4, screens.Length);
-		// The lab: the camera circles the research and the lab's left menu is open.
+		// The lab: the camera circles the research, the lab's quick button is selected and its left menu is open.
 		Assert.Equal("-4.085, 5.294, 9.585", Camera(screens[0]));
+		Assert.Contains("btn1 \"selected\"", screens[0]);
 		Assert.Contains("btnText2: \"Engine\nTechnology\"", screens[0]);
 		// Engine technology, then the combustion drive: its build menu.
 		Assert.Contains("NameTxt: \"Combustion Drive\"", screens[1]);
@@ -86,10 +87,10 @@ public class BaseEconomyTests
 		Assert.Equal(3, screens.Length);
 		Assert.Equal("0, 20, -10", Camera(screens[0]));
 		// The metal mine: level, production per hour times the energy factor, energy use.
-		Assert.Matches("ResBase 1/1\\s+Text 1/1\\s+lvl: \"5\"\\s+text1: \"\\+241.00\"\\s+text2: \"-80\"", screens[0]);
+		Assert.Matches("ResBase \"start\" 2/3\\s+Text 1/1\\s+lvl: \"5\"\\s+text1: \"\\+241.00\"\\s+text2: \"-80\"", screens[0]);
 		// A storage: what it holds over its capacity; the solar plant's energy; the lab's research.
-		Assert.Matches("Storage 1/1\\s+Text 1/1\\s+lvl: \"2\"\\s+text1: \"20000/30000\"", screens[0]);
-		Assert.Matches("EnergyBase 1/1\\s+Text 1/1\\s+lvl: \"6\"\\s+text1: \"\\+233\"", screens[0]);
+		Assert.Matches("Storage \"start\" 2/3\\s+Text 1/1\\s+lvl: \"2\"\\s+text1: \"20000/30000\"", screens[0]);
+		Assert.Matches("EnergyBase \"start\" 2/3\\s+Text 1/1\\s+lvl: \"6\"\\s+text1: \"\\+233\"", screens[0]);
 		Assert.Contains("text1: \"Waiting for order\"", screens[0]);
 		// The thermo plant is not built.
 		Assert.DoesNotContain("EnergyBase2", screens[0]);

@@ -165,7 +165,7 @@ public class QuestShopTests
 		// (what the mines produced on the client it does not keep).
 		Assert.Equal("19545", GameRun.Resource(screen, "Metall"));
 		Assert.Equal("490", GameRun.Resource(screen, "Credit"));
-		Assert.Matches("ResBase2 1/1\\s+Text 1/1\\s+lvl: \"5\"", screen);
+		Assert.Matches("ResBase2 \"start\" 2/3\\s+Text 1/1\\s+lvl: \"5\"", screen);
 	}
 
 	[Fact]

@@ -81,7 +81,7 @@ public class ShipYardTests
 		Assert.Contains("NameTxt: \"15/20\"", dragged);
 		Assert.Contains("NameTxt: \"5/5\"", dragged);
 		// Done: fleet 1 holds them and the menu lists them.
-		Assert.Matches("bar1 \"editAndSend\" 2/3\\s+buttonActiveGrade 1/1\\s+btnText: \"Edit fleet\"", done);
+		Assert.Matches("bar1 \"editAndSend\" 2/3\\s+buttonActiveGrade \"click\" 2/2\\s+btnText: \"Edit fleet\"", done);
 		Assert.Matches("slot0 \"ship0\" 2/23\\s+amount: \"15\"", done);
 		Assert.Matches("slot1 \"ship4\" 6/23\\s+amount: \"5\"", done);
 		// Reopened, edited again and Done without a drag: fleet 1 keeps its ships.
@@ -101,9 +101,10 @@ public class ShipYardTests
 		string reserve = screens[screens.Length - 1];
 
 		Assert.Contains("registerFlyMission/Attack/", output);
-		Assert.Matches("btnCancel 1/1\\s+timeBar \\d+/31\\s+time: \"0h:1m:\\d+s\"", flying);
+		Assert.Matches("btnCancel 1/2\\s+timeBar \\d+/31\\s+time: \"0h:1m:\\d+s\"", flying);
 		// Home: fleet 1 no longer flies, all 20 light fighters are in the reserve, and no report is ever asked.
 		Assert.Matches("bar1 \"edit\" 1/3", recalled);
+		Assert.DoesNotContain("timeBar", recalled);
 		Assert.Contains("NameTxt: \"0/20\"", reserve);
 		Assert.DoesNotMatch("getMessages/-?\\d+/", output);
 	}

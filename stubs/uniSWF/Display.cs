@@ -115,13 +115,13 @@ namespace pumpkin.display
 		}
 
 		/// <summary>
-		/// True for a child clip that the placeholder puts on some frames of its parent only ("on:FROM-TO")
+		/// True for a child (clip or text field) that the placeholder puts on some frames of its parent only ("on:FROM-TO")
 		/// while the parent is on another frame: as in Flash, it is then not there (getChildByName gives null).
 		/// </summary>
 		internal static bool absent(DisplayObject child)
 		{
-			MovieClip clip = child as MovieClip;
-			return clip != null && clip.offItsFrames();
+			MovieClip owner = child.parentContainer as MovieClip;
+			return owner != null && owner.hides(child.name);
 		}
 
 		internal virtual DisplayObject makeChild(string name, bool textField)
@@ -238,10 +238,11 @@ namespace pumpkin.display
 			y = timeline.y;
 		}
 
-		internal bool offItsFrames()
+		/// <summary>True when the placeholder puts the named child (a clip or a text field) off this clip's current frame.</summary>
+		internal bool hides(string childName)
 		{
-			MovieClip owner = parentContainer as MovieClip;
-			return owner != null && timeline.shownFrom > 0 && (owner.frame < timeline.shownFrom || owner.frame > timeline.shownTo);
+			Timeline t = SwfPlaceholders.Find(swfPath, timelineKey + "/" + childName);
+			return t != null && t.shownFrom > 0 && (frame < t.shownFrom || frame > t.shownTo);
 		}
 
 		internal override DisplayObject makeChild(string name, bool textField)

@@ -36,7 +36,7 @@ namespace pumpkin.swf
 	/// <summary>
 	/// Reads "<path>.swf" as the text file "<AppContext.BaseDirectory>/<path>.swf.txt" (format: one
 	/// "<Symbol> <frameCount>" line per timeline, "<Symbol>/<child>/... <frameCount> [<x> <y>] [on:<from>-<to>]" for a named
-	/// child's timeline, its position and the frames of its parent it is on, "<frame> <label>" lines for the labels of the timeline above,
+	/// child's timeline (a text field's: 1 frame), its position and the frames of its parent it is on, "<frame> <label>" lines for the labels of the timeline above,
 	/// "<frame> stop()" for a frame of it where the art stops the playhead; '#' comments).
 	/// Each file is read once.
 	/// </summary>
