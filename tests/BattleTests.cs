@@ -8,12 +8,13 @@ using Xunit;
 public class BattleTests
 {
 	// Tactics: one's own cruisers (slot 8, two cells) take ability 0 and the enemy destroyers (slot 12) as target, then
-	// "start anyway"; in each of the super-cannon's five charge windows a tap on the enemy; the report.
+	// "start anyway"; in each of the super-cannon's five charge windows a tap on the enemy; the report. An enemy heavy
+	// fighter's cell is shown before the fight and once it is on.
 	static readonly string Fight = GameRun.Steps(
 		"tap PlayerFleet/Cruiser2(Clone)", "wait 1", "click BattleGUI/abilities/btn0", "tap EnemyFleet/Destroyer1(Clone)",
-		"show",
+		"show", "show EnemyFleet/HeavyFighter2(Clone)/cell0",
 		"click BattleGUI/log/startAnyway",
-		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
+		"wait 7", "show EnemyFleet/HeavyFighter2(Clone)/cell0", "tap EnemyFleet/Bomber1(Clone)",
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
 		"wait 7", "tap EnemyFleet/Bomber1(Clone)",
@@ -58,6 +59,10 @@ public class BattleTests
 		Assert.Equal("0", values[66 + 8]);
 		Assert.Equal("2", values[66]);
 		Assert.Contains("attack_press_x5", output);
+		// The attacker's fighters fly their path once the fight is on.
+		MatchCollection fighter = Regex.Matches(output, "object cell0 at (\\([^)]*\\))");
+		Assert.Equal(2, fighter.Count);
+		Assert.NotEqual(fighter[0].Groups[1].Value, fighter[1].Groups[1].Value);
 
 		string report = screens[1];
 		// The rounds' losses: the squads of the log stop on frame 19 plus the lost share in tenths.

@@ -35,6 +35,7 @@ public static class BattlefieldScene
 	static Dictionary<int, GameObject[]> shipPrefabs;
 	static GameObject selectPrefab;
 	static GameObject rocketPrefab;
+	static PathManager fightersPath;
 
 	/// <summary>
 	/// BattleController (its Awake builds the fleets) comes first, then BattleMenu before GridControll
@@ -184,6 +185,15 @@ public static class BattlefieldScene
 		{
 			return;
 		}
+		// The attacker fighters' path (WaysList): a closed loop from the attacker's side along the player's
+		// fleet, within the heavy fighters' range (6.5) of its ships.
+		GameObject path = Make.Prefab("FightersPath");
+		Make.Obj("waypoint0", path, -12f, 2f, -5f);
+		Make.Obj("waypoint1", path, 9f, 2f, -5f);
+		Make.Obj("waypoint2", path, 9f, 2f, 10f);
+		Make.Obj("waypoint3", path, -12f, 2f, 10f);
+		fightersPath = path.AddComponent<PathManager>();
+
 		shipPrefabs = new Dictionary<int, GameObject[]>();
 		foreach (KeyValuePair<int, Type> slot in ShipSlots)
 		{
@@ -228,6 +238,9 @@ public static class BattlefieldScene
 			{
 				// The fighters' cells follow a path once the fight is on; their models face the attacker.
 				cell.AddComponent<hoMove>();
+				WaysList ways = cell.AddComponent<WaysList>();
+				ways.isHeavy = type == typeof(heavyFigther);
+				ways.pathesForAll = new PathManager[] { fightersPath };
 				sample.AddComponent<flyAndShoot>();
 			}
 			if (cut)
