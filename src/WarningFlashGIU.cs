@@ -118,10 +118,13 @@ public class WarningFlashGIU : MonoBehaviour {
 		warning.gotoAndPlay(1);
 
 		// States must be saved before the objects are disabled, or CloseReport would restore them
-		// all as inactive.
-		needOnBack[0] = Flash.activeSelf;
-		needOnBack[1] = camOverFlash.activeSelf;
-		needOnBack[2] = camOverMap.activeSelf;
+		// all as inactive; a second warning, while they are all hidden, keeps the first one's.
+		if(Flash.activeSelf || camOverFlash.activeSelf || camOverMap.activeSelf)
+		{
+			needOnBack[0] = Flash.activeSelf;
+			needOnBack[1] = camOverFlash.activeSelf;
+			needOnBack[2] = camOverMap.activeSelf;
+		}
 		Flash.SetActive (false);
 		camOverFlash.SetActive (false);
 		camOverMap.SetActive (false);

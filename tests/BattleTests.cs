@@ -83,7 +83,8 @@ public class BattleTests
 	[Fact]
 	public void SkipFightingShowsTheServersReportOverTheBaseAndClosingBringsTheScreensBack()
 	{
-		string output = GameRun.Play(true, GameRun.ToWarning, "click WarningFlashGUI/main/skip", "wait 3", "show",
+		// BATTLE pressed again while the warning shows: closing still brings the screens back.
+		string output = GameRun.Play(true, GameRun.ToWarning, "gui BATTLE", "wait 1", "click WarningFlashGUI/main/skip", "wait 3", "show",
 			"click WarningFlashGUI/report/btnClose", "wait 2", "show");
 		string report = GameRun.Screens(output)[0];
 		Assert.Contains("scene: Base", report);
