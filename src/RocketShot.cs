@@ -53,17 +53,17 @@ public class RocketShot : Shots
 			audioForMe = GameObject.Find("SoundDefeat");
 		}
 	}	
-	private IEnumerator Launch(Vector3 StartRotation, int rocketCount)
+	private IEnumerator Launch(Vector3 StartRotation, int rocketCount, int first)
 	{
-		// Launches every pooled rocket, one every 0.2 s, e.g. a pool of 6 takes 1.2 s.
-		for (int i = 0; i < rocketInst.Length; i++)
+		// Launches rocketCount pooled rockets from index first, one every 0.2 s, e.g. 6 take 1.2 s.
+		for (int i = 0; i < rocketCount; i++)
 		{
 		yield return new WaitForSeconds(0.2f);
-		rocketInst[i].transform.position = transform.position;
+		rocketInst[first + i].transform.position = transform.position;
 		// Adds 15° of pitch and yaw per index on top of the volley direction.
-		rocketInst[i].transform.eulerAngles = transform.rotation.eulerAngles + StartRotation + new Vector3(15f,15f,0) * i;
+		rocketInst[first + i].transform.eulerAngles = transform.rotation.eulerAngles + StartRotation + new Vector3(15f,15f,0) * i;
 		
-		RocketScript rocket = rocketInst[i].GetComponent<RocketScript>();
+		RocketScript rocket = rocketInst[first + i].GetComponent<RocketScript>();
 		rocket.act = true;
 		rocket.target = target;
 		rocket.Start();
@@ -148,16 +148,16 @@ public class RocketShot : Shots
 				if(isOrange)
 				{
 					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCountPrivate));
-					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCountPrivate));
+					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCountPrivate, 0));
+					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCountPrivate, RocketCount));
 				}
 				else if(isRed)
 				{
 					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCountPrivate));
-					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCountPrivate));
-					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCountPrivate));
-					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCountPrivate));
+					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCountPrivate, 0));
+					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCountPrivate, RocketCount));
+					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCountPrivate, RocketCount*2));
+					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCountPrivate, RocketCount*3));
 				}
 				else if(rocketGun)
 				{
@@ -165,14 +165,15 @@ public class RocketShot : Shots
 				}
 				else
 				{
-					StartCoroutine(Launch(Vector3.zero, 1));
+					StartCoroutine(Launch(Vector3.zero, RocketCount, 0));
 				}
 				Debug.DrawLine(transform.position,hit.point);
 				}
-				// Cycle: endShooting runs after 0.45–0.95 s, then charge 7.4–9.0 s later.
-				Invoke ("endShooting",0.7f + Random.Range(-0.25f, 0.25f));
 				}
 		}
+	// Scheduled on every attempt, with or without a target: endShooting runs after 0.45–0.95 s,
+	// then charge 7.4–9.0 s later.
+	Invoke ("endShooting",0.7f + Random.Range(-0.25f, 0.25f));
 	}
 	}
 	

@@ -151,7 +151,7 @@ public class shotGaussGun : Shots
 					popal.transform.position = hit.point;
 					popal.SetActive(true);
 					laser.enabled = true;
-					laser.SetPosition(0,guns[0].transform.position);
+					laser.SetPosition(0,guns[selectedGun].transform.position);
 					laser.SetPosition(1,hit.point);
 					
 					vectorOffset.x -= Time.deltaTime * 3f;

@@ -79,8 +79,8 @@ public class shotScript : Shots
 	{
 		if (BattleController.StartFight && needMore) {
 			needMore = false;
-			// needMore is cleared first, so a failed raycast or a missing target skips this cycle
-			// without scheduling a recharge.
+			// needMore is cleared first; endShooting is scheduled on every attempt, so a failed
+			// raycast or a missing target skips only this cycle.
 			if (canShoot && gameObject.transform.parent.GetComponent<Army>().target != null) {
 				target = gameObject.transform.parent.GetComponent<Army>().target.transform;
 				direct = target.position - transform.position;
@@ -101,10 +101,10 @@ public class shotScript : Shots
 					laser.SetWidth(0, 0);
 					popal.transform.position = hit.point;
 					Debug.DrawLine(transform.position, hit.point);
-					// Beam lasts 1.15 to 1.65 seconds.
-					Invoke("endShooting", 1.35f + UnityEngine.Random.Range(-0.2f, 0.3f));
 				}
 			}
+			// Beam lasts 1.15 to 1.65 seconds.
+			Invoke("endShooting", 1.35f + UnityEngine.Random.Range(-0.2f, 0.3f));
 		}
 	}
 	
@@ -119,7 +119,7 @@ public class shotScript : Shots
 	
 	void Update ()
 	{
-		if (laser.enabled && target != null && canShoot) {
+		if (laser.enabled && canShoot && gameObject.transform.parent.GetComponent<Army>().target != null) {
 			// Re-reads the target each frame, so the beam follows a target switch.
 			target = gameObject.transform.parent.GetComponent<Army>().target.transform;
 			direct = target.position - transform.position;
