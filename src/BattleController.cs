@@ -358,8 +358,8 @@ public class BattleController : MonoBehaviour
                 armyComponent.numberInArray = poz;
                 armyComponent.howMuchInCell = countInCell;
 
-                // Slot 0 is excluded here, so defender slot 0 keeps its prefab material and layer.
-                if (poz > 0 && poz < 14)
+                // Ship slots 0-13 get the grey tint, layer 14 and lose their engine trails.
+                if (poz >= 0 && poz < 14)
                 {
                     for (int cell = 0; cell < countInCell; cell++)
                     {

@@ -177,7 +177,7 @@ public class BattleMenu : MonoBehaviour
 				// The touch effect waits off screen to the left until the first tap moves it.
 				touchEffect.x = -Screen.width;
 				touchEffect.y = 0;
-				touchEffect.scaleX = Screen.height / 536.0f;
+				touchEffect.scaleX = Screen.height / 1536.0f;
 				touchEffect.scaleY = touchEffect.scaleX;
 				touchEffect.looping = false;
 				touchEffect.gotoAndStop (1);

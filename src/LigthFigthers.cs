@@ -23,9 +23,9 @@ public class LigthFigthers : ships
 
         for (int i = 0; i < cells.Count; i++)
         {
-            hoMove curentMove = cells[i].GetComponent<hoMove>();
             if (cells[i] != null)
             {
+                hoMove curentMove = cells[i].GetComponent<hoMove>();
                 // Paths stay disabled until the fight starts. Each cell then loops a closed path
                 // at speed 3.
                 curentMove.enabled = false;

@@ -78,8 +78,8 @@ abstract public class ships : Army
 	
 	private void changeTarget()
 	{
-		// A new enemy army is requested only once the current one has no cells left.
-		if(mainTarget != null && mainTarget.GetComponent<Army>().cells.Count == 0)
+		// A new enemy army is requested once the current one is gone or has no cells left.
+		if(mainTarget == null || mainTarget.GetComponent<Army>().cells.Count == 0)
 				{
 				if(!Attaker)
 				{
@@ -113,6 +113,11 @@ abstract public class ships : Army
 			if(target == null)
 			{
 				changeTarget();
+				// No enemy left: nothing to turn to or close on until a later call finds one.
+				if(GAMEOVER)
+				{
+					return;
+				}
 			}
 			if(needLookAt)
 			{
