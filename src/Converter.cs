@@ -112,7 +112,7 @@ public class Converter : MonoBehaviour
     internal static string numberToExelChars(int number)
     {
         string res = string.Empty;
-        char[] exelChars = { 'A', 'B', 'C', 'D', 'F', 'E', 'G' };
+        char[] exelChars = { 'A', 'B', 'C', 'D', 'E', 'F', 'G' };
         res += exelChars[number % exelChars.Length];
         while (number >= exelChars.Length)
         {

@@ -51,6 +51,7 @@ public class FleetMissionController : MonoBehaviour {
         // Also releases the in-flight guard.
         corontineGo = false;
         fleetToFly = new int[22];
+        numberOfFleet = -1;
     }
     
     void Update()
@@ -109,6 +110,13 @@ public class FleetMissionController : MonoBehaviour {
     private static bool corontineGo = false;
     private IEnumerator SendFleetRequestC(string url)
     {
+        // The mission is taken as it is now and cleared at once, so one prepared while the request is
+        // pending keeps its own values.
+        FleetMissionType type = missionType;
+        int[] ships = fleetToFly;
+        int fleetNumber = numberOfFleet;
+        int[] resources = new int[]{metallSend,crystallSend,deitSend};
+        ClearMission();
         corontineGo = true;
         Debug.Log(url);
         WWW www = new WWW(url);
@@ -122,11 +130,11 @@ public class FleetMissionController : MonoBehaviour {
             {
                 // Resources are passed in the order metal, crystal, deuterium. Only an attack's
                 // fleet slot is then emptied and marked as flying.
-                EntityManager.GetInstance().TaskQueue.AddFleetMission(missionReport.flyMissionId,missionReport.flyTimeSeconds,missionType,fleetToFly, numberOfFleet,new int[]{metallSend,crystallSend,deitSend});
-                if(missionType == FleetMissionType.Attack)
+                EntityManager.GetInstance().TaskQueue.AddFleetMission(missionReport.flyMissionId,missionReport.flyTimeSeconds,type,ships, fleetNumber,resources);
+                if(type == FleetMissionType.Attack)
                 {
-                    UniverseSystemInfo.AttackFleets[numberOfFleet]    = new int[22];
-                    UniverseSystemInfo.AttackFleetsFly[numberOfFleet] = true;
+                    UniverseSystemInfo.AttackFleets[fleetNumber]    = new int[22];
+                    UniverseSystemInfo.AttackFleetsFly[fleetNumber] = true;
                 }
                 
                 FleetMenu fleet = FindObjectOfType(typeof(FleetMenu)) as FleetMenu;
@@ -146,8 +154,6 @@ public class FleetMissionController : MonoBehaviour {
             Debug.Log(www.error);
         }        
         yield return new WaitForSeconds(0.1f);
-        // Runs after success and failure alike, so every send ends with the mission reset.
-        ClearMission();
         corontineGo = false;
     }
     

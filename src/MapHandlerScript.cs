@@ -197,6 +197,7 @@ public class MapHandlerScript : MonoBehaviour
 			    	menu.y = -Screen.height;
 					wasSelectPlanet = false;
 					planetMenu.SetActive(false);
+					curentSelectedColider.SetActive(true);
 				}
 			}
 			else

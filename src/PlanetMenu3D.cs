@@ -77,7 +77,8 @@ public class PlanetMenu3D : MonoBehaviour
 	   		        {
 			   		    Ray rayForPlanetMenu = cam3D.ScreenPointToRay(Input.mousePosition);
 			     		RaycastHit hitPlanetMenu = new RaycastHit();
-			   	  	    if (Physics.Raycast(rayForPlanetMenu, out hitPlanetMenu, 1000,maskForPlanet)) 
+			   	  	    // A press on the planet or on one of its menu's buttons keeps the menu open.
+			   	  	    if (Physics.Raycast(rayForPlanetMenu, out hitPlanetMenu, 1000,maskForPlanet | maskForPlanetMenu)) 
 			   	  	    {
 			   	  	    }
 			   	  	    else
@@ -111,6 +112,9 @@ public class PlanetMenu3D : MonoBehaviour
 	public void SetOnPlanet(Transform positionOfPlanet, int planetNum)
 	{
 		stage.addChild(menu);
+		// Back from where MissionDispetcher moved it off-screen.
+		menu.x = 0;
+		menu.y = Screen.height/2;
 		selectPlanetNum= planetNum;
 		gameObject.transform.position = positionOfPlanet.position;
 		selectPlanet = Instantiate(selectPref,positionOfPlanet.position,positionOfPlanet.rotation) as GameObject;
@@ -170,7 +174,8 @@ public class PlanetMenu3D : MonoBehaviour
 		    default:
 		        break;
 		}
-		// The menu moves off-screen but stays on the stage, and selectPlanetNum is left unchanged.
+		// The menu moves off-screen but stays on the stage until SetOnPlanet brings it back, and
+		// selectPlanetNum is left unchanged.
 		menu.gotoAndStop(1);
 		menu.x = -Screen.width;
 		menu.y = -Screen.height;

@@ -54,6 +54,10 @@ using Random = UnityEngine.Random;
 		private void endFrameMenu (CEvent e)
 		{
 			this.isMenuOpen = true;
+			// The choice kept from the last opening is no more than the recyclers left.
+			if (this.curRecycleFleet > UniverseSystemInfo.Ships [6]) {
+				this.curRecycleFleet = UniverseSystemInfo.Ships [6];
+			}
 			this.capacity = this.Recycle.getChildByName<TextField> ("txtCapacity");
 			this.cost = this.Recycle.getChildByName<TextField> ("txtCost");
 			this.fillTextFields ();
@@ -115,10 +119,10 @@ using Random = UnityEngine.Random;
 				FleetMissionController.SetRecyclerFleet (this.RecyclerFleet);
 				if (FleetMissionController.CheckAllParam ()) {
 					FleetMissionController.SendFleet ();
+					UniverseSystemInfo.Ships [6] -= this.RecyclerFleet;
 				} else {
 					print ("Recycler can't fly");
 				}
-				UniverseSystemInfo.Ships [6] -= this.RecyclerFleet;
 				this.CloseMenu ();
 				return;
 			}
@@ -149,7 +153,10 @@ using Random = UnityEngine.Random;
 		
 		public void jump (CEvent e)
 		{
-			this.scroller.x = Input.mousePosition.x;
+			this.scroller.x = Mathf.Clamp (Input.mousePosition.x, this.sumStart.x, this.sumEnd.x);
+			this.curRecycleFleet = Mathf.RoundToInt ((this.sumStart.x - this.scroller.x) * (float)UniverseSystemInfo.Ships [6] / (this.sumStart.x - this.sumEnd.x));
+			this.currentScroll.getChildByName<TextField> ("NameTxt").text = string.Concat (this.curRecycleFleet.ToString (), "/", UniverseSystemInfo.Ships [6].ToString ());
+			this.fillTextFields ();
 		}
 		
 		private void Update ()

@@ -99,8 +99,10 @@ public class TransportSendMenu :MonoBehaviour {
 	void endFrameMenu(CEvent e)
 	{
 		// The array is indexed by ship type. Only slots 2 and 5 are written here, and it is
-		// recreated on each opening so earlier picks are cleared.
+		// recreated on each opening so earlier picks are cleared, as are the cargo and its capacity.
 		allShipCurFleet=new int[22];
+		resAmount=new int[3];
+		TotalCapacity=0;
 		scrollerNums=new Dictionary<MovieClip,int>();
 		scrollerNumsRes=new Dictionary<MovieClip, int>();
 		scrollScroller = new Dictionary<MovieClip, MovieClip>();
@@ -253,17 +255,16 @@ public class TransportSendMenu :MonoBehaviour {
 			if (FleetMissionController.CheckAllParam())
 			{
 				FleetMissionController.SendFleet();
+				UniverseSystemInfo.Ships[2]=UniverseSystemInfo.Ships[2]-allShipCurFleet[2];
+				UniverseSystemInfo.Ships[5]=UniverseSystemInfo.Ships[5]-allShipCurFleet[5];
+				EntityManager.GetInstance().TotalR1InStorages-=resAmount[0];
+				EntityManager.GetInstance().TotalR2InStorages-=resAmount[1];
+				EntityManager.GetInstance().TotalR3InStorages-=resAmount[2];
 			}
 			else
 			{
 				print ("Recycler can't fly");
 			}
-			// This runs whether or not CheckAllParam passed.
-			UniverseSystemInfo.Ships[2]=UniverseSystemInfo.Ships[2]-allShipCurFleet[2];
-			UniverseSystemInfo.Ships[5]=UniverseSystemInfo.Ships[5]-allShipCurFleet[5];
-			EntityManager.GetInstance().TotalR1InStorages-=resAmount[0];
-			EntityManager.GetInstance().TotalR2InStorages-=resAmount[1];
-			EntityManager.GetInstance().TotalR3InStorages-=resAmount[2];
 			CloseMenu();
 		}
 		else
@@ -319,8 +320,9 @@ public class TransportSendMenu :MonoBehaviour {
 	
 	public void jump(CEvent e)
 	{
-		// Clicking a track moves its knob to the pointer and recomputes the count. Only x is used.
-		scrollScroller[(MovieClip)e.currentTarget].x=Input.mousePosition.x;
+		// Clicking a track moves its knob to the pointer, kept between the track's ends, and recomputes
+		// the count. Only x is used.
+		scrollScroller[(MovieClip)e.currentTarget].x=Mathf.Clamp(Input.mousePosition.x, sumStart[0].x, sumEnd[0].x);
 		// Both lengths are negative because the start lies left of the end, so the ratio comes out
 		// positive. Example: start 100, end 500, pointer 300, 10 ships gives (-200*10)/-400 = 5
 		// ships.
@@ -337,12 +339,12 @@ public class TransportSendMenu :MonoBehaviour {
 		TotalCapacity=allShipCurFleet[2]*5000+allShipCurFleet[5]*25000;
 		
 		// If the current load still fits the new capacity, the resource knobs are moved to their
-		// new share of it. Otherwise every load is reset to zero.
-		if ((resAmount[0]+resAmount[1]+resAmount[2])<=TotalCapacity)
+		// new share of it. Otherwise, or with no capacity, every load is reset to zero.
+		if (TotalCapacity>0 && (resAmount[0]+resAmount[1]+resAmount[2])<=TotalCapacity)
 		{ 
 			for (int i=0; i<3; i++)
 			{
-				scrollerRes[i].x=sumStart[0].x+resAmount[i]/TotalCapacity*(sumEndRes[0].x-sumStartRes[0].x);	
+				scrollerRes[i].x=sumStartRes[i].x+resAmount[i]/TotalCapacity*(sumEndRes[i].x-sumStartRes[i].x);	
 			}
 		}
 		else
@@ -350,7 +352,7 @@ public class TransportSendMenu :MonoBehaviour {
 			for (int i=0; i<3; i++)
 			{
 				resAmount[i]=0;		
-				scrollerRes[i].x=sumStart[0].x;
+				scrollerRes[i].x=sumStartRes[i].x;
 			}
 		}				
 		
@@ -392,6 +394,15 @@ public class TransportSendMenu :MonoBehaviour {
 					allShipCurFleet[scrollerNums[scrollerDrag]]=fleetCount;
 					
 					TotalCapacity=allShipCurFleet[2]*5000+allShipCurFleet[5]*25000;
+					// A load that no longer fits the lower capacity is reset to zero, as in jump.
+					if ((resAmount[0]+resAmount[1]+resAmount[2])>TotalCapacity)
+					{
+						for (int i=0; i<3; i++)
+						{
+							resAmount[i]=0;
+							scrollerRes[i].x=sumStartRes[i].x;
+						}
+					}
 					
 					TransportMenu.getChildByName<MovieClip>("scroll"+scrollerNums[scrollerDrag]).getChildByName<TextField>("NameTxt").text=fleetCount+"/"+UniverseSystemInfo.Ships[scrollerNums[scrollerDrag]];
 					TransportMenu.getChildByName<MovieClip>("scrollRes0").getChildByName<TextField>("NameTxt").text=resAmount[0]+"/"+TotalCapacity;

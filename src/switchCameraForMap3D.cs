@@ -156,7 +156,8 @@ public class switchCameraForMap3D : MonoBehaviour
 					int x = Mathf.RoundToInt (-moveContainer.transform.localPosition.x / 27);
 					int y = Mathf.RoundToInt (moveContainer.transform.localPosition.y / 27);
 					Vector2 positionQuadrant = new Vector2 (x, y);
-					// Each cell is requested only once until DeleteRelativeStars empties the list.
+					// Each cell is requested only once until DeleteRelativeStars empties the list (or
+					// its request fails).
 					if (!listOfAskForLoadConstelletions.Contains (positionQuadrant)) {
 						listOfAskForLoadConstelletions.Add (positionQuadrant);
 						// Only cells from 0 up to the last constellation coordinates are
@@ -231,6 +232,11 @@ public class switchCameraForMap3D : MonoBehaviour
 		yield return www; 
 
 		Debug.Log (www.text);
+		if (www.error != null) {
+			// The cell may be asked for again on a later drag.
+			listOfAskForLoadConstelletions.Remove (new Vector2 (coordX - (int)centerSozvezdCord.x, coordY + (int)centerSozvezdCord.y));
+			yield break;
+		}
 		ConstellationNeighborsAdapter consteletionsFromServ = JsonMapper.ToObject<ConstellationNeighborsAdapter> (www.text);
 
 		GenerateStars (consteletionsFromServ.constellations);
@@ -268,6 +274,8 @@ public class switchCameraForMap3D : MonoBehaviour
 		if(!generationStop){
 		sozvezrContainer.transform.parent= moveContainer.transform;
 		sozvezrContainer.transform.localPosition=Vector3.zero;
+		} else {
+		Destroy (sozvezrContainer);
 		}
 		// One slot per star 0..8. A slot left at Vector3.zero gets no lines.
 		Vector3[] RelativeStarsInSozvezd = new Vector3[9];
@@ -315,8 +323,9 @@ public class switchCameraForMap3D : MonoBehaviour
 
 
 							// Checked after each wait, since DeleteRelativeStars may have
-							// destroyed the container in the meantime.
-							if (!generationStop) {
+							// destroyed the container in the meantime (and a later zoom out
+							// clears generationStop again).
+							if (!generationStop && sozvezrContainer != null) {
 								GameObject lineRen = new GameObject ("lineRen");
 								lineRen.transform.parent = sozvezrContainer.transform;
 								lineRen.transform.localPosition = Vector3.zero;
@@ -353,7 +362,7 @@ public class switchCameraForMap3D : MonoBehaviour
 
 		yield return new WaitForSeconds (timeForWait);
 
-		if (!generationStop) {
+		if (!generationStop && sozvezrContainer != null) {
 			GameObject instance = Instantiate (Resources.Load ("starEffect")) as GameObject;
 			instance.transform.parent = sozvezrContainer.transform;
 			instance.transform.localPosition= new Vector3 (position.x, position.y, position.y * (1 / Mathf.Tan (20)) + 25);
@@ -362,7 +371,7 @@ public class switchCameraForMap3D : MonoBehaviour
 
 		GameObject newStar = null;
 
-		if (!generationStop) {
+		if (!generationStop && sozvezrContainer != null) {
 			newStar = Instantiate (goloPref) as GameObject;
 			newStar.transform.localEulerAngles = Vector3.zero;
 			// The collider and layer 10 make the star pickable, so layerForRelativeStars must
@@ -438,9 +447,9 @@ public class switchCameraForMap3D : MonoBehaviour
 	
 	private void ChangeColor (GameObject newStar, int sozvezdNum, int planetNum)
 	{
-		// The modulo uses Count - 1, so templates needs at least two entries. The star's diagonal
-		// value, up to 8, indexes colors.
-		int[,] tempo = templates [sozvezdNum % (templates.Count - 1)];
+		// The same template as the constellation's lines. The star's diagonal value, up to 8, indexes
+		// colors.
+		int[,] tempo = templates [sozvezdNum % templates.Count];
 		newStar.GetComponent<ColorFinder> ().colorPlane.renderer.material.SetColor ("_TintColor", colors [tempo [planetNum, planetNum]]);
 	}
 

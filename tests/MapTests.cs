@@ -5,7 +5,7 @@ using Xunit;
 /// The galaxy and system map, the planet menu and the fleet missions, played from the start as the README does:
 /// the full game against the server stand-in, on typed commands. The planet menu's buttons ring the planet
 /// (play/Scenes/BaseScene.cs), so a drag from the planet of 46 -27 pixels ends on Attack, 0 -53 on Spy,
-/// -46 -27 on ResSend and 46 27 on ResSbor. The player lives on star 4 of constellation 12 ("EB-4"), whose
+/// -46 -27 on ResSend and 46 27 on ResSbor. The player lives on star 4 of constellation 12 ("FB-4"), whose
 /// system the server stand-in fills with user 1040 on that star's first planet.
 /// </summary>
 public class MapTests
@@ -37,11 +37,11 @@ public class MapTests
 		// The map camera takes over from the main one; the player's system and the map's buttons show.
 		Assert.Contains("camera: Map3D", screens[0]);
 		Assert.DoesNotContain("camera: Main Camera", screens[0]);
-		Assert.Contains("system_number: \"EB-4\"", screens[0]);
+		Assert.Contains("system_number: \"FB-4\"", screens[0]);
 		Assert.Matches("map_galaxy [^\\n]*\\n\\s+catcher", screens[0]);
 		Assert.Matches("map_home [^\\n]*\\n\\s+catcher", screens[0]);
 		// The galaxy: the player's star among its constellation's, and a neighbour's (13, "GB") in view.
-		Assert.Contains("text: EB-4", screens[1]);
+		Assert.Contains("text: FB-4", screens[1]);
 		Assert.Contains("text: GB-0", screens[1]);
 		Assert.DoesNotContain("text: GB-4", screens[1]);
 		// Panned one cell right: the cell's neighbours are asked for and constellation 13 comes into view.
@@ -51,7 +51,7 @@ public class MapTests
 		Assert.Contains("getStarInhabitantAdapter/13/4", output);
 		Assert.Contains("system_number: \"GB-4\"", screens[3]);
 		Assert.DoesNotContain("text: ", screens[3]);
-		Assert.Contains("system_number: \"EB-4\"", screens[4]);
+		Assert.Contains("system_number: \"FB-4\"", screens[4]);
 		// Closed: the main camera again, the map's clips gone.
 		Assert.Contains("camera: Main Camera", screens[5]);
 		Assert.DoesNotContain("camera: Map3D", screens[5]);
@@ -61,7 +61,8 @@ public class MapTests
 	[Fact]
 	public void TappingAPlanetOpensItsMenuAndReleasingOnAButtonOpensThatMission()
 	{
-		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, "tap Map3D/GoloPref/planet", "show", "drag -46 -27", "wait 1", "show"));
+		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, "tap Map3D/GoloPref/planet", "show", "drag -46 -27", "wait 1", "show",
+			"tap Map3D/GoloPref/planet", "tap FlashGUI_Map/PlanetMenu/Spy", "wait 1", "show"));
 
 		// The menu around the planet; the social panel makes way for it.
 		Assert.Matches("\\n  menu \\d+/10", screens[0]);
@@ -69,6 +70,8 @@ public class MapTests
 		// Released on ResSend: the transport menu, with the player's 5 small cargo ships to load.
 		Assert.Matches("\\n  main \"end\" 12/12", screens[1]);
 		Assert.Matches("scroll2 1/1\\s+NameTxt: \"0/5\"", screens[1]);
+		// Tapped again, a button pressed on its own (not reached by a drag from the planet) opens its mission: Spy.
+		Assert.Matches("scroll3 1/1", screens[2]);
 	}
 
 	[Fact]
@@ -99,7 +102,8 @@ public class MapTests
 		// ResSend; the small cargo track's middle (2 of 5 ships: 10000 capacity), then half of it in deuterium.
 		string output = GameRun.Play(true, ToMap, Mission("-46 -27"),
 			"click FlashGUI_Map/main/scroll2", "click FlashGUI_Map/scroller", "drag 250 0", "show",
-			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", Mission("-46 -27"), "show");
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1", Mission("-46 -27"), "show",
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1");
 		string[] screens = GameRun.Screens(output);
 
 		Assert.Matches("scroll2 1/1\\s+NameTxt: \"2/5\"", screens[0]);
@@ -109,6 +113,21 @@ public class MapTests
 		Assert.Matches("registerFlyMission/Transport/-?\\d+/1040/0/0/2/0/", output);
 		Assert.Matches("scroll2 1/1\\s+NameTxt: \"0/3\"", screens[1]);
 		Assert.Equal(int.Parse(GameRun.Resource(screens[0], "Deuteriumm")) - 5000, int.Parse(GameRun.Resource(screens[1], "Deuteriumm")));
+		// The reopened menu starts empty: its Send, with nothing loaded, sends nothing more.
+		Assert.Single(Regex.Matches(output, "registerFlyMission/Transport/"));
+	}
+
+	[Fact]
+	public void TransportCargoIsUnloadedWhenTheShipsCanNoLongerCarryIt()
+	{
+		// 5000 deuterium on 2 small cargo ships, then the ships' slider back to none: no capacity, so no cargo and no send.
+		string output = GameRun.Play(true, ToMap, Mission("-46 -27"), "click FlashGUI_Map/main/scroll2", "click FlashGUI_Map/scroller",
+			"drag 250 0", "click FlashGUI_Map/main/scroll2", "drag -250 0", "show",
+			"click FlashGUI_Map/main/Send", "wait 1", "click FlashGUI_Map/main/Send", "wait 1");
+
+		Assert.Matches("scroll2 1/1\\s+NameTxt: \"0/5\"", output);
+		Assert.Matches("scrollRes2 1/1\\s+NameTxt: \"0/0\"", output);
+		Assert.DoesNotContain("registerFlyMission/Transport/", output);
 	}
 
 	[Fact]
@@ -131,6 +150,7 @@ public class MapTests
 	public void RecycleSendsTheChosenRecyclersToThePlanetsUser()
 	{
 		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "show", SendButton, SendButton,
+			Mission("46 27"), "show", SendButton, SendButton,
 			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show");
 		string[] screens = GameRun.Screens(output);
 
@@ -138,8 +158,24 @@ public class MapTests
 		Assert.Matches("txtCapacity: \"40000\"", screens[0]);
 		Assert.Matches("scroll6 1/1\\s+NameTxt: \"2/2\"", screens[0]);
 		Assert.Matches("registerFlyMission/GarbageCollection/-?\\d+/1040/0/0/0/0/0/0/2/0/", output);
+		// Reopened: none left to choose, and its send sends none.
+		Assert.Matches("scroll6 1/1\\s+NameTxt: \"0/0\"", screens[1]);
+		Assert.Single(Regex.Matches(output, "registerFlyMission/GarbageCollection/"));
 		// The attack fleet stays home: fleet 1 is not marked flying.
-		Assert.Matches("bar1 \"edit\" 1/3", screens[1]);
+		Assert.Matches("bar1 \"edit\" 1/3", screens[2]);
+	}
+
+	[Fact]
+	public void RecyclersThatCannotFlyStayInTheReserve()
+	{
+		// Armed to send both, then the fleet menu (which drops the mission) before the confirming click: nothing flies,
+		// and reopened, the menu still has both recyclers.
+		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "click FlashGUI_Map/main/sendButton", "wait 1",
+			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3",
+			"click FlashGUI_Map/map_button", "wait 3", SendButton, Mission("46 27"), "show");
+
+		Assert.Contains("Recycler can't fly", output);
+		Assert.Matches("scroll6 1/1\\s+NameTxt: \"\\d+/2\"", output);
 	}
 
 	[Fact]
