@@ -295,9 +295,9 @@ public class EntityManager : MonoBehaviour {
 	public void CountEnergyFactor()
 	{
 		// Production divided by use, capped at 1. Example: 300/400 gives 0.75 and 500/400 gives 1.
-		// Production above zero with zero use gives Infinity, which also becomes 1.
+		// Zero use gives Infinity, or NaN when production is zero too; either becomes 1.
 		float factor = EntityManager.GetInstance().TotalEnergyProduce/EntityManager.GetInstance().TotalEnergyUse;
-		if(factor >= 1.0)
+		if(factor >= 1.0 || float.IsNaN(factor))
 		{
 			TotalEnergyFactor = 1f;
 		}
@@ -330,41 +330,49 @@ public class EntityManager : MonoBehaviour {
 		// The flag is set before the first yield, so calls that overlap this one are ignored.
 		coroutineGoS = true;
 		Debug.Log("Start load - "+coroutineGoS);
-		WWW www = new WWW(url);
-		yield return www;
+		try
+		{
+			WWW www = new WWW(url);
+			yield return www;
 		
-		Debug.Log("End load - "+coroutineGoS);
-		if(www.error == null)
-		{
-			answ = JsonMapper.ToObject<UpgradeAnswerAdapter>(www.text);
-			// Queues and charges only when the server accepts. It uses the amount the server
-			// granted, which can differ from the amount requested.
-			if(answ.mAnswer && answ.shipAmount>0)
+			Debug.Log("End load - "+coroutineGoS);
+			if(www.error == null)
 			{
-				GetInstance().TaskQueue.AddToBuildShipQueue(num, time, answ.shipAmount, time);
-				var mainMenu = FindObjectOfType(typeof (MainMovieClipBehaviour)) as MainMovieClipBehaviour;
-				if (mainMenu.needHideGuiTarget == MainMovieClipBehaviour.MainGUIBuildings.ShipYard && mainMenu.curentShipYardLeftButton != null)
+				answ = JsonMapper.ToObject<UpgradeAnswerAdapter>(www.text);
+				// Queues and charges only when the server accepts. It uses the amount the server
+				// granted, which can differ from the amount requested.
+				if(answ.mAnswer && answ.shipAmount>0)
 				{
-					mainMenu.shipBuildNum.text = "0";
+					GetInstance().TaskQueue.AddToBuildShipQueue(num, time, answ.shipAmount, time);
+					var mainMenu = FindObjectOfType(typeof (MainMovieClipBehaviour)) as MainMovieClipBehaviour;
+					if (mainMenu.needHideGuiTarget == MainMovieClipBehaviour.MainGUIBuildings.ShipYard && mainMenu.curentShipYardLeftButton != null)
+					{
+						mainMenu.shipBuildNum.text = "0";
+					}
+					// The price is worked out for the granted amount, not the requested one.
+					Price cena = AdaptersManager.Instance().UpgradePriceForShip(num, answ.shipAmount);				
+					GetInstance().TotalR1InStorages -= cena.R1Amount;
+					GetInstance().TotalR2InStorages -= cena.R2Amount;
+					GetInstance().TotalR3InStorages -= cena.R3Amount;
+					Debug.Log("new Time - "+ cena.Time);
 				}
-				// The price is worked out for the granted amount, not the requested one.
-				Price cena = AdaptersManager.Instance().UpgradePriceForShip(num, answ.shipAmount);				
-				GetInstance().TotalR1InStorages -= cena.R1Amount;
-				GetInstance().TotalR2InStorages -= cena.R2Amount;
-				GetInstance().TotalR3InStorages -= cena.R3Amount;
-				Debug.Log("new Time - "+ cena.Time);
+				// The server's description is shown whether or not the order was accepted.
+				GUIMain.ololo = answ.mAnswerDescription.ToString();
 			}
-			// The server's description is shown whether or not the order was accepted.
-			GUIMain.ololo = answ.mAnswerDescription.ToString();
+			else
+			{
+				Debug.Log(www.error);
+			}
+			www.Dispose();
+			// The flag clears only after 0.1 s, so requests made during that pause are dropped as
+			// well.
+			yield return new WaitForSeconds(0.1f);
 		}
-		else
+		finally
 		{
-			Debug.Log(www.error);
+			// Also cleared when a malformed answer throws, so later orders are still sent.
+			coroutineGoS = false;
 		}
-		// The flag clears only after 0.1 s, so requests made during that pause are dropped as
-		// well.
-		yield return new WaitForSeconds(0.1f);
-		 coroutineGoS = false;
 	}
 	public UpgradeAnswerAdapter answ;
 }

@@ -41,7 +41,6 @@ public class GUIMain : GenericPopup
 	
 	protected override void OnGUI()
 	{
-		isVisible = false;
 		GUILayout.Label(ololo);
 
 		if(isVisible)

@@ -46,13 +46,12 @@ public class GUIShips : GenericPopup
 			    // range.
 			    stringToEdit = GUI.TextField(new Rect(680, 40, 60, 60), stringToEdit, 25);
 
-				if(GUI.Button(new Rect(420, 40, 240, 60),"Light \nFighter"))
+				int amount;
+				// Empty, non-numeric or out-of-range text sends no order.
+				if(GUI.Button(new Rect(420, 40, 240, 60),"Light \nFighter") && int.TryParse(stringToEdit, out amount))
 				{
 
 
-					// int.Parse throws on empty, non-numeric or out-of-range text, and then no
-					// order is sent.
-					int amount = int.Parse(stringToEdit);
 					AvailableShipTypes num = AvailableShipTypes.LightFighter;
 					// The enum name becomes a path segment of the build URL.
 					string buildName = num.ToString();

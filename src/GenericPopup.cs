@@ -55,8 +55,8 @@ public class GenericPopup : MonoBehaviour
 
 			if(GUI.Button(new Rect(10, areaRect.height - areaRect.height/6, areaRect.width/4, areaRect.height/6 - 10), "Downgrade"))
 			{
-				// Action index 0 is the downgrade and index 1 the upgrade.
-				Controller.PerformActionAtIndex(0);
+				// Action index 2 cancels the running upgrade, the downgrade, and index 1 starts one.
+				Controller.PerformActionAtIndex(2);
 			}
 			if(GUI.Button(new Rect(20 + areaRect.width/4, areaRect.height - areaRect.height/6, areaRect.width/4, areaRect.height/6 - 10), "Close"))
 			{
@@ -100,38 +100,46 @@ public class GenericPopup : MonoBehaviour
 		// refused.
 		coroutineGoS = true;
 		Debug.Log("Start load - " + coroutineGoS);
-		WWW www = new WWW(url);
-		yield return www;
-		
-		Debug.Log("End load - " + coroutineGoS);
-		if(www.error == null)
+		try
 		{
-			UpgradeAnswerAdapter answ = JsonMapper.ToObject<UpgradeAnswerAdapter>(www.text);
-			if(answ.mAnswer == true)
-				
+			WWW www = new WWW(url);
+			yield return www;
+		
+			Debug.Log("End load - " + coroutineGoS);
+			if(www.error == null)
 			{
+				UpgradeAnswerAdapter answ = JsonMapper.ToObject<UpgradeAnswerAdapter>(www.text);
+				if(answ.mAnswer == true)
 				
-				// The queue gets the time priced for the requested amount. The cost below is
-				// repriced for the server-confirmed shipAmount.
-				EntityManager.GetInstance ().TaskQueue.AddToBuildShipQueue(num,time, answ.shipAmount, time);
-
-				Price cena = AdaptersManager.Instance().UpgradePriceForShip (num, answ.shipAmount);
-				EntityManager.GetInstance ().TotalR1InStorages -= cena.R1Amount;
-				EntityManager.GetInstance ().TotalR2InStorages -= cena.R2Amount;
-				EntityManager.GetInstance ().TotalR3InStorages -= cena.R3Amount;
-
-				Debug.Log("new Time - " + cena.Time);
+				{
 				
+					// The queue gets the time priced for the requested amount. The cost below is
+					// repriced for the server-confirmed shipAmount.
+					EntityManager.GetInstance ().TaskQueue.AddToBuildShipQueue(num,time, answ.shipAmount, time);
+
+					Price cena = AdaptersManager.Instance().UpgradePriceForShip (num, answ.shipAmount);
+					EntityManager.GetInstance ().TotalR1InStorages -= cena.R1Amount;
+					EntityManager.GetInstance ().TotalR2InStorages -= cena.R2Amount;
+					EntityManager.GetInstance ().TotalR3InStorages -= cena.R3Amount;
+
+					Debug.Log("new Time - " + cena.Time);
+				
+				}
+				// Set whether the order was accepted or refused; it is left unchanged on a network
+				// error.
+				GUIMain.ololo = answ.mAnswerDescription.ToString();
+
+			}else{
+				Debug.Log(www.error);
 			}
-			// Set whether the order was accepted or refused; it is left unchanged on a network
-			// error.
-			GUIMain.ololo = answ.mAnswerDescription.ToString();
-
-		}else{
-			Debug.Log(www.error);
+			www.Dispose();
+			// Keeps at least 0.1 s between the end of one request and the start of the next.
+			yield return new WaitForSeconds(0.1f);
 		}
-		// Keeps at least 0.1 s between the end of one request and the start of the next.
-		yield return new WaitForSeconds(0.1f);
-		coroutineGoS = false;
+		finally
+		{
+			// Also cleared when a malformed answer throws, so later orders are still sent.
+			coroutineGoS = false;
+		}
 	}
 }

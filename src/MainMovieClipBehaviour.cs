@@ -968,7 +968,8 @@ public class MainMovieClipBehaviour : MonoBehaviour
         cost.getChildByName<TextField>("Price3").text = string.Empty + pr.R3Amount;
         cost.getChildByName<TextField>("Price4").text = Converter.timeFormatForShipQueue(timeFormNum);
         container = Camera.main.GetComponent<CameraFly>().InteractiveObjectsContainer;
-        // With no ship dependencies, the depend clip keeps whatever frame it was last set to.
+        // With no ship dependencies, the depend clip is hidden, so no slot of an earlier type stays.
+        shipYardRight.getChildByName<MovieClip>("depend").visible = DependenseForShip.Count > 0;
         if (DependenseForShip.Count > 0)
         {
             shipYardRight.getChildByName<MovieClip>("depend").gotoAndStop(DependenseForShip.Count);

@@ -42,10 +42,10 @@ public class ShipYardMenusLabels
 			}
 		};
 		this.rightMenuStates = new RightMenuState[] {
-			RightMenuState.FourButtons,
 			RightMenuState.TreeButtons,
-			RightMenuState.FiveButtons,
-			RightMenuState.TreeButtons
+			RightMenuState.FourButtons,
+			RightMenuState.FourButtons,
+			RightMenuState.SixButtons
 		};
 	}
 

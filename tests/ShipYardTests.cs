@@ -60,6 +60,20 @@ public class ShipYardTests
 	}
 
 	[Fact]
+	public void TheBaseBuildMenuFliesToTheShipYardAndHides()
+	{
+		string output = GameRun.Play(true, "wait 70", "gui Facilities", "wait 1", "show", "gui Shipyard", "wait 5", "show");
+		string[] screens = GameRun.Screens(output);
+		string menu = screens[screens.Length - 2];
+		string flown = screens[screens.Length - 1];
+
+		// The menu's Facilities category lists its buildings; its Shipyard flies the camera there and hides the menu.
+		Assert.Contains("button: Shipyard", menu);
+		Assert.Contains("camera: Main Camera at (3.415, 1.294, -9.415)", flown);
+		Assert.DoesNotContain("button: Hide All", flown);
+	}
+
+	[Fact]
 	public void EditingFleetOneMovesShipsFromTheReserveAndTheFleetMenuShowsThem()
 	{
 		string output = GameRun.Play(true, "wait 70", GameRun.EditFleetOne, "show",

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public sealed class WWW
+	public sealed class WWW : IDisposable
 	{
 		static HttpClient client = CreateClient();
 
@@ -45,5 +45,10 @@ namespace UnityEngine
 		// null when the request succeeded.
 		public string error { get { return failure; } }
 		public string text { get { return body; } }
+
+		// The request is done at once and holds nothing afterwards: nothing to release.
+		public void Dispose()
+		{
+		}
 	}
 }
