@@ -63,7 +63,7 @@ public class AsteroidManager : MonoBehaviour {
 			instance.transform.position = new Vector3( Vector3.zero.x + LayerDistances[layer] + UnityEngine.Random.Range(-0.1f,0.1f), transform.position.y, transform.position.z);
 			instance.transform.RotateAround(Vector3.zero,Vector3.up, UnityEngine.Random.Range(0,360));
 			instance.transform.position = new Vector3(instance.transform.position.x,
-													  instance.transform.position.y+UnityEngine.Random.Range(-0.1f,0.1f)+parent.transform.position.z,
+													  instance.transform.position.y+UnityEngine.Random.Range(-0.1f,0.1f)+parent.transform.position.y,
 													  instance.gameObject.transform.position.z+parent.transform.position.z);
 			if(tutorial) {
 				// Tutorial asteroids are 100 times smaller, e.g. 0.5 becomes 0.005.

@@ -181,8 +181,8 @@ public class CameraFlyDemo : MonoBehaviour
                     if (Input.GetTouch(1).phase == TouchPhase.Began)
                     {
                         secondTouchPos = Input.GetTouch(1).position;
-                        // Zoom is measured from the radius at the moment the second finger lands,
-                        // not added up frame by frame.
+                        // Zoom starts from the radius at the moment the second finger lands and
+                        // adds up frame by frame.
                         oldOrbRad = orbitRadius;
                     }
                     
@@ -195,11 +195,11 @@ public class CameraFlyDemo : MonoBehaviour
                             float firstDistance = Vector2.Distance(firstTouchPos, secondTouchPos);
                             float secondDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
                             
-                            // Example: fingers spread from 200 to 600 px on a 1024 px wide screen
-                            // at 1/60 s gives (400 / 1024) / 60, about 0.0065. This is scaled by
-                            // sensivityZoom and subtracted from oldOrbRad, so spreading shrinks
-                            // the radius.
-                            float Change = (secondDistance - firstDistance) / Screen.width * Time.deltaTime;
+                            // This frame's change, from the fingers' deltaPosition. Example: fingers
+                            // spreading from 200 to 240 px apart on a 1024 px wide screen give
+                            // 40 / 1024, about 0.039. This is scaled by sensivityZoom and subtracted
+                            // from oldOrbRad, so spreading shrinks the radius.
+                            float Change = (secondDistance - Vector2.Distance(Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition, Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition)) / Screen.width;
                             
                             Debug.Log("first  D - " + firstDistance + " second D - " + secondDistance + " Change - " + Change);
                             
@@ -240,6 +240,8 @@ public class CameraFlyDemo : MonoBehaviour
                                 {
                                     orbitRadius2 = minOrbitRadius;
                                 }
+                                // The next frame's change adds to this one.
+                                oldOrbRad = orbitRadius2;
                                 Debug.Log("Orb rad - " + orbitRadius2);
                             }
                         }
@@ -440,15 +442,14 @@ public class CameraFlyDemo : MonoBehaviour
             // Leaving the collider or moving past sensTapSwipe counts as a swipe and disarms.
             if ((!Physics.Raycast(ray, out hit, 1000, mask))) flyBool = false;
             if (UnifiedInput.position().magnitude > sensTapSwipe) flyBool = false;
-            if(Input.GetMouseButtonUp(0))
+            if(flyBool && Input.GetMouseButtonUp(0))
             {
             	FlyTo(FlyObj);
             	flyBool = false;
             }
 		
-            // Both release checks can fire in one frame. The second FlyTo is a no-op because the
-            // target already equals newTarget.
-            if(Input.touchCount > 0)
+            // A release still armed flies once: the first release check disarms the second.
+            if(flyBool && Input.touchCount > 0)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {

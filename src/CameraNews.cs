@@ -44,7 +44,7 @@ public class CameraNews : MonoBehaviour {
 		print(diff);
 		Vector3 newpos = startCameraLocalPos + speed * Time.deltaTime * (diff.normalized + mouseDiff);
 		// Keeps the camera within maxRadius of its parent's origin.
-		transform.localPosition = Vector3.ClampMagnitude(Vector3.Lerp(transform.localPosition, newpos, Time.time * 0.0001f), maxRadius);
+		transform.localPosition = Vector3.ClampMagnitude(Vector3.Lerp(transform.localPosition, newpos, Time.deltaTime), maxRadius);
 
 		transform.LookAt(fighter);
 	}

@@ -24,9 +24,8 @@ public class Initiate : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The check comes before spawning, so spawned reaches number_of_harvesters + 1: with 15,
-		// sixteen ships are made in total.
-		if (spawned > number_of_harvesters)  {
+		// Start made the first ship, so spawning stops once spawned reaches number_of_harvesters.
+		if (spawned >= number_of_harvesters)  {
 			return;
 		}
 	    

@@ -168,7 +168,8 @@ public class OperatorScript : MonoBehaviour {
 			otigralLiTiPetushok_cam1 = true;
 		}
 		
-		// The windows don't overlap, so at most one switch matches in a given frame.
+		// The windows don't overlap, except cam3's, which has no end: a frame matching it and a
+		// later one sets the later shot last.
 		if (timeCode >= 13.7f && timeCode < 15.0f && otigralLiTiPetushok_cam2 == false) {
 			cam0.gameObject.SetActive(false);
 			cam1.gameObject.SetActive(false);
@@ -193,9 +194,8 @@ public class OperatorScript : MonoBehaviour {
 			onceResEffect = true;
 		}
 		
-		// This window is only 0.3 s; a single frame longer than that skips it, and cam3 is then
-		// never shown.
-		if (timeCode >= 18.1f && timeCode < 18.4f && otigralLiTiPetushok_cam3 == false) {
+		// This window has no end, so a frame longer than 0.3 s past 18.1 s still shows cam3.
+		if (timeCode >= 18.1f && otigralLiTiPetushok_cam3 == false) {
 			cam0.gameObject.SetActive(false);
 			cam1.gameObject.SetActive(false);
 			cam2.gameObject.SetActive(false);

@@ -89,6 +89,11 @@ public class ShipMoving : MonoBehaviour {
                 selected = true;
             }
         }
+        // With no asteroid found yet, the ship waits where it is and searches again next frame.
+        if (target == null)
+        {
+            return;
+        }
 
         // Targets are matched by GameObject name. The parking spot is recomputed each frame so it
         // follows a moving asteroid.
@@ -214,8 +219,12 @@ public class ShipMoving : MonoBehaviour {
                     break;
                 case "ExitingPoint":
 					// Same order as in Start. holding is cleared, so the ship starts moving this
-					// same frame.
-					target = _asteroid;
+					// same frame. With no asteroid from the last request, it stays at ExitingPoint
+					// and takes the next request's on a later frame.
+					if (_asteroid != null)
+					{
+						target = _asteroid;
+					}
 					_asteroid = asteroidManager.GetTargetAsteroid(Storage.transform.position);
                     holding = false;
                     toStorage = false;

@@ -15,7 +15,7 @@ public class mirrorScript : MonoBehaviour
 		if (reflectionObj != null) {
 			// Copies each child's local position to the same-named child of reflectionObj; those
 			// names must exist there.
-			for (int i = 0; i < reflectionObj.transform.childCount; i++) {
+			for (int i = 0; i < transform.childCount; i++) {
 				reflectionObj.FindChild(transform.GetChild(i).name).localPosition = transform.GetChild(i).localPosition;
 			}
 		}

@@ -99,7 +99,8 @@ public class IntroDemoTests
 	public void DemoHintsHideOnGesturesAndATapFliesToTheBuildingAndCountsDownToTheWarningAndBattle()
 	{
 		string output = GameRun.Play(false, "wait 70", "show", "drag 200 0", "show", "pinch 300", "show",
-			"wait 3", "tap ResBase", "wait 3", "show", "show Container", "show ResBase", "wait 44", "show",
+			"wait 3", "tap ResBase", "wait 3", "show", "show Container", "show ResBase", "pinch -60", "wait 1", "show Main Camera",
+			"wait 44", "show",
 			"click FlashGUI_QuickMenuHandler/main/battle", "wait 3", "show");
 		string[] screens = GameRun.Screens(output);
 		Assert.Equal(6, screens.Length);
@@ -117,6 +118,12 @@ public class IntroDemoTests
 		string centre = output.Substring(output.IndexOf("object Container at ") + "object Container".Length);
 		string building = output.Substring(output.IndexOf("object ResBase at ") + "object ResBase".Length);
 		Assert.Equal(building.Substring(0, building.IndexOf(" rotation")), centre.Substring(0, centre.IndexOf(" rotation")));
+		// A short pinch together takes the camera well back out from it.
+		float[] at = Numbers(centre, " at");
+		float[] before = Numbers(screens[3], "camera: Main Camera at");
+		float[] after = Numbers(Objects(output, "Main Camera")[0], " at");
+		System.Func<float[], float> radius = delegate (float[] p) { return (float)System.Math.Sqrt((p[0] - at[0]) * (p[0] - at[0]) + (p[1] - at[1]) * (p[1] - at[1]) + (p[2] - at[2]) * (p[2] - at[2])); };
+		Assert.True(radius(after) > radius(before) + 0.3f);
 		Assert.Contains("main \"init\"", screens[4]);
 		Assert.Contains("[audio] play alarm", output);
 		Assert.Contains("scene: Battlefield", screens[5]);
@@ -168,9 +175,9 @@ public class IntroDemoTests
 	public void BaseCameraOrbitsOnDragAndZoomsOnWheelAndPinch()
 	{
 		string output = GameRun.Play(true, "wait 70", "show", "drag 200 0", "show", "wait 2", "wheel 1", "wait 1", "show",
-			"wait 3", "pinch 400", "wait 1", "show");
+			"wait 3", "pinch 400", "wait 1", "show", "pinch -60", "wait 1", "show");
 		string[] screens = GameRun.Screens(output);
-		Assert.Equal(4, screens.Length);
+		Assert.Equal(5, screens.Length);
 		// The drag turns the camera around the Mothership at the same distance.
 		Assert.NotEqual(Numbers(screens[0], "camera: Main Camera at"), Numbers(screens[1], "camera: Main Camera at"));
 		Assert.InRange(CameraDistance(screens[1]), CameraDistance(screens[0]) - 0.01f, CameraDistance(screens[0]) + 0.01f);
@@ -179,6 +186,8 @@ public class IntroDemoTests
 		Assert.True(Fov(screens[2]) > 60f);
 		Assert.True(CameraDistance(screens[3]) < CameraDistance(screens[2]) - 0.3f);
 		Assert.True(Fov(screens[3]) < 60f);
+		// A short pinch together takes it well back out.
+		Assert.True(CameraDistance(screens[4]) > CameraDistance(screens[3]) + 0.3f);
 	}
 
 	[Fact]
