@@ -209,7 +209,7 @@ public class CameraFly : MonoBehaviour
 				if (Input.GetTouch(1).phase == TouchPhase.Began)
 				{
 					this.secondTouchPos = Input.GetTouch(1).position;
-					// Pinch zoom starts from the radius at the moment the second finger landed.
+					// Pinch zoom is relative to the radius at the moment the second finger landed.
 					this.oldOrbRad = this.orbitRadius;
 				}
 				if (this.firstTouchPos != Vector2.zero && this.secondTouchPos != Vector2.zero && (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved))
@@ -224,9 +224,8 @@ public class CameraFly : MonoBehaviour
 					float num = Vector2.Distance(this.firstTouchPos, this.secondTouchPos);
 					float num2 = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 					// Spreading the fingers gives a positive change, which lowers the radius and
-					// zooms in. The change is this frame's, from the fingers' deltaPosition, scaled by
-					// screen width.
-					float num3 = (num2 - Vector2.Distance(Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition, Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition)) / (float)Screen.width;
+					// zooms in. The change is scaled by screen width.
+					float num3 = (num2 - num) / (float)Screen.width;
 					Debug.Log(string.Concat(new object[]
 					{
 						"first  D - ",
@@ -269,8 +268,6 @@ public class CameraFly : MonoBehaviour
 						{
 							this.orbitRadius2 = this.minOrbitRadius;
 						}
-						// The next frame's change adds to this one.
-						this.oldOrbRad = this.orbitRadius2;
 						Debug.Log("Orb rad - " + this.orbitRadius2);
 					}
 				}

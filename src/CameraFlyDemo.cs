@@ -181,8 +181,8 @@ public class CameraFlyDemo : MonoBehaviour
                     if (Input.GetTouch(1).phase == TouchPhase.Began)
                     {
                         secondTouchPos = Input.GetTouch(1).position;
-                        // Zoom starts from the radius at the moment the second finger lands and
-                        // adds up frame by frame.
+                        // Zoom is measured from the radius at the moment the second finger lands,
+                        // not added up frame by frame.
                         oldOrbRad = orbitRadius;
                     }
                     
@@ -195,11 +195,10 @@ public class CameraFlyDemo : MonoBehaviour
                             float firstDistance = Vector2.Distance(firstTouchPos, secondTouchPos);
                             float secondDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
                             
-                            // This frame's change, from the fingers' deltaPosition. Example: fingers
-                            // spreading from 200 to 240 px apart on a 1024 px wide screen give
-                            // 40 / 1024, about 0.039. This is scaled by sensivityZoom and subtracted
-                            // from oldOrbRad, so spreading shrinks the radius.
-                            float Change = (secondDistance - Vector2.Distance(Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition, Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition)) / Screen.width;
+                            // Example: fingers spread from 200 to 600 px on a 1024 px wide screen
+                            // give 400 / 1024, about 0.39. This is scaled by sensivityZoom and
+                            // subtracted from oldOrbRad, so spreading shrinks the radius.
+                            float Change = (secondDistance - firstDistance) / Screen.width;
                             
                             Debug.Log("first  D - " + firstDistance + " second D - " + secondDistance + " Change - " + Change);
                             
@@ -240,8 +239,6 @@ public class CameraFlyDemo : MonoBehaviour
                                 {
                                     orbitRadius2 = minOrbitRadius;
                                 }
-                                // The next frame's change adds to this one.
-                                oldOrbRad = orbitRadius2;
                                 Debug.Log("Orb rad - " + orbitRadius2);
                             }
                         }

@@ -99,7 +99,7 @@ public class IntroDemoTests
 	public void DemoHintsHideOnGesturesAndATapFliesToTheBuildingAndCountsDownToTheWarningAndBattle()
 	{
 		string output = GameRun.Play(false, "wait 70", "show", "drag 200 0", "show", "pinch 300", "show",
-			"wait 3", "tap ResBase", "wait 3", "show", "show Container", "show ResBase", "pinch -60", "wait 1", "show Main Camera",
+			"wait 3", "tap ResBase", "wait 3", "show", "show Container", "show ResBase", "pinch -100", "wait 1", "show Main Camera",
 			"wait 44", "show",
 			"click FlashGUI_QuickMenuHandler/main/battle", "wait 3", "show");
 		string[] screens = GameRun.Screens(output);
@@ -175,7 +175,7 @@ public class IntroDemoTests
 	public void BaseCameraOrbitsOnDragAndZoomsOnWheelAndPinch()
 	{
 		string output = GameRun.Play(true, "wait 70", "show", "drag 200 0", "show", "wait 2", "wheel 1", "wait 1", "show",
-			"wait 3", "pinch 400", "wait 1", "show", "pinch -60", "wait 1", "show");
+			"wait 3", "pinch 400", "wait 1", "show", "pinch -100", "wait 1", "show");
 		string[] screens = GameRun.Screens(output);
 		Assert.Equal(5, screens.Length);
 		// The drag turns the camera around the Mothership at the same distance.

@@ -48,7 +48,7 @@ public static class BaseScene
 		fly.InteractiveObjectsContainer = container;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 100f;
+		fly.sensivityZoom = 5f;
 
 		// The building menus, moved onto the building the camera looks at.
 		GameObject flashGui = Make.Obj("FlashGUI", null);

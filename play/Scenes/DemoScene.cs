@@ -64,7 +64,7 @@ public static class DemoScene
 		fly.tutorControl = hints;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 100f;
+		fly.sensivityZoom = 5f;
 		fly.needSwipeForTutor = true;
 		fly.needPinchForTutor = true;
 		fly.needTapForTutor = true;

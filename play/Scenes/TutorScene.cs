@@ -52,7 +52,7 @@ public static class TutorScene
 		fly.InteractiveObjectsContainer = container;
 		fly.flyTime = 2f;
 		fly.orbitRadius = 5f;
-		fly.sensivityZoom = 100f;
+		fly.sensivityZoom = 5f;
 		fly.enabled = false;
 		cam.AddComponent<EnableLater>().target = fly;
 	}
