@@ -224,8 +224,8 @@ public class CameraFly : MonoBehaviour
 					float num = Vector2.Distance(this.firstTouchPos, this.secondTouchPos);
 					float num2 = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 					// Spreading the fingers gives a positive change, which lowers the radius and
-					// zooms in. The change is scaled by screen width and frame time.
-					float num3 = (num2 - num) / (float)Screen.width * Time.deltaTime;
+					// zooms in. The change is scaled by screen width.
+					float num3 = (num2 - num) / (float)Screen.width;
 					Debug.Log(string.Concat(new object[]
 					{
 						"first  D - ",

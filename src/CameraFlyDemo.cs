@@ -196,10 +196,9 @@ public class CameraFlyDemo : MonoBehaviour
                             float secondDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
                             
                             // Example: fingers spread from 200 to 600 px on a 1024 px wide screen
-                            // at 1/60 s gives (400 / 1024) / 60, about 0.0065. This is scaled by
-                            // sensivityZoom and subtracted from oldOrbRad, so spreading shrinks
-                            // the radius.
-                            float Change = (secondDistance - firstDistance) / Screen.width * Time.deltaTime;
+                            // give 400 / 1024, about 0.39. This is scaled by sensivityZoom and
+                            // subtracted from oldOrbRad, so spreading shrinks the radius.
+                            float Change = (secondDistance - firstDistance) / Screen.width;
                             
                             Debug.Log("first  D - " + firstDistance + " second D - " + secondDistance + " Change - " + Change);
                             
@@ -440,15 +439,14 @@ public class CameraFlyDemo : MonoBehaviour
             // Leaving the collider or moving past sensTapSwipe counts as a swipe and disarms.
             if ((!Physics.Raycast(ray, out hit, 1000, mask))) flyBool = false;
             if (UnifiedInput.position().magnitude > sensTapSwipe) flyBool = false;
-            if(Input.GetMouseButtonUp(0))
+            if(flyBool && Input.GetMouseButtonUp(0))
             {
             	FlyTo(FlyObj);
             	flyBool = false;
             }
 		
-            // Both release checks can fire in one frame. The second FlyTo is a no-op because the
-            // target already equals newTarget.
-            if(Input.touchCount > 0)
+            // A release still armed flies once: the first release check disarms the second.
+            if(flyBool && Input.touchCount > 0)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {
