@@ -35,7 +35,7 @@ public abstract class AbstractEnergyBaseModel : AbstractBuilding
     /// <summary>
     /// Represents energy consumption for proper function of this base.
     /// </summary>
-    public int energyConsumption { get; set; }
+    public int energyConsumption { get { return EnergyConsumption; } set { EnergyConsumption = value; } }
 
     #region overrided
 

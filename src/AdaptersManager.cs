@@ -520,13 +520,12 @@ public class AdaptersManager: MonoBehaviour
 					((AbstractBuilding)model).EnergyConsumption=price.EnergyUsage;
 				}
 			}
-			// Capacity is 5000 × (int)(2.5 × e^k), where k = 20*objectLevel/33 is integer division
-			// done before conversion to double. So k only steps up every one or two levels. Level
-			// 1: k=0, 2.5 truncates to 2, giving 10000. Level 2: k=1, 6.79 becomes 6, giving
-			// 30000. Level 10: k=6, 1008.6 becomes 1008, giving 5040000. Storage energy
-			// consumption is forced to 0 here, whatever EnergyUsage the price table holds.
+			// Capacity is 5000 × (int)(2.5 × e^(20×objectLevel/33)). Level 1: 4.58 truncates to
+			// 4, giving 20000. Level 2: 8.40 becomes 8, giving 40000. Level 10: 1071.6 becomes
+			// 1071, giving 5355000. Storage energy consumption is forced to 0 here, whatever
+			// EnergyUsage the price table holds.
 			if(objectType.IsSubclassOf(typeof(AbstractStorageModel))){
-				((AbstractStorageModel)model).Capacity=5000*((int)(2.5*Math.Pow(Math.E,20*objectLevel/33)));
+				((AbstractStorageModel)model).Capacity=5000*((int)(2.5*Math.Pow(Math.E,20*objectLevel/33d)));
 				((AbstractBuilding)model).EnergyConsumption=0;
 			}
 		}

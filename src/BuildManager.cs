@@ -270,15 +270,15 @@ public class BuildManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Matches the server's structureName against the model type name; status 1 marks a running
-	/// upgrade. Every matching entry adds its own build-queue task.
+	/// Matches the server's structureName against the research's server name from
+	/// _typeControllerPair, by its controller; status 1 marks a running upgrade. Every matching entry adds its own build-queue task.
 	/// </summary>
-	private static void AddCurrentResearchToQueue(Type type, AbstractEconomicsObjectModel model) {
+	private void AddCurrentResearchToQueue(Type type, AbstractEconomicsObjectModel model) {
 		// A null name list means nothing is running. status, gradeTimeRemaining and gradeTime are
 		// indexed in parallel and must be at least as long.
 		if (AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.structureName != null) {
 			for (int i = 0; i < AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.structureName.Length; i++) {
-				if (AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.structureName[i].Equals (type.ToString()) && AdaptersManager.Instance().
+				if (AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.structureName[i].Equals (_typeControllerPair[Type.GetType(type.Name + "Controller")]) && AdaptersManager.Instance().
 					InitialInfo.currentGraidindStructuresAndResearches.status[i] == 1) {
 					model.state = State.UPGRADING;
 					int _timeRemaining = AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining[i];
@@ -305,7 +305,7 @@ public class BuildManager : MonoBehaviour {
 					temp.GetComponent<AbstractEconomicsObjectController> ().InstantiateWorkers ();
 					if (temp.GetComponentInChildren<Build_Upgrade> () != null) {
 						temp.GetComponentInChildren<Build_Upgrade> ().build_and_upgrade (AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining [i],
-							AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining [i]);
+							AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTime [i]);
 					}
 				}
 			}
@@ -321,7 +321,7 @@ public class BuildManager : MonoBehaviour {
 			if (temp.GetComponentInChildren<Build_Upgrade> () != null) {
 				temp.GetComponentInChildren<Build_Upgrade> ().setLevel (level);
 			}
-			if (level == 0) {
+			if (level == 0 && temp.GetComponentInChildren<Build_Upgrade> () != null) {
 				temp.GetComponentInChildren<Build_Upgrade> ().Hide (level);
 			}
 			Initiate[] gologrammCollider = temp.GetComponentsInChildren<Initiate>();

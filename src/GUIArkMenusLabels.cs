@@ -50,10 +50,10 @@ public class GUIArkMenusLabels
         };
         rightMenuStates = new RightMenuState[]
         {
-            RightMenuState.FourButtons,
+            RightMenuState.SixButtons,
             RightMenuState.TreeButtons,
             RightMenuState.FiveButtons,
-            RightMenuState.TreeButtons,
+            RightMenuState.FourButtons,
         };
     }
 

@@ -23,9 +23,9 @@ class MainMenuTop : MonoBehaviour {
 
     void Start() {
         modelGet = false;
-        // getModel runs one second after Start. OnGUI draws nothing until it has run, so the
-        // cached models are never read before they are set. Container is assigned below, before
-        // the delayed call runs.
+        // getModel runs one second after Start. OnGUI draws nothing until it has found every
+        // model, so the cached models are never read before they are set. Container is
+        // assigned below, before the delayed call runs.
         Invoke("getModel", 1);
         // Refreshes the work panel labels once per second, starting after one second.
         InvokeRepeating("getBuildAndResearch",1,1);
@@ -38,12 +38,12 @@ class MainMenuTop : MonoBehaviour {
     /// Container. The casts expect each controller's Model to be of its paired model type.
     /// </summary>
     public void getModel() {
-        modelGet = true;
         metalModel = (ResourceBase1Model)Container.GetComponentInChildren<ResourceBase1Controller>().Model;
         crystalModel = (ResourceBase2Model)Container.GetComponentInChildren<ResourceBase2Controller>().Model;
         deitrModel = (ResourceBase3Model)Container.GetComponentInChildren<ResourceBase3Controller>().Model;
         energy1Model = (EnergyBase1Model)Container.GetComponentInChildren<EnergyBase1Controller>().Model;
         energy2Model = (EnergyBase2Model)Container.GetComponentInChildren<EnergyBase2Controller>().Model;
+        modelGet = true;
     }
 
     bool buildingInfo = false;
@@ -77,6 +77,7 @@ class MainMenuTop : MonoBehaviour {
             else
             {
                 buildingName = "None";
+                timeLeft = string.Empty;
             }
 
 
@@ -92,6 +93,7 @@ class MainMenuTop : MonoBehaviour {
             else
             {
                 buildingName2 = "None";
+                timeLeft2 = string.Empty;
             }
         }
     }

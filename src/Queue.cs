@@ -209,6 +209,13 @@ public class Queue : MonoBehaviour {
         // Missions with zero or negative time are never queued.
         if (time > 0)
         {
+            // Elapsed time since the last tick is charged to running missions first, because
+            // UpdateDeltaTimeFleet restarts the iteration clock.
+            for (int i = _fleetMissionQueue.Count - 1; i >= 0; i--)
+            {
+                FleetMissionNode node = _fleetMissionQueue[i];
+                node.Time -= Time.time - _fleetMissionIterationStartTime;
+            }
             _fleetMissionQueue.Add(new FleetMissionNode(id, time, time, fleet, type, numFleet, resources));
             UpdateDeltaTimeFleet(_fleetMissionQueue, ref _fleetMissionUpdateDeltaTime, ref _fleetMissionIterationStartTime);
         }
@@ -216,6 +223,16 @@ public class Queue : MonoBehaviour {
 
     public void AddToProductionQueue(AbstractEconomicsObjectModel model, float time)
     {
+        // Existing nodes produce the seconds elapsed since the last tick first, because
+        // UpdateDeltaTime restarts the iteration clock. Adds within one frame, as when the base
+        // is built before its storages exist, have nothing to charge.
+        if (Time.time > _productionIterationStartTime)
+        {
+            foreach (ProductionQueueNode node in _productionQueue)
+            {
+                ((AbstractResourceBaseModel)node.NodeObject).Produce(Time.time - _productionIterationStartTime);
+            }
+        }
         _productionQueue.Add(new ProductionQueueNode(model, time));
         UpdateDeltaTime(_productionQueue, ref _productionUpdateDeltaTime, ref _productionIterationStartTime);
     }
@@ -243,13 +260,11 @@ public class Queue : MonoBehaviour {
         // the per-ship time.
         if (amount > 0)
         {
+            // Only the head advances, so only it is charged the time elapsed since the last tick.
             if (_buildShipQueue.Count > 0)
             {
-                for (int i = _buildShipQueue.Count - 1; i >= 0; i--)
-                {
-                    ShipNode node = _buildShipQueue[i];
-                    node.Time -= Time.time - _buildShipIterationStartTime;
-                }
+                ShipNode node = _buildShipQueue[0];
+                node.Time -= Time.time - _buildShipIterationStartTime;
             }
             _buildShipQueue.Add(new ShipNode(num, timeLeft,amount, time));
             UpdateDeltaTimeShip(_buildShipQueue, ref _buildShipUpdateDeltaTime, ref _buildShipIterationStartTime);
@@ -298,14 +313,14 @@ public class Queue : MonoBehaviour {
 
     /// <summary>
     /// The new delta is the smallest of the node times and the current delta. For example, delta
-    /// 1000 with nodes 30 and 12 gives 12. An empty queue keeps the old delta, a negative result
-    /// becomes 1, and a zero result is kept.
+    /// 1000 with nodes 30 and 12 gives 12. An empty queue keeps the old delta, and a result of zero
+    /// or below becomes 1.
     /// </summary>
     private void UpdateDeltaTime(List<QueueNode> queue, ref float delta, ref float startTime)
     {
         delta = Enumerable.Min(queue.Select(node => node.Time).Concat(new float[] { delta }));
 
-        if (delta < 0)
+        if (delta <= 0)
         {
             delta = 1;
         }
@@ -315,7 +330,7 @@ public class Queue : MonoBehaviour {
     {
         delta = Enumerable.Min(queue.Select(node => node.Time).Concat(new float[] { delta }));
 
-        if (delta < 0)
+        if (delta <= 0)
         {
             delta = 1;
         }
@@ -325,7 +340,7 @@ public class Queue : MonoBehaviour {
     {
         delta = Enumerable.Min(queue.Select(node => node.Time).Concat(new float[] { delta }));
 
-        if (delta < 0)
+        if (delta <= 0)
         {
             delta = 1;
         }
@@ -335,7 +350,7 @@ public class Queue : MonoBehaviour {
     {
         delta = Enumerable.Min(queue.Select(node => node.Time).Concat(new float[] { delta }));
 
-        if (delta < 0)
+        if (delta <= 0)
         {
             delta = 1;
         }

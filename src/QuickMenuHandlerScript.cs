@@ -412,6 +412,8 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		buttonsAudio.PlayOneShot(buttonClick);
 		if (change)
 		{
+			// A building clicked in the overview less than 0.5 s ago no longer flies: this flight back wins.
+			CancelInvoke("flyFlyFLY");
 			StartCoroutine(flyFromViewPoint(startPos, startObject));
 			hideSelect();
 			print ("playback");

@@ -88,8 +88,9 @@ public class BaseEconomyTests
 		Assert.Equal("0, 20, -10", Camera(screens[0]));
 		// The metal mine: level, production per hour times the energy factor, energy use.
 		Assert.Matches("ResBase \"start\" 2/3\\s+Text 1/1\\s+lvl: \"5\"\\s+text1: \"\\+241.00\"\\s+text2: \"-80\"", screens[0]);
-		// A storage: what it holds over its capacity; the solar plant's energy; the lab's research.
-		Assert.Matches("Storage \"start\" 2/3\\s+Text 1/1\\s+lvl: \"2\"\\s+text1: \"20000/30000\"", screens[0]);
+		// A storage: what it holds over its capacity (level 2: 5000 × (int)(2.5 × e^(40/33))); the solar plant's
+		// energy; the lab's research.
+		Assert.Matches("Storage \"start\" 2/3\\s+Text 1/1\\s+lvl: \"2\"\\s+text1: \"20000/40000\"", screens[0]);
 		Assert.Matches("EnergyBase \"start\" 2/3\\s+Text 1/1\\s+lvl: \"6\"\\s+text1: \"\\+233\"", screens[0]);
 		Assert.Contains("text1: \"Waiting for order\"", screens[0]);
 		// The thermo plant is not built.
@@ -265,11 +266,11 @@ public class BaseEconomyTests
 		Assert.Equal("12000", GameRun.Resource(screens[0], "Crystall"));
 		Assert.Equal("6000", GameRun.Resource(screens[0], "Deuteriumm"));
 		Assert.Equal("121%", GameRun.Resource(screens[0], "energy"));
-		// A tenth of an hour: metal +241.6/h and deuterium +49/h; the crystal is over its storage's
-		// 10000 and grows no more. The crystal mine's upgrade from the server has finished meanwhile,
+		// A tenth of an hour: metal +241.6/h and deuterium +49/h; the crystal, below its level 1 storage's
+		// 20000, +117/h and more once the crystal mine's upgrade from the server has finished meanwhile,
 		// and the energy is counted again.
 		Assert.Equal("20024", GameRun.Resource(screens[1], "Metall"));
-		Assert.Equal("12000", GameRun.Resource(screens[1], "Crystall"));
+		Assert.Equal("12013", GameRun.Resource(screens[1], "Crystall"));
 		Assert.Equal("6004", GameRun.Resource(screens[1], "Deuteriumm"));
 		Assert.Equal("110%", GameRun.Resource(screens[1], "energy"));
 	}

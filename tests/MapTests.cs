@@ -59,6 +59,19 @@ public class MapTests
 	}
 
 	[Fact]
+	public void AMissionSentWhileAnotherFliesLeavesTheFirstOnItsTime()
+	{
+		// Fleet 1 attacks; some 60 s into its 120 s flight the probes are sent to spy. The attack is back after
+		// its 240 s round trip.
+		string output = GameRun.Play(true, "wait 70", GameRun.SendFleetOne, "wait 50", "click FlashGUI_Map/map_button",
+			"wait 2", Mission("0 -53"), AllOnTheSlider, SendButton, SendButton, "click FlashGUI_Map/map_button", "wait 183",
+			"click FlashGUI_QuickMenuHandler/main/btn3", "wait 3", "show");
+
+		Assert.Matches("registerFlyMission/Spying/", output);
+		Assert.Matches("bar1 \"edit\" 1/3", GameRun.LastScreen(output));
+	}
+
+	[Fact]
 	public void TappingAPlanetOpensItsMenuAndReleasingOnAButtonOpensThatMission()
 	{
 		string[] screens = GameRun.Screens(GameRun.Play(true, ToMap, "tap Map3D/GoloPref/planet", "show", "drag -46 -27", "wait 1", "show"));

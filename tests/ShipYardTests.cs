@@ -40,6 +40,18 @@ public class ShipYardTests
 	}
 
 	[Fact]
+	public void AnOrderWaitingBehindTheRunningOneKeepsItsTimeWhenAnotherIsOrdered()
+	{
+		// Two light fighters ordered behind the server's running order, two more 1000 s later; the running order
+		// is done by 7970 s on, and the first waiting one has run 9 s of its 2 × 32 min.
+		string output = GameRun.Play(true, ToShipYard, "click FlashGUI/shipyardLeft3/button1", "wait 2",
+			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 1000",
+			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 6972", "show");
+
+		Assert.Matches("queue1 3/13\\s+time 1/1\\s+timer: \"1h:3m\"\\s+num 1/1\\s+amount: \"2\"", GameRun.LastScreen(output));
+	}
+
+	[Fact]
 	public void BuildIsRefusedWhenRequirementsOrPriceFail()
 	{
 		string output = GameRun.Play(true, ToShipYard,

@@ -51,11 +51,6 @@ namespace StandInServer
 			{ "Astrophysics", "astrophysics" }, { "GravitonTechnology", "gravitonTechnology" }
 		};
 
-		// Running researches are named by the game's class name, which differs for these two.
-		private static readonly Dictionary<string, string> ResearchClassNames = new Dictionary<string, string> {
-			{ "IntergalacticResearchNetwork", "IntergalacticalResearchNetwork" }, { "GravitonTechnology", "GravitronTechnology" }
-		};
-
 		// Ship slots in AvailableShipTypes order: the name buildShip sends, and the count field.
 		private static readonly string[] ShipNames = {
 			"LightFighter", "SolarSatellite", "SmallCargoShip", "EspionageProbe", "HeavyFighter", "LargeGargoShip",
@@ -213,7 +208,7 @@ namespace StandInServer
 					continue;
 				}
 				Grading g = new Grading();
-				g.Name = ServerName((string)names[i]);
+				g.Name = (string)names[i];
 				g.Research = ResearchLevels.ContainsKey(g.Name);
 				g.Time = (int)running["gradeTime"][i];
 				g.End = lastAdvance + (int)running["gradeTimeRemaining"][i];
@@ -245,18 +240,6 @@ namespace StandInServer
 		private JsonNode ReadData(string file)
 		{
 			return JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, file)));
-		}
-
-		private static string ServerName(string runningName)
-		{
-			foreach (KeyValuePair<string, string> pair in ResearchClassNames)
-			{
-				if (pair.Value == runningName)
-				{
-					return pair.Key;
-				}
-			}
-			return runningName;
 		}
 
 		/// <summary>
@@ -449,7 +432,7 @@ namespace StandInServer
 			JsonArray times = new JsonArray();
 			foreach (Grading g in gradings)
 			{
-				names.Add(g.Research && ResearchClassNames.ContainsKey(g.Name) ? ResearchClassNames[g.Name] : g.Name);
+				names.Add(g.Name);
 				status.Add(1);
 				remaining.Add((int)Math.Ceiling(g.End - lastAdvance));
 				times.Add(g.Time);
