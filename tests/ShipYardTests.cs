@@ -42,8 +42,8 @@ public class ShipYardTests
 	[Fact]
 	public void AnOrderWaitingBehindTheRunningOneKeepsItsTimeWhenAnotherIsOrdered()
 	{
-		// Two light fighters ordered behind the server's running order, two more 1000 s later; the running order
-		// is done by 7970 s on, and the first waiting one has run 9 s of its 2 × 32 min.
+		// Two light fighters ordered behind the server's running order, one more 1000 s later; some 7970 s on the
+		// running order is done and the first waiting one has run about 9 s of its 2 × 32 min.
 		string output = GameRun.Play(true, ToShipYard, "click FlashGUI/shipyardLeft3/button1", "wait 2",
 			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 1000",
 			"click FlashGUI/Shipyard_right/plus1", "click FlashGUI/Shipyard_right/buttonBuild", "wait 6972", "show");
