@@ -135,10 +135,10 @@ public class SpyMenu : MonoBehaviour
 			if (FleetMissionController.CheckAllParam())
 			{
 				FleetMissionController.SendFleet();
+				// This deducts SpyFleet, which was saved on the first click, not the slider value at
+				// the moment of confirming.
+				UniverseSystemInfo.Ships[3] -= SpyFleet;
 			}
-			// This deducts SpyFleet, which was saved on the first click, not the slider value at
-			// the moment of confirming.
-			UniverseSystemInfo.Ships[3] -= SpyFleet;
 			CloseMenu();
 		}
 		else

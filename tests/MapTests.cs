@@ -179,16 +179,24 @@ public class MapTests
 	}
 
 	[Fact]
-	public void RecyclersThatCannotFlyStayInTheReserve()
+	public void RecyclersAndProbesThatCannotFlyStayInTheReserve()
 	{
-		// Armed to send both, then the fleet menu (which drops the mission) before the confirming click: nothing flies,
-		// and reopened, the menu still has both recyclers.
-		string output = GameRun.Play(true, ToMap, Mission("46 27"), AllOnTheSlider, "click FlashGUI_Map/main/sendButton", "wait 1",
-			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3",
-			"click FlashGUI_Map/map_button", "wait 3", SendButton, Mission("46 27"), "show");
+		string output = GameRun.Play(true, ToMap, ArmedThenDropped("46 27"));
+		string spy = GameRun.Play(true, ToMap, ArmedThenDropped("0 -53"));
 
 		Assert.Contains("Recycler can't fly", output);
 		Assert.Matches("scroll6 1/1\\s+NameTxt: \"\\d+/2\"", output);
+		Assert.DoesNotContain("registerFlyMission/", spy);
+		Assert.Matches("scroll3 1/1\\s+NameTxt: \"\\d+/3\"", spy);
+	}
+
+	// A mission menu armed to send all it offers, then the fleet menu (which drops the mission) before the confirming
+	// click: nothing flies; then the menu reopened.
+	static string ArmedThenDropped(string drag)
+	{
+		return GameRun.Steps(Mission(drag), AllOnTheSlider, "click FlashGUI_Map/main/sendButton", "wait 1",
+			"click FlashGUI_Map/map_button", "wait 3", "click FlashGUI_QuickMenuHandler/main/btn3", "wait 3",
+			"click FlashGUI_Map/map_button", "wait 3", SendButton, Mission(drag), "show");
 	}
 
 	[Fact]
