@@ -33,8 +33,12 @@ public class IntroDemoTests
 	// The main camera's distance from the orbit centre (the Mothership at the origin) on a screen.
 	static float CameraDistance(string screen)
 	{
-		float[] p = Numbers(screen, "camera: Main Camera at");
-		return (float)System.Math.Sqrt(p[0] * p[0] + p[1] * p[1] + p[2] * p[2]);
+		return Distance(Numbers(screen, "camera: Main Camera at"), new float[3]);
+	}
+
+	static float Distance(float[] p, float[] from)
+	{
+		return (float)System.Math.Sqrt((p[0] - from[0]) * (p[0] - from[0]) + (p[1] - from[1]) * (p[1] - from[1]) + (p[2] - from[2]) * (p[2] - from[2]));
 	}
 
 	static float Fov(string screen)
@@ -122,8 +126,7 @@ public class IntroDemoTests
 		float[] at = Numbers(centre, " at");
 		float[] before = Numbers(screens[3], "camera: Main Camera at");
 		float[] after = Numbers(Objects(output, "Main Camera")[0], " at");
-		System.Func<float[], float> radius = delegate (float[] p) { return (float)System.Math.Sqrt((p[0] - at[0]) * (p[0] - at[0]) + (p[1] - at[1]) * (p[1] - at[1]) + (p[2] - at[2]) * (p[2] - at[2])); };
-		Assert.True(radius(after) > radius(before) + 0.3f);
+		Assert.True(Distance(after, at) > Distance(before, at) + 0.3f);
 		Assert.Contains("main \"init\"", screens[4]);
 		Assert.Contains("[audio] play alarm", output);
 		Assert.Contains("scene: Battlefield", screens[5]);
