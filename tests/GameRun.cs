@@ -30,38 +30,55 @@ public static class GameRun
 
 	public static string Play(bool full, params string[] commands)
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		int port = FreePort();
 		HttpListener server = GameServer.Start(port, null);
 		try
 		{
-			ProcessStartInfo start = new ProcessStartInfo("dotnet");
-			start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "Play.dll"));
-			start.ArgumentList.Add("--server");
-			start.ArgumentList.Add("http://127.0.0.1:" + port + "/economic/");
-			if (full)
-			{
-				start.ArgumentList.Add("--full");
-			}
-			start.RedirectStandardInput = true;
-			start.RedirectStandardOutput = true;
-			start.RedirectStandardError = true;
-			using (Process game = Process.Start(start))
-			{
-				game.StandardInput.WriteLine(string.Join("\n", commands));
-				game.StandardInput.WriteLine("quit");
-				game.StandardInput.Close();
-				System.Threading.Tasks.Task<string> errors = game.StandardError.ReadToEndAsync();
-				string output = game.StandardOutput.ReadToEnd();
-				game.WaitForExit();
-				return output + errors.Result;
-			}
+			return PlayWithoutServer(port, full, commands);
 		}
 		finally
 		{
 			GameServer.Stop(server);
+		}
+	}
+
+	/// <summary>
+	/// A free port of 127.0.0.1: Play starts the server stand-in on it; a run left without a server gets refused there.
+	/// </summary>
+	public static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
+
+	/// <summary>
+	/// The game alone, pointed at the given port of 127.0.0.1.
+	/// </summary>
+	public static string PlayWithoutServer(int port, bool full, params string[] commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet");
+		start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "Play.dll"));
+		start.ArgumentList.Add("--server");
+		start.ArgumentList.Add("http://127.0.0.1:" + port + "/economic/");
+		if (full)
+		{
+			start.ArgumentList.Add("--full");
+		}
+		start.RedirectStandardInput = true;
+		start.RedirectStandardOutput = true;
+		start.RedirectStandardError = true;
+		using (Process game = Process.Start(start))
+		{
+			game.StandardInput.WriteLine(string.Join("\n", commands));
+			game.StandardInput.WriteLine("quit");
+			game.StandardInput.Close();
+			System.Threading.Tasks.Task<string> errors = game.StandardError.ReadToEndAsync();
+			string output = game.StandardOutput.ReadToEnd();
+			game.WaitForExit();
+			return output + errors.Result;
 		}
 	}
 

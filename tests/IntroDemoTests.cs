@@ -267,6 +267,16 @@ public class IntroDemoTests
 	}
 
 	[Fact]
+	public void ADemoBattleWhoseDownloadFailsStartsNoFight()
+	{
+		// No server answers: the download's error is logged and no rounds are played.
+		string output = GameRun.PlayWithoutServer(GameRun.FreePort(), false, ToDemoFight, "show");
+		Assert.Contains("Connection refused", output);
+		Assert.DoesNotContain("[audio] play laser", output);
+		Assert.DoesNotContain("  Arrows ", GameRun.LastScreen(output));
+	}
+
+	[Fact]
 	public void TheSuperCannonsChargeSlowsTimeUntilItFires()
 	{
 		string output = GameRun.Play(false, ToDemoFight, "show", "key R", "show BattlePlanet", "wait 1",
