@@ -268,18 +268,18 @@ public class BattleController : MonoBehaviour
     {
         // Each side is scaled against its own largest slot count, so the biggest group shows the
         // most cells.
-        int maxCountInCell = 0;
-        int maxCountInCell2 = 0;
+        int maxAttackerCount = 0;
+        int maxDefenderCount = 0;
         int countInCell;
         for (int i = 0; i<22; i++ )
         {
-            if (AtakerFleetCount[i] > maxCountInCell)
+            if (AtakerFleetCount[i] > maxAttackerCount)
             {
-                maxCountInCell = AtakerFleetCount[i];
+                maxAttackerCount = AtakerFleetCount[i];
             }
-            if (DefeatFleetCount[i] > maxCountInCell2)
+            if (DefeatFleetCount[i] > maxDefenderCount)
             {
-                maxCountInCell2 = DefeatFleetCount[i];
+                maxDefenderCount = DefeatFleetCount[i];
             }
         }
         // Slot poz indexes allPref, AtakerPos/DefeatPos and both count arrays in the same order.
@@ -291,17 +291,17 @@ public class BattleController : MonoBehaviour
             {
                 // Example: max 1000, 10 prefabs, count 160 gives round(1.6) = 2 cells. Because
                 // count <= max, the result never exceeds prefForType.Count.
-                countInCell = Mathf.RoundToInt((float)countInCell * allPref[poz].prefForType.Count / maxCountInCell);
+                countInCell = Mathf.RoundToInt((float)countInCell * allPref[poz].prefForType.Count / maxAttackerCount);
                 // Any nonzero count shows at least one cell. The prefab index below is countInCell
                 // - 1.
                 countInCell = Mathf.Clamp(countInCell, 1, 10);
 
-                GameObject temp1 =
+                GameObject attackerGroup =
                     Instantiate(allPref[poz].prefForType[countInCell - 1], AtakerPos[poz].transform.position,
                                 Quaternion.Euler(new Vector3(0, 120, 0))) as GameObject;
-                temp1.transform.parent = AttakerContainer.transform;
+                attackerGroup.transform.parent = AttakerContainer.transform;
 
-                Army armyComponent = temp1.GetComponent<Army>();
+                Army armyComponent = attackerGroup.GetComponent<Army>();
                 armyComponent.Attaker = true;
                 armyComponent.numberInArray = poz;
                 armyComponent.howMuchInCell = countInCell;
@@ -327,33 +327,33 @@ public class BattleController : MonoBehaviour
                     }
                 }
 
-                AtakerFleet[poz] = temp1;
+                AtakerFleet[poz] = attackerGroup;
             }
 
             //Защитник
             countInCell = DefeatFleetCount[poz];
             if (countInCell > 0)
             {
-                countInCell = Mathf.RoundToInt((float)countInCell * allPref[poz].prefForType.Count / maxCountInCell2);
+                countInCell = Mathf.RoundToInt((float)countInCell * allPref[poz].prefForType.Count / maxDefenderCount);
                 countInCell = Mathf.Clamp(countInCell, 1, 10);
 
-                GameObject temp2;
+                GameObject defenderGroup;
                 // Defender ships are instantiated. For turret slots 14 and up, the prefForType
                 // object itself is used and marked alive; it is not moved or parented.
                 if (poz < 14)
                 {
-                    temp2 =
+                    defenderGroup =
                         Instantiate(allPref[poz].prefForType[countInCell - 1], DefeatPos[poz].transform.position,
                                     Quaternion.Euler(new Vector3(0, 300, 0))) as GameObject;
-                    temp2.transform.parent = DefenderContainer.transform;
+                    defenderGroup.transform.parent = DefenderContainer.transform;
                 }
                 else
                 {
-                    temp2 = allPref[poz].prefForType[countInCell - 1];
-                    temp2.GetComponent<Army>().alive = true;
+                    defenderGroup = allPref[poz].prefForType[countInCell - 1];
+                    defenderGroup.GetComponent<Army>().alive = true;
 
                 }
-                Army armyComponent = temp2.GetComponent<Army>();
+                Army armyComponent = defenderGroup.GetComponent<Army>();
                 armyComponent.Attaker = false;
                 armyComponent.numberInArray = poz;
                 armyComponent.howMuchInCell = countInCell;
@@ -376,7 +376,7 @@ public class BattleController : MonoBehaviour
                         armyComponent.cells[cell].layer = 14;
                     }
                 }
-                DefeatFleet[poz] = temp2;
+                DefeatFleet[poz] = defenderGroup;
             }
         }
 
@@ -449,14 +449,13 @@ public class BattleController : MonoBehaviour
 		//получем данные
 		if (BattleAdapter._instance != null && BattleAdapter._instance.battleInfo != null)
 		{
-			int l = 0; //цыкл
-			while (l < BattleAdapter._instance.battleInfo.rounds.Length)
+			int round = 0; //цыкл
+			while (round < BattleAdapter._instance.battleInfo.rounds.Length)
 			{
 				//если список имеет элемент
-				if (BattleAdapter._instance.battleInfo.rounds[l] != null)
+				if (BattleAdapter._instance.battleInfo.rounds[round] != null)
 				{
 					//Вычисляем стрельбу кораблей
-					BattleMenu BM = FindObjectOfType(typeof (BattleMenu)) as BattleMenu;
 
 					#region цыкл 22 корабля
 					for (int i = 0; i < 22; i++)
@@ -467,7 +466,7 @@ public class BattleController : MonoBehaviour
 						{
 							// Shots are indexed by the shooting slot, and numberOfTarget is a slot
 							// on the opposing side. Defender kills are added to attacker losses.
-							info = BattleAdapter._instance.battleInfo.rounds[l].defenderShots[i];
+							info = BattleAdapter._instance.battleInfo.rounds[round].defenderShots[i];
 							if (info != null)
 							{
 								DefeatFleet[i].GetComponent<Army>().mainTarget = AtakerFleet[info.numberOfTarget];
@@ -477,7 +476,7 @@ public class BattleController : MonoBehaviour
 						//атака
 						if (AtakerFleet[i] != null)
 						{
-							info = BattleAdapter._instance.battleInfo.rounds[l].atackerShots[i];
+							info = BattleAdapter._instance.battleInfo.rounds[round].atackerShots[i];
 							if (info != null)
 							{
 								AtakerFleet[i].GetComponent<Army>().mainTarget = DefeatFleet[info.numberOfTarget];
@@ -502,7 +501,7 @@ public class BattleController : MonoBehaviour
 							// Cells kept are proportional to the surviving share. Example: 500
 							// ships, 200 lost, 5 cells gives ceil(300/500*5) = 3, so 2 are
 							// removed. Ceil keeps one cell until losses reach the full count.
-							int shouldBeCount = Mathf.CeilToInt(((float)DefeatFleetCount[i] - (float)DefeatLosses[i]) / (float)DefeatFleetCount[i] * (float)army.howMuchInCell);
+							int shouldBeCount = Mathf.CeilToInt(((float)DefeatFleetCount[i] - DefeatLosses[i]) / DefeatFleetCount[i] * army.howMuchInCell);
 							if (shouldBeCount < cellShipCount)
 							{
 								ShipKilled(false, i, cellShipCount - shouldBeCount);
@@ -514,7 +513,7 @@ public class BattleController : MonoBehaviour
 							var army = AtakerFleet[i].GetComponent<Army>();
 
 							int cellShipCount = army.cells.Count;
-							int shouldBeCount = Mathf.CeilToInt(((float)AtakerFleetCount[i] - (float)AtakerLosses[i]) / (float)AtakerFleetCount[i] * (float)army.howMuchInCell);
+							int shouldBeCount = Mathf.CeilToInt(((float)AtakerFleetCount[i] - AtakerLosses[i]) / AtakerFleetCount[i] * army.howMuchInCell);
 							if (shouldBeCount < cellShipCount)
 							{
 								ShipKilled(true, i, cellShipCount - shouldBeCount);
@@ -535,7 +534,7 @@ public class BattleController : MonoBehaviour
 						//защита
 						if (DefeatFleetCount[i] > 0)
 						{
-							info = BattleAdapter._instance.battleInfo.rounds[l].defenderShots[i];
+							info = BattleAdapter._instance.battleInfo.rounds[round].defenderShots[i];
 							if (info != null)
 							{
 								if (info.killCount > 0)
@@ -548,7 +547,7 @@ public class BattleController : MonoBehaviour
 						//атака
 						if (AtakerFleetCount[i] > 0)
 						{
-							info = BattleAdapter._instance.battleInfo.rounds[l].atackerShots[i];
+							info = BattleAdapter._instance.battleInfo.rounds[round].atackerShots[i];
 							if (info != null)
 							{
 								if (info.killCount > 0)
@@ -564,7 +563,7 @@ public class BattleController : MonoBehaviour
 				}
 				//если в списке пусто
 				else { break; }
-				l++;
+				round++;
 			}
 
 
@@ -599,11 +598,11 @@ public class BattleController : MonoBehaviour
 			//запускаем рассчет победителя
 			Debug.Log("Win");
 			
-			BattleMenu BM2 = FindObjectOfType(typeof (BattleMenu)) as BattleMenu;
+			BattleMenu battleMenu = FindObjectOfType(typeof (BattleMenu)) as BattleMenu;
 			// Set before showReport so the report reads the new result.
 			isVictory = WhoWin();
-			BM2.showReport();
-			BM2.updateLog(-1, false);
+			battleMenu.showReport();
+			battleMenu.updateLog(-1, false);
 			//заканчиваем битву
 			StartFight = false;
 		}
@@ -619,25 +618,25 @@ public class BattleController : MonoBehaviour
 		// countToKill must be at least 1, since chosenFree[0] is read below. It stays -1 when the
 		// group is missing or has no cells, and then nothing dies.
 		int[] chosenFree = new int[countToKill];
-		GameObject tempShip = null;
+		GameObject group = null;
 		// A copy of the group's cells, so RemoveAt here never shrinks the Army's own list.
 		tempCell = new List<GameObject>(countToKill);
 		if (attaker)
 		{
 			if (AtakerFleet[numberInArray] != null)
 			{
-				tempShip = AtakerFleet[numberInArray];
-				for (int i = 0; i < tempShip.GetComponent<Army>().cells.Count; i++)
-					tempCell.Add(tempShip.GetComponent<Army>().cells[i]);
+				group = AtakerFleet[numberInArray];
+				for (int i = 0; i < group.GetComponent<Army>().cells.Count; i++)
+					tempCell.Add(group.GetComponent<Army>().cells[i]);
 			}
 		}
 		else
 		{
 			if (DefeatFleet[numberInArray] != null)
 			{
-				tempShip = DefeatFleet[numberInArray];
-				for (int i = 0; i < tempShip.GetComponent<Army>().cells.Count; i++)
-				    tempCell.Add(tempShip.GetComponent<Army>().cells[i]);
+				group = DefeatFleet[numberInArray];
+				for (int i = 0; i < group.GetComponent<Army>().cells.Count; i++)
+				    tempCell.Add(group.GetComponent<Army>().cells[i]);
 			}
 		}
 
@@ -671,31 +670,31 @@ public class BattleController : MonoBehaviour
 		}
 
 
-		if (tempShip != null && chosenFree[0] != -1)
+		if (group != null && chosenFree[0] != -1)
 		{
 			// Each group dies after a random 0.1–0.85 delay. The runtime type lets subclasses
 			// apply their own death settings.
-			tempShip.GetComponent<Army>().ShouldDie(UnityEngine.Random.Range(0.1f, 0.85f), countToKill, tempShip.GetComponent<Army>().GetType());
+			group.GetComponent<Army>().ShouldDie(UnityEngine.Random.Range(0.1f, 0.85f), countToKill, group.GetComponent<Army>().GetType());
 		}
 	}
 	/// <summary>
 	/// С некоторой вероятностью показывает трофей в указанной точке.
 	/// </summary>
-	/// <param name="vector3"></param>
-	private void SomeTrophy(Vector3 vector3)
+	/// <param name="position"></param>
+	private void SomeTrophy(Vector3 position)
 	{
 		// maxPercent is a chance on a 0–100 scale; 25 gives about one roll in four. The metal
 		// amount is 100–999 and countOfDilitium is 0 or 1.
 		float number = UnityEngine.Random.Range(0f, 100f);
 		if (number < maxPercent)
 		{
-			BattleMenu BM = FindObjectOfType(typeof(BattleMenu)) as BattleMenu;
-			if (BM.needNewTrothy)
+			BattleMenu battleMenu = FindObjectOfType(typeof(BattleMenu)) as BattleMenu;
+			if (battleMenu.needNewTrothy)
 			{
 				int countOfMetall = UnityEngine.Random.Range(100, 1000);
 				int countOfDilitium = UnityEngine.Random.Range(0, 2);
 
-				BM.ShowTrophy(vector3, countOfMetall, countOfDilitium);
+				battleMenu.ShowTrophy(position, countOfMetall, countOfDilitium);
 			}
 		}
 	}
@@ -710,12 +709,12 @@ public class BattleController : MonoBehaviour
 		if (!CheckForAllAtakerNull())
 		{
 		    
-			GameObject temp = AtakerFleet[UnityEngine.Random.Range(0, AtakerFleet.Length)];
-			while (temp == null)
+			GameObject group = AtakerFleet[UnityEngine.Random.Range(0, AtakerFleet.Length)];
+			while (group == null)
 			{
-				temp = AtakerFleet[UnityEngine.Random.Range(0, AtakerFleet.Length)];
+				group = AtakerFleet[UnityEngine.Random.Range(0, AtakerFleet.Length)];
 			}
-			return temp;
+			return group;
 		}
 		else
 		{
@@ -733,12 +732,12 @@ public class BattleController : MonoBehaviour
 		if (!CheckForAllDefenseNull())
 		{
 		    
-			GameObject temp = DefeatFleet[UnityEngine.Random.Range(0, DefeatFleet.Length)];
-			while (temp == null)
+			GameObject group = DefeatFleet[UnityEngine.Random.Range(0, DefeatFleet.Length)];
+			while (group == null)
 			{
-				temp = DefeatFleet[UnityEngine.Random.Range(0, DefeatFleet.Length)];
+				group = DefeatFleet[UnityEngine.Random.Range(0, DefeatFleet.Length)];
 			}
-			return temp;
+			return group;
 		}
 		else
 		{
@@ -790,27 +789,27 @@ public class BattleController : MonoBehaviour
 		// Compares the share of total cost each side lost. Example: attacker total 1000, lost 300
 		// (0.3); defender lost 0.2, so it returns true. Ties go to the defender. A zero total
 		// gives NaN or infinity, and a NaN ratio makes the result false.
-		float allC = 0;
+		float allA = 0;
 		float allD = 0;
-		float losC = 0;
+		float losA = 0;
 		float losD = 0;
 
 		for (int i = 0; i < 22; i++)
 		{
 			if (AtakerFleetCount[i] > 0)
 			{
-				allC += AtakerFleetCount[i] * costsForShips[i];
+				allA += AtakerFleetCount[i] * costsForShips[i];
 			}
 			if (DefeatFleetCount[i] > 0)
 			{
 				allD += DefeatFleetCount[i] * costsForShips[i];
 			}
-			losC += AtakerLosses[i] * costsForShips[i];
+			losA += AtakerLosses[i] * costsForShips[i];
 			losD += DefeatLosses[i] * costsForShips[i];
 		}
 
 		float percD = losD/allD;
-		float percA = losC/allC;
+		float percA = losA/allA;
 
 		return percD <= percA;
 	}
