@@ -312,22 +312,21 @@ public class BattleMenu : MonoBehaviour
 				}
 				// Десантуем своих
 				SquadForPlayer = new MovieClip[22];
-				int number = 0;
-				int numberForEvent = 0;
-				int startX = 130;
+				int leftCount = 0;
+				int rightCount = 0;
 		
 				for (int i = 0; i < listFleetPlayer.Count; i++) {
 						// Slots below 14 use the squad_enemy clip in the left row. Slots 14 and up
 						// use the squad clip in the right row.
 						if (listFleetPlayer [i] < 14) {
-								number++;
+								leftCount++;
 						} else {
-								numberForEvent++;
+								rightCount++;
 						}
 				}
 
-				float startLeftX = Screen.width - 10.0f * koef - number * 120 * koef; // для левого ряда
-				float startRightX = Screen.width + 10.0f * koef - numberForEvent * 120 * koef; // Для правого ряда
+				float startLeftX = Screen.width - 10.0f * koef - leftCount * 120 * koef; // для левого ряда
+				float startRightX = Screen.width + 10.0f * koef - rightCount * 120 * koef; // Для правого ряда
 		
 				buttonsAudio.PlayOneShot(woob);
 
@@ -350,7 +349,7 @@ public class BattleMenu : MonoBehaviour
 								// ascending order. With k = 0.5, width 2048 and two high slots,
 								// startRightX is 2048 + 5 − 120 = 1933, so the clips sit at 1933
 								// and 1993.
-								SquadForPlayer [listFleetPlayer [i]].x = startRightX + (i - number) * 120 * koef;
+								SquadForPlayer [listFleetPlayer [i]].x = startRightX + (i - leftCount) * 120 * koef;
 								SquadForPlayer [listFleetPlayer [i]].y = Screen.height - 110.0f * koef;
 								SquadForPlayer [listFleetPlayer [i]].gotoAndPlay (1);
 								SquadForPlayer [listFleetPlayer [i]].getChildByName<MovieClip> ("icons").gotoAndStop ("ship" + listFleetPlayer [i]);
@@ -579,11 +578,11 @@ public class BattleMenu : MonoBehaviour
 	{
 		float koef = Screen.height / 1536.0f;
 		
-		MovieClip tempShip = Grid.grid.getChildByName<MovieClip> ("player" + currentShip);
+		MovieClip gridCell = Grid.grid.getChildByName<MovieClip> ("player" + currentShip);
 		
 		// Grid cell coordinates are taken relative to the screen center and scaled by koef. The
 		// menu then sits 233 and 40 design units to the right of and below the cell.
-		Vector2 pos = new Vector2 (tempShip.x * koef + Screen.width / 2, tempShip.y * koef + Screen.height / 2);
+		Vector2 pos = new Vector2 (gridCell.x * koef + Screen.width / 2, gridCell.y * koef + Screen.height / 2);
 		
 		Vector2 mainPos = new Vector2 (pos.x + 233.0f * koef, pos.y + 40.0f * koef);
 		
@@ -615,13 +614,13 @@ public class BattleMenu : MonoBehaviour
 			MovieClip mc = ((e.currentTarget) as MovieClip);
 			mc.gotoAndPlay ("blink");
 			buttonsAudio.PlayOneShot (currentMenuClick);
-			string names = mc.name; // Получаем имя клика
+			string clipName = mc.name; // Получаем имя клика
 			// The ability number is the last character of the button name, so "btn0" to "btn2"
 			// give 0 to 2. Only single-digit suffixes parse correctly.
-			int numberStr = int.Parse (names.Substring (names.Length - 1, 1)); // Закидываем имя в числовой формат
-			Debug.Log (numberStr);
-			battleShipController.AbilityNum [currentShip] =  numberStr; // выставляем номер абилки !!!
-			Grid.grid.getChildByName<MovieClip> ("player" + currentShip).getChildByName<MovieClip> ("addAbility").gotoAndStop ("ability" + numberStr);
+			int abilityNumber = int.Parse (clipName.Substring (clipName.Length - 1, 1)); // Закидываем имя в числовой формат
+			Debug.Log (abilityNumber);
+			battleShipController.AbilityNum [currentShip] =  abilityNumber; // выставляем номер абилки !!!
+			Grid.grid.getChildByName<MovieClip> ("player" + currentShip).getChildByName<MovieClip> ("addAbility").gotoAndStop ("ability" + abilityNumber);
 	}
 	private void startBattleByButton (CEvent e)
 	{
@@ -654,14 +653,14 @@ public class BattleMenu : MonoBehaviour
 	{
 		// Деляй скилла (до этого устанавливается скилл)
 		yield return new WaitForSeconds (0.3f);
-			int target;
+			int targetSlot;
 				for (int i = 14; i < battleShipController.DefeatFleet.Length; i++) {
 					if (battleShipController.DefeatFleetCount [i] > 0) {
 							// Slots from 14 up get a random existing attacker as target, 0.4 s
 							// apart. Random.Range with ints excludes the upper bound, and
 							// listFleetEnemy must hold at least one slot here.
-							target = listFleetEnemy [Random.Range (0, listFleetEnemy.Count)];
-							battleShipController.DefeatFleet [i].GetComponent<Army> ().mainTarget = battleShipController.AtakerFleet [target];
+							targetSlot = listFleetEnemy [Random.Range (0, listFleetEnemy.Count)];
+							battleShipController.DefeatFleet [i].GetComponent<Army> ().mainTarget = battleShipController.AtakerFleet [targetSlot];
 							yield return new WaitForSeconds (0.4f);
 					}
 				}
@@ -699,18 +698,18 @@ public class BattleMenu : MonoBehaviour
 				// ability numbers. An untargeted slot sends -1. AtakerFleetCount, DefeatFleetCount
 				// and AbilityNum need at least as many entries as targetFleetList.
 				string url = UniverseSystemInfo.server + "simulateFighting";
-				string url1 = "";
+				string urlTargets = "";
 				string urlAt = "";
 				string urlDef = ""; 
 				string urlAb = "";
 
 				for (int i = 0; i < targetFleetList.Length; i++) {
-						url1 = (url1 + "/") + targetFleetList [i];
+						urlTargets = (urlTargets + "/") + targetFleetList [i];
 						urlAt = (urlAt + "/") + battleShipController.AtakerFleetCount [i];
 						urlDef = urlDef + "/" + battleShipController.DefeatFleetCount [i];
 						urlAb = urlAb + "/" + battleShipController.AbilityNum [i];
 				}
-				BattleAdapter.Instance ().GetBattleInfo (url + url1 + urlAt + urlDef + urlAb);
+				BattleAdapter.Instance ().GetBattleInfo (url + urlTargets + urlAt + urlDef + urlAb);
 		}
 		
 		private void chooseNextTarget ()
@@ -731,8 +730,8 @@ public class BattleMenu : MonoBehaviour
 				// The trophy is placed on the line from the camera to the ship, always 18 units
 				// from the camera. A ship 50 units away gets its trophy 18 units along that same
 				// direction.
-				Vector3 atakerVector = Camera.main.transform.position - positionInScene;
-				positionInScene = Camera.main.transform.position - atakerVector.normalized * 18.0f;
+				Vector3 shipToCamera = Camera.main.transform.position - positionInScene;
+				positionInScene = Camera.main.transform.position - shipToCamera.normalized * 18.0f;
 				GameObject derbis = Instantiate (Resources.Load ("derbis"), positionInScene, Quaternion.identity) as GameObject;
 
 		trophyMC.getChildByName<MovieClip> ("amount").getChildByName<TextField> ("amount").text = resourceAmount.ToString ();
@@ -759,11 +758,11 @@ public class BattleMenu : MonoBehaviour
 			MovieClip mc = ((e.currentTarget) as MovieClip);
 			mc.gotoAndPlay ("click");
 			Debug.Log (mc);
-			string names = mc.name; // Получаем имя клика
+			string clipName = mc.name; // Получаем имя клика
 
 			// The amount is read back from the clip name, so "Ti_25" gives 25. nameArray needs a
 			// second element, which ShowTrophy always writes.
-			string[] nameArray = names.Split (new char[] {'_'}); 
+			string[] nameArray = clipName.Split (new char[] {'_'}); 
 			int amount = int.Parse (nameArray [1]); // Закидываем имя в числовой формат
 			if (nameArray [0].Equals ("Ti")) {
 				BattleController.battleControll.AdditionalTi += amount;
