@@ -42,7 +42,7 @@ public class BattleReport:MonoBehaviour
 		{
 			myStage = GetComponent<BattleMenu>().stage;
 			
-			aSource = (GameObject.Find("SoundGUI") as GameObject).GetComponent<AudioSource>();
+			aSource = GameObject.Find("SoundGUI").GetComponent<AudioSource>();
 			guiSound = aSource.GetComponent<audioListGUI>().buttonClick;
 			
 			battleShipControl = Camera.main.GetComponent<BattleController>();
@@ -51,8 +51,8 @@ public class BattleReport:MonoBehaviour
 		{
 			myStage = GetComponent<WarningFlashGIU>().stage;
 			
-			aSource = (GameObject.Find("SoundForButtons") as GameObject).GetComponent<AudioSource>();
-			guiSound = (GameObject.Find("FlashGUI") as GameObject).GetComponent<MainMovieClipBehaviour>().buttonClick;
+			aSource = GameObject.Find("SoundForButtons").GetComponent<AudioSource>();
+			guiSound = GameObject.Find("FlashGUI").GetComponent<MainMovieClipBehaviour>().buttonClick;
 		}
 		
 		Report = new MovieClip("FlashGUI/animationSources/battle.swf:report");
@@ -119,9 +119,9 @@ public class BattleReport:MonoBehaviour
 
 		// The interval spreads the reveal over about one second, e.g. 4 rows give a tick every
 		// 0.25 s.
-		float _time = Mathf.Max(killedShipList.Count, lostShipList.Count);
-		_time = 1 / _time;
-		InvokeRepeating("showReportSmoothly", 0.1f, _time);
+		float interval = Mathf.Max(killedShipList.Count, lostShipList.Count);
+		interval = 1 / interval;
+		InvokeRepeating("showReportSmoothly", 0.1f, interval);
 	}
 	
 	private void clickButton(CEvent e)

@@ -129,9 +129,9 @@ public class RocketShot : Shots
 	
 	if(canShoot)
 	{
-		if(transform.gameObject.transform.parent != null && ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target != null)
+		if(transform.gameObject.transform.parent != null && transform.gameObject.transform.parent.GetComponent<Army>().target != null)
 		{
-			target = ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target.transform;
+			target = transform.gameObject.transform.parent.GetComponent<Army>().target.transform;
 			direct = target.position - transform.position + new Vector3(Random.Range(-0.02f,0.02f),Random.Range(-0.02f,0.02f),Random.Range(-0.02f,0.02f));
 			
 			Ray ray = new Ray(transform.position,direct);
@@ -141,9 +141,9 @@ public class RocketShot : Shots
 				{
 					
 					// Shields are recognised by object name only.
-					if(((Component)hit.collider).gameObject.name == "SphereShield")
+					if(hit.collider.gameObject.name == "SphereShield")
 					{
-						((Component)hit.collider).gameObject.GetComponent<shield>().hit = true;
+						hit.collider.gameObject.GetComponent<shield>().hit = true;
 					}
 				if(isOrange)
 				{

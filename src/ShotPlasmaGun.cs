@@ -63,9 +63,9 @@ public class ShotPlasmaGun : Shots
 	
 	if(canShoot)
 	{	
-		if(transform.gameObject.transform.parent != null && ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target != null)
+		if(transform.gameObject.transform.parent != null && transform.gameObject.transform.parent.GetComponent<Army>().target != null)
 		{
-			target = ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target.transform;
+			target = transform.gameObject.transform.parent.GetComponent<Army>().target.transform;
 			// Aimed from the current gun, though the ray is cast from this object.
 			direct = target.position - guns[selectedGun].transform.position;
 			
@@ -79,9 +79,9 @@ public class ShotPlasmaGun : Shots
 					edge.transform.position = guns[selectedGun].transform.position;
 					edge.SetActive(true);
 					
-					if(((Component)hit.collider).gameObject.name == "SphereShield")
+					if(hit.collider.gameObject.name == "SphereShield")
 					{
-						((Component)hit.collider).gameObject.GetComponent<shield>().hit = true;
+						hit.collider.gameObject.GetComponent<shield>().hit = true;
 					}
 					if(audioForMe.audio.isPlaying == false)
 					{

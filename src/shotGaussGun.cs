@@ -73,9 +73,9 @@ public class shotGaussGun : Shots
 	
 	if(canShoot)
 	{	
-		if(transform.gameObject.transform.parent != null && ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target != null)
+		if(transform.gameObject.transform.parent != null && transform.gameObject.transform.parent.GetComponent<Army>().target != null)
 		{
-			target = ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target.transform;
+			target = transform.gameObject.transform.parent.GetComponent<Army>().target.transform;
 			// Aimed from the current gun, and normalized only after the ray.
 			direct = target.position - guns[selectedGun].transform.position;
 			
@@ -90,9 +90,9 @@ public class shotGaussGun : Shots
 					laser.enabled = true;
 					
 					
-					if(((Component)hit.collider).gameObject.name == "SphereShield")
+					if(hit.collider.gameObject.name == "SphereShield")
 					{
-						((Component)hit.collider).gameObject.GetComponent<shield>().hit = true;
+						hit.collider.gameObject.GetComponent<shield>().hit = true;
 					}
 					if(audioForMe.audio.isPlaying == false)
 					{
@@ -136,17 +136,17 @@ public class shotGaussGun : Shots
 			spark.transform.localScale = new Vector3(scaleLocal,1.5f*scaleLocal,scaleLocal);
 			// Re-casts every frame so the beam follows the moving target and stops at whatever it
 			// hits first.
-			if(((Component)transform.gameObject.transform.parent).GetComponent<Army>().target != null)
+			if(transform.gameObject.transform.parent.GetComponent<Army>().target != null)
 			{
-			target = ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target.transform;
+			target = transform.gameObject.transform.parent.GetComponent<Army>().target.transform;
 			direct = target.position - transform.position;
 			Ray ray = new Ray(transform.position,direct);
 			RaycastHit hit;
 				if (Physics.Raycast(ray,out hit, 1000))
 				{
-					if(((Component)hit.collider).gameObject.name == "SphereShield")
+					if(hit.collider.gameObject.name == "SphereShield")
 					{
-						((Component)hit.collider).gameObject.GetComponent<shield>().hit = true;
+						hit.collider.gameObject.GetComponent<shield>().hit = true;
 					}
 					popal.transform.position = hit.point;
 					popal.SetActive(true);
