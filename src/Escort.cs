@@ -8,9 +8,9 @@ public class Escort : MonoBehaviour
 	/// </summary>
 	void Start () 
 	{
-		GameObject a = Instantiate(Resources.Load("fighters5")) as GameObject;
-		a.transform.parent = gameObject.transform;
-		a.animation.Play();
+		GameObject fighters = Instantiate(Resources.Load("fighters5")) as GameObject;
+		fighters.transform.parent = gameObject.transform;
+		fighters.animation.Play();
 	}
 	
 	void Update ()

@@ -155,8 +155,8 @@ public class WarningFlashGIU : MonoBehaviour {
 	{
 		// Same 1536-pixel reference height as the warning scale, so the button scales with the
 		// screen height.
-		float d = (Screen.height / 1536f);
-		if (GUI.Button (new Rect (Screen.width * 0.85f, 10 * d, 100 * d, 50 * d), "BATTLE"))
+		float scale = (Screen.height / 1536f);
+		if (GUI.Button (new Rect (Screen.width * 0.85f, 10 * scale, 100 * scale, 50 * scale), "BATTLE"))
 						OnWarning ();
 	}
 }

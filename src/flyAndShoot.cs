@@ -28,8 +28,8 @@ public class flyAndShoot : MonoBehaviour
 			}
 		}
 		// The axis changes every 0.39 to 0.41 seconds.
-		float randomPop = 0.4f + UnityEngine.Random.Range(-0.01f, 0.01f);
-		InvokeRepeating("Change", 0, randomPop);
+		float changePeriod = 0.4f + UnityEngine.Random.Range(-0.01f, 0.01f);
+		InvokeRepeating("Change", 0, changePeriod);
 	}
 
 	// Update is called once per frame
@@ -49,43 +49,43 @@ public class flyAndShoot : MonoBehaviour
 		vector3 = Vector3.left * change;
 		// The axis uses the values from before this call's random step.
 		sumVector = (vector1 + vector2 + vector3).normalized;
-		float random = UnityEngine.Random.Range(-0.01f, 0.01f);
-		float rand1 = UnityEngine.Random.Range(-0.01f, 0.01f);
-		float rand2 = UnityEngine.Random.Range(-0.01f, 0.01f);
+		float step = UnityEngine.Random.Range(-0.01f, 0.01f);
+		float step2 = UnityEngine.Random.Range(-0.01f, 0.01f);
+		float step3 = UnityEngine.Random.Range(-0.01f, 0.01f);
 		// Each value takes a step of at most ±0.01. Past ±1 it only steps back toward that range,
 		// so it stays near [-1, 1].
 		if (change > 1) {
-			if (random < 0) {
-				change += random;
+			if (step < 0) {
+				change += step;
 			}
 		} else if (change < -1) {
-			if (random > 0) {
-				change += random;
+			if (step > 0) {
+				change += step;
 			}
 		} else {
-			change += random;
+			change += step;
 		}
 		if (change2 > 1) {
-			if (rand1 < 0) {
-				change2 += rand1;
+			if (step2 < 0) {
+				change2 += step2;
 			}
 		} else if (change2 < -1) {
-			if (rand1 > 0) {
-				change2 += rand1;
+			if (step2 > 0) {
+				change2 += step2;
 			}
 		} else {
-			change2 += rand1;
+			change2 += step2;
 		}
 		if (change3 > 1) {
-			if (rand2 < 0) {
-				change3 += rand2;
+			if (step3 < 0) {
+				change3 += step3;
 			}
 		} else if (change3 < -1) {
-			if (rand2 > 0) {
-				change3 += rand2;
+			if (step3 > 0) {
+				change3 += step3;
 			}
 		} else {
-			change3 += rand2;
+			change3 += step3;
 		}
 	} 
 }

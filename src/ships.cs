@@ -23,18 +23,18 @@ abstract public class ships : Army
 	private bool GAMEOVER;
 	private int choosenOne;
 	public int countOfHF;
-	private float[] random;
+	private float[] bobPhase;
 	private Vector3[] startPos;
 	
 	protected virtual void Start ()
 	{
 		// Every per-cell array holds ten entries, so Update and Change can index at most ten
 		// cells.
-		random = new float[10];
+		bobPhase = new float[10];
 		for (int i = 0; i < 10; ++i)
 		{
 			// Per-cell phase seed for the defender bob, at least 0.1.
-			random[i]= Random.Range(0.1f,1);
+			bobPhase[i]= Random.Range(0.1f,1);
 		}
 	
 		change = new float[10];
@@ -156,7 +156,7 @@ abstract public class ships : Army
 					{
 						// The bob is 0.001 units high with a period of 6π, about 18.8 s. The
 						// random phase keeps cells out of step.
-						cells[i].transform.localPosition = startPos [i] + new Vector3(0, 0.001f * Mathf.Cos(Time.time / 3 + random[i] * 10), 0);
+						cells[i].transform.localPosition = startPos [i] + new Vector3(0, 0.001f * Mathf.Cos(Time.time / 3 + bobPhase[i] * 10), 0);
 					}
 				}
 			}
