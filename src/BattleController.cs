@@ -386,7 +386,7 @@ public class BattleController : MonoBehaviour
 	/// Hides the ship, then shows it after 2.5–3.7 s so arrivals are staggered. The sound is only
 	/// started when it is idle, so overlapping arrivals do not restart it.
 	/// </summary>
-	IEnumerator warp(GameObject ship, int numberInArray, int countOfShips)
+	IEnumerator warp(GameObject ship, int numberInArray, int cell)
 	{
 		Debug.Log("Start coroutine - " + DateTime.Now.Millisecond);
 		ship.SetActive(false);

@@ -14,7 +14,6 @@ public class RocketShot : Shots
 	public bool rocketGun;
 	public GameObject[] rocketInst;
 	public int RocketCount;
-	private int RocketCountPrivate;
 	
 	private void Start ()
 	{
@@ -147,17 +146,15 @@ public class RocketShot : Shots
 					}
 				if(isOrange)
 				{
-					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCountPrivate, 0));
-					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCountPrivate, RocketCount));
+					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCount, 0));
+					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCount, RocketCount));
 				}
 				else if(isRed)
 				{
-					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCountPrivate, 0));
-					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCountPrivate, RocketCount));
-					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCountPrivate, RocketCount*2));
-					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCountPrivate, RocketCount*3));
+					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCount, 0));
+					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCount, RocketCount));
+					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCount, RocketCount*2));
+					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCount, RocketCount*3));
 				}
 				else if(rocketGun)
 				{
