@@ -14,7 +14,6 @@ public class RocketShot : Shots
 	public bool rocketGun;
 	public GameObject[] rocketInst;
 	public int RocketCount;
-	private int RocketCountPrivate;
 	
 	private void Start ()
 	{
@@ -129,9 +128,9 @@ public class RocketShot : Shots
 	
 	if(canShoot)
 	{
-		if(transform.gameObject.transform.parent != null && ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target != null)
+		if(transform.gameObject.transform.parent != null && transform.gameObject.transform.parent.GetComponent<Army>().target != null)
 		{
-			target = ((Component)transform.gameObject.transform.parent).GetComponent<Army>().target.transform;
+			target = transform.gameObject.transform.parent.GetComponent<Army>().target.transform;
 			direct = target.position - transform.position + new Vector3(Random.Range(-0.02f,0.02f),Random.Range(-0.02f,0.02f),Random.Range(-0.02f,0.02f));
 			
 			Ray ray = new Ray(transform.position,direct);
@@ -141,23 +140,21 @@ public class RocketShot : Shots
 				{
 					
 					// Shields are recognised by object name only.
-					if(((Component)hit.collider).gameObject.name == "SphereShield")
+					if(hit.collider.gameObject.name == "SphereShield")
 					{
-						((Component)hit.collider).gameObject.GetComponent<shield>().hit = true;
+						hit.collider.gameObject.GetComponent<shield>().hit = true;
 					}
 				if(isOrange)
 				{
-					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCountPrivate, 0));
-					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCountPrivate, RocketCount));
+					StartCoroutine(Launch(new Vector3(30f,90f,0f), RocketCount, 0));
+					StartCoroutine(Launch(new Vector3(30f,-90f,0f), RocketCount, RocketCount));
 				}
 				else if(isRed)
 				{
-					RocketCountPrivate = RocketCount;
-					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCountPrivate, 0));
-					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCountPrivate, RocketCount));
-					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCountPrivate, RocketCount*2));
-					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCountPrivate, RocketCount*3));
+					StartCoroutine(Launch(new Vector3(45f,135f,0f), RocketCount, 0));
+					StartCoroutine(Launch(new Vector3(-45f,-135f,0f), RocketCount, RocketCount));
+					StartCoroutine(Launch(new Vector3(135f,135f,0f), RocketCount, RocketCount*2));
+					StartCoroutine(Launch(new Vector3(-135f,-135f,0f), RocketCount, RocketCount*3));
 				}
 				else if(rocketGun)
 				{
