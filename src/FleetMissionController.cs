@@ -157,11 +157,11 @@ public class FleetMissionController : MonoBehaviour {
         corontineGo = false;
     }
     
-    public static void SetResources(int R1, int R2, int R3)
+    public static void SetResources(int metall, int crystall, int deit)
     {
-        metallSend = R1;
-        crystallSend = R2;
-        deitSend = R3;
+        metallSend = metall;
+        crystallSend = crystall;
+        deitSend = deit;
         
         ResWasSet = true;
     }
