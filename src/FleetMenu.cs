@@ -365,7 +365,7 @@ public class FleetMenu : MonoBehaviour
                 if (UniverseSystemInfo.AttackFleets[numOfFleetSelectToEdit - 1][scrollerNums[scroller[i]]] + UniverseSystemInfo.Ships[scrollerNums[scroller[i]]] > 0)
                 {
                     scroller[i].y += (float)UniverseSystemInfo.AttackFleets[numOfFleetSelectToEdit - 1][scrollerNums[scroller[i]]] /
-                        (float)(UniverseSystemInfo.AttackFleets[numOfFleetSelectToEdit - 1][scrollerNums[scroller[i]]] + UniverseSystemInfo.Ships[scrollerNums[scroller[i]]]) *
+                        (UniverseSystemInfo.AttackFleets[numOfFleetSelectToEdit - 1][scrollerNums[scroller[i]]] + UniverseSystemInfo.Ships[scrollerNums[scroller[i]]]) *
                         (sumEnd[i].y - sumStart[i].y);
                 }
             }
@@ -444,8 +444,6 @@ public class FleetMenu : MonoBehaviour
 
     public void jump(CEvent e)
     {
-        var name = ((MovieClip)e.currentTarget).name;
-        var num = int.Parse(name.Substring(name.Length - 1));
         // Converts Unity's bottom-up mouse y into the stage's top-down y.
         scrollScroller[(MovieClip)e.currentTarget].y = Screen.height - Input.mousePosition.y;
     }
@@ -454,10 +452,10 @@ public class FleetMenu : MonoBehaviour
     {
         // Ship types with a non-zero count fill the slots in index order after slots 0–8 are reset
         // to empty.
-        List<int> curuniverseship = new List<int>();
+        List<int> fleetShipTypes = new List<int>();
         for (int i = 0; i < UniverseSystemInfo.AttackFleets[number].Length; i++)
         {
-            if (UniverseSystemInfo.AttackFleets[number][i] != 0) curuniverseship.Add(i);
+            if (UniverseSystemInfo.AttackFleets[number][i] != 0) fleetShipTypes.Add(i);
         }
 
         int curBar = number + 1;
@@ -468,10 +466,10 @@ public class FleetMenu : MonoBehaviour
             Fleet.getChildByName<MovieClip>("bar" + curBar).getChildByName<MovieClip>("slot" + i).gotoAndStop(1);
         }
 
-        for (int i = 0; i < curuniverseship.Count; i++)
+        for (int i = 0; i < fleetShipTypes.Count; i++)
         {
-            Fleet.getChildByName<MovieClip>("bar" + curBar).getChildByName<MovieClip>("slot" + i).gotoAndStop("ship" + curuniverseship[i]);
-            Fleet.getChildByName<MovieClip>("bar" + curBar).getChildByName<MovieClip>("slot" + i).getChildByName<TextField>("amount").text = "" + UniverseSystemInfo.AttackFleets[number][curuniverseship[i]];
+            Fleet.getChildByName<MovieClip>("bar" + curBar).getChildByName<MovieClip>("slot" + i).gotoAndStop("ship" + fleetShipTypes[i]);
+            Fleet.getChildByName<MovieClip>("bar" + curBar).getChildByName<MovieClip>("slot" + i).getChildByName<TextField>("amount").text = "" + UniverseSystemInfo.AttackFleets[number][fleetShipTypes[i]];
         }
     }
 
@@ -493,8 +491,8 @@ public class FleetMenu : MonoBehaviour
             CancelInvoke("updateTimeMission");
             QuickMenuHandlerScript handlerScript = FindObjectOfType(typeof(QuickMenuHandlerScript)) as QuickMenuHandlerScript;
             handlerScript.mainMenu.gameObject.SetActive(true);
-            MainMovieClipBehaviour scriptg = FindObjectOfType(typeof(MainMovieClipBehaviour)) as MainMovieClipBehaviour;
-            scriptg.ShowAll();
+            MainMovieClipBehaviour mainMovieClip = FindObjectOfType(typeof(MainMovieClipBehaviour)) as MainMovieClipBehaviour;
+            mainMovieClip.ShowAll();
             Fleet.gotoAndStop(1);
             isMenuOpen = false;
         }
