@@ -28,18 +28,18 @@ using Random = UnityEngine.Random;
 		
 		private void Start ()
 		{
-			map = (MapHandlerScript)GetComponent (typeof(MapHandlerScript));
+			map = GetComponent<MapHandlerScript> ();
 			stage = map.stage;
 			buttonClick = map.buttonClick;
 			buttonsAudio = map.buttonsAudio;
 			this.Recycle = new MovieClip ("FlashGUI/animationSources/recycle.swf:main");
-			this.Recycle.x = (float)(Screen.width / 2);
-			this.Recycle.y = (float)(Screen.height / 2);
-			this.scale = (float)Screen.height / 1536f;
+			this.Recycle.x = Screen.width / 2;
+			this.Recycle.y = Screen.height / 2;
+			this.scale = Screen.height / 1536f;
 			this.Recycle.scaleX = this.scale;
 			this.Recycle.scaleY = this.Recycle.scaleX;
 			this.Recycle.looping = false;
-			this.Recycle.addFrameScript ("end", new MovieClipPlayer.FrameCallback (this.endFrameMenu));
+			this.Recycle.addFrameScript ("end", this.endFrameMenu);
 		}
 		
 		public void OpenMenu ()
@@ -55,38 +55,38 @@ using Random = UnityEngine.Random;
 		{
 			this.isMenuOpen = true;
 			// The choice kept from the last opening is no more than the recyclers left.
-			if (this.curRecycleFleet > UniverseSystemInfo.Ships [6]) {
-				this.curRecycleFleet = UniverseSystemInfo.Ships [6];
+			if (this.curRecycleFleet > UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler]) {
+				this.curRecycleFleet = UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler];
 			}
 			this.capacity = this.Recycle.getChildByName<TextField> ("txtCapacity");
 			this.cost = this.Recycle.getChildByName<TextField> ("txtCost");
 			this.fillTextFields ();
 			this.button = this.Recycle.getChildByName<MovieClip> ("sendButton");
-			this.button.addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (sendButton));
+			this.button.addEventListener (MouseEvent.CLICK, sendButton);
 			this.currentScroll = this.Recycle.getChildByName<MovieClip> ("scroll6");
 			this.scroller = new MovieClip ("FlashGUI/animationSources/recycle.swf:scroller");
 			this.scroller.scaleX = this.scale;
 			this.scroller.scaleY = this.scale;
 			this.scroller.gotoAndStop (1);
 			this.scroller.looping = false;
-			this.scroller.addEventListener (MouseEvent.MOUSE_ENTER, new EventDispatcher.EventCallback (startDrag));
-			this.scroller.addEventListener (MouseEvent.MOUSE_LEAVE, new EventDispatcher.EventCallback (stopDrag));
-			this.scroller.addEventListener (MouseEvent.MOUSE_UP, new EventDispatcher.EventCallback (stopDrag));
-			this.scroller.addEventListener (CEvent.REMOVED_FROM_STAGE, new EventDispatcher.EventCallback (stopDrag));
+			this.scroller.addEventListener (MouseEvent.MOUSE_ENTER, startDrag);
+			this.scroller.addEventListener (MouseEvent.MOUSE_LEAVE, stopDrag);
+			this.scroller.addEventListener (MouseEvent.MOUSE_UP, stopDrag);
+			this.scroller.addEventListener (CEvent.REMOVED_FROM_STAGE, stopDrag);
 			if (this.currentScroll != null) {
-				this.currentScroll.addEventListener (MouseEvent.MOUSE_DOWN, new EventDispatcher.EventCallback (this.jump));
-				this.currentScroll.getChildByName<TextField> ("NameTxt").text = string.Concat (this.curRecycleFleet.ToString (), "/", UniverseSystemInfo.Ships [6].ToString ());
+				this.currentScroll.addEventListener (MouseEvent.MOUSE_DOWN, this.jump);
+				this.currentScroll.getChildByName<TextField> ("NameTxt").text = this.curRecycleFleet + "/" + UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler];
 				MovieClip startMark = this.currentScroll.getChildByName<MovieClip> ("start");
 				MovieClip endMark = this.currentScroll.getChildByName<MovieClip> ("end");
 				Vector2 startOffset = new Vector2 (startMark.x * this.scale, startMark.y * this.scale);
 				Vector2 endOffset = new Vector2 (endMark.x * this.scale, endMark.y * this.scale);
 				Vector2 scrollOffset = new Vector2 (this.currentScroll.x * this.scale, this.currentScroll.y * this.scale);
-				Vector2 screenCenter = new Vector2 ((float)Screen.width / 2f, (float)Screen.height / 2f);
+				Vector2 screenCenter = new Vector2 (Screen.width / 2f, Screen.height / 2f);
 				this.sumStart = startOffset + scrollOffset + screenCenter;
 				this.sumEnd = endOffset + scrollOffset + screenCenter;
 				this.scroller.y = this.sumStart.y;
-				if (UniverseSystemInfo.Ships [6] != 0) {
-					this.scroller.x = this.sumStart.x + (float)this.curRecycleFleet / (float)UniverseSystemInfo.Ships [6] * (this.sumEnd.x - this.sumStart.x);
+				if (UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler] != 0) {
+					this.scroller.x = this.sumStart.x + (float)this.curRecycleFleet / UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler] * (this.sumEnd.x - this.sumStart.x);
 				} else {
 					this.scroller.x = this.sumStart.x;
 				}
@@ -98,8 +98,8 @@ using Random = UnityEngine.Random;
 		{
 			int capacityValue = this.curRecycleFleet * 20000;
 			int costValue = 200;
-			this.capacity.text = string.Empty + capacityValue.ToString ();
-			this.cost.text = string.Empty + costValue.ToString ();
+			this.capacity.text = capacityValue.ToString ();
+			this.cost.text = costValue.ToString ();
 		}
 		
 		public void CloseMenu ()
@@ -119,7 +119,7 @@ using Random = UnityEngine.Random;
 				FleetMissionController.SetRecyclerFleet (this.RecyclerFleet);
 				if (FleetMissionController.CheckAllParam ()) {
 					FleetMissionController.SendFleet ();
-					UniverseSystemInfo.Ships [6] -= this.RecyclerFleet;
+					UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler] -= this.RecyclerFleet;
 				} else {
 					print ("Recycler can't fly");
 				}
@@ -154,8 +154,8 @@ using Random = UnityEngine.Random;
 		public void jump (CEvent e)
 		{
 			this.scroller.x = Mathf.Clamp (Input.mousePosition.x, this.sumStart.x, this.sumEnd.x);
-			this.curRecycleFleet = Mathf.RoundToInt ((this.sumStart.x - this.scroller.x) * (float)UniverseSystemInfo.Ships [6] / (this.sumStart.x - this.sumEnd.x));
-			this.currentScroll.getChildByName<TextField> ("NameTxt").text = string.Concat (this.curRecycleFleet.ToString (), "/", UniverseSystemInfo.Ships [6].ToString ());
+			this.curRecycleFleet = Mathf.RoundToInt ((this.sumStart.x - this.scroller.x) * UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler] / (this.sumStart.x - this.sumEnd.x));
+			this.currentScroll.getChildByName<TextField> ("NameTxt").text = this.curRecycleFleet + "/" + UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler];
 			this.fillTextFields ();
 		}
 		
@@ -165,13 +165,13 @@ using Random = UnityEngine.Random;
 				this.scrollerDrag.x = Input.mousePosition.x;
 				float trackLength = this.sumStart.x - this.sumEnd.x;
 				float dragOffset = this.sumStart.x - this.scrollerDrag.x;
-				this.curRecycleFleet = Mathf.RoundToInt (dragOffset * (float)UniverseSystemInfo.Ships [6] / trackLength);
-				this.Recycle.getChildByName<MovieClip> ("scroll6").getChildByName<TextField> ("NameTxt").text = string.Concat (this.curRecycleFleet.ToString (), "/", UniverseSystemInfo.Ships [6].ToString ());
+				this.curRecycleFleet = Mathf.RoundToInt (dragOffset * UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler] / trackLength);
+				this.Recycle.getChildByName<MovieClip> ("scroll6").getChildByName<TextField> ("NameTxt").text = this.curRecycleFleet + "/" + UniverseSystemInfo.Ships [(int)Enumchic.AvailableShipTypes.Recycler];
 				this.fillTextFields ();
 			}
 			if (this.isMenuOpen && Input.GetMouseButtonDown (0)) {
-				Rect rect = new Rect ((float)(Screen.width / 2) - 772f * this.scale, (float)(Screen.height / 2) - 233.5f * this.scale, 1542f * this.scale, 435f * this.scale);
-				if (!rect.Contains (new Vector2 (Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) {
+				Rect rect = new Rect (Screen.width / 2 - 772f * this.scale, Screen.height / 2 - 233.5f * this.scale, 1542f * this.scale, 435f * this.scale);
+				if (!rect.Contains (new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y))) {
 					this.CloseMenu ();
 				}
 			}
