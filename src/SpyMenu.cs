@@ -82,7 +82,7 @@ public class SpyMenu : MonoBehaviour
 		if (currentScroll != null)
 		{
 			currentScroll.addEventListener(MouseEvent.MOUSE_DOWN, jump);
-			currentScroll.getChildByName<TextField>("NameTxt").text = curSpyFleet + "/" + UniverseSystemInfo.Ships[3];
+			currentScroll.getChildByName<TextField>("NameTxt").text = curSpyFleet + "/" + UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe];
 			MovieClip startScroll = currentScroll.getChildByName<MovieClip>("start");
 			MovieClip finishScroll = currentScroll.getChildByName<MovieClip>("end");
 			Vector2 startLine = new Vector2(startScroll.x * scale, startScroll.y * scale);
@@ -95,9 +95,9 @@ public class SpyMenu : MonoBehaviour
 			sumEnd = finishLine + currLine + screenCenter;
 			scroller.y = sumStart.y;
 			// With zero ships, the ratio would divide by zero, so the handle stays at the start.
-			if (UniverseSystemInfo.Ships[3] != 0)
+			if (UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe] != 0)
 			{
-				scroller.x = sumStart.x + (curSpyFleet) / (float)(UniverseSystemInfo.Ships[3]) * (sumEnd.x - sumStart.x);
+				scroller.x = sumStart.x + (curSpyFleet) / (float)(UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe]) * (sumEnd.x - sumStart.x);
 			}
 			else
 			{
@@ -137,7 +137,7 @@ public class SpyMenu : MonoBehaviour
 				FleetMissionController.SendFleet();
 				// This deducts SpyFleet, which was saved on the first click, not the slider value at
 				// the moment of confirming.
-				UniverseSystemInfo.Ships[3] -= SpyFleet;
+				UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe] -= SpyFleet;
 			}
 			CloseMenu();
 		}
@@ -195,13 +195,13 @@ public class SpyMenu : MonoBehaviour
 					if (Input.mousePosition.x <= sumEnd.x)
 					{
 						scrollerDrag.x = Input.mousePosition.x;
-						float h = sumStart.x - sumEnd.x;
-						float h1 = sumStart.x - scrollerDrag.x;
-						// h and h1 are both negative because the track runs left to right, so
+						float trackLength = sumStart.x - sumEnd.x;
+						float dragOffset = sumStart.x - scrollerDrag.x;
+						// trackLength and dragOffset are both negative because the track runs left to right, so
 						// their ratio is the handle's fraction along it. Example: start 100, end
 						// 500, mouse 300 gives 0.5, and with 10 ships that is 5 spies.
-						curSpyFleet = Mathf.RoundToInt(h1 * UniverseSystemInfo.Ships[3] / h);
-						Spy.getChildByName<MovieClip>("scroll3").getChildByName<TextField>("NameTxt").text = curSpyFleet + "/" + UniverseSystemInfo.Ships[3];
+						curSpyFleet = Mathf.RoundToInt(dragOffset * UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe] / trackLength);
+						Spy.getChildByName<MovieClip>("scroll3").getChildByName<TextField>("NameTxt").text = curSpyFleet + "/" + UniverseSystemInfo.Ships[(int)Enumchic.AvailableShipTypes.EspionageProbe];
 						fillTextFields();
 
 					}
