@@ -149,16 +149,16 @@ public class TransportSendMenu :MonoBehaviour {
 				MovieClip start=curentScroll.getChildByName<MovieClip>("start");
 				MovieClip end=curentScroll.getChildByName<MovieClip>("end");
 				
-				Vector2 SumStart= new Vector2(start.x*scale,start.y*scale);
-				Vector2 SumEnd= new Vector2(end.x*scale, end.y*scale);
-				Vector2 ScrollPos=new Vector2(curentScroll.x*scale,curentScroll.y*scale);
-				Vector2 BaseDistance=new Vector2(Screen.width/2.0f,Screen.height/2.0f);
+				Vector2 startOffset= new Vector2(start.x*scale,start.y*scale);
+				Vector2 endOffset= new Vector2(end.x*scale, end.y*scale);
+				Vector2 scrollOffset=new Vector2(curentScroll.x*scale,curentScroll.y*scale);
+				Vector2 screenCenter=new Vector2(Screen.width/2.0f,Screen.height/2.0f);
 				
 				// This gives screen coordinates. The menu sits at the screen centre, so the scaled
 				// local offsets are added to the centre. Example: scale 0.5, start.x -200 and
 				// scroll x 100 on a 1024 wide screen give 512-100+50 = 462.
-				sumStart[i]=SumStart+ScrollPos+BaseDistance;
-				sumEnd[i]= SumEnd+ScrollPos+BaseDistance;
+				sumStart[i]=startOffset+scrollOffset+screenCenter;
+				sumEnd[i]= endOffset+scrollOffset+screenCenter;
 				
 				scroller[i].y=sumStart[i].y;
 				// With no ships of this type the knob stays at the start, which avoids a division
@@ -196,13 +196,13 @@ public class TransportSendMenu :MonoBehaviour {
 				MovieClip start=curentScroll.getChildByName<MovieClip>("start");
 				MovieClip end=curentScroll.getChildByName<MovieClip>("end");
 				
-				Vector2 SumStart= new Vector2(start.x*scale,start.y*scale);
-				Vector2 SumEnd= new Vector2(end.x*scale, end.y*scale);
-				Vector2 ScrollPos=new Vector2(curentScroll.x*scale,curentScroll.y*scale);
-				Vector2 BaseDistance=new Vector2(Screen.width/2.0f,Screen.height/2.0f);
+				Vector2 startOffset= new Vector2(start.x*scale,start.y*scale);
+				Vector2 endOffset= new Vector2(end.x*scale, end.y*scale);
+				Vector2 scrollOffset=new Vector2(curentScroll.x*scale,curentScroll.y*scale);
+				Vector2 screenCenter=new Vector2(Screen.width/2.0f,Screen.height/2.0f);
 				
-				sumStartRes[i]=SumStart+ScrollPos+BaseDistance;
-				sumEndRes[i]= SumEnd+ScrollPos+BaseDistance;
+				sumStartRes[i]=startOffset+scrollOffset+screenCenter;
+				sumEndRes[i]= endOffset+scrollOffset+screenCenter;
 				
 				scrollerRes[i].y=sumStartRes[i].y;
 				switch(i)
@@ -421,8 +421,8 @@ public class TransportSendMenu :MonoBehaviour {
 			
 					{
 						scrollerDragRes.x=Input.mousePosition.x;	
-						float ResMax=0;
-						int ResAmount=0;
+						float maxAmount=0;
+						int amount=0;
 						
 						float scrollLength=sumStartRes[0].x-sumEndRes[0].x;
 						float scrollerLength=sumStartRes[0].x-scrollerDragRes.x;
@@ -433,16 +433,16 @@ public class TransportSendMenu :MonoBehaviour {
 						// The amount may not exceed what the other two resources leave free. It is
 						// capped by the free capacity first and by the stock only when it fits.
 						// Cases 1 and 2 repeat this with R2 and R3.
-						ResMax=TotalCapacity-(resAmount[1]+resAmount[2]);
+						maxAmount=TotalCapacity-(resAmount[1]+resAmount[2]);
 						// The knob position maps onto the whole capacity. Example: with 40000
 						// capacity, a knob halfway along gives 20000. With no cargo ships the
 						// capacity is 0, so every amount becomes 0.
-						ResAmount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
-						if (ResAmount<=ResMax)
+						amount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
+						if (amount<=maxAmount)
 						{
-							if (ResAmount<=EntityManager.GetInstance().TotalR1InStorages)
+							if (amount<=EntityManager.GetInstance().TotalR1InStorages)
 							{
-								resAmount[scrollerNumsRes[scrollerDragRes]]=ResAmount;
+								resAmount[scrollerNumsRes[scrollerDragRes]]=amount;
 							}
 							else
 							{
@@ -454,18 +454,18 @@ public class TransportSendMenu :MonoBehaviour {
 						}
 						else
 						{
-							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)ResMax;
-							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + ResMax/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
+							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)maxAmount;
+							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + maxAmount/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
 						}
 						break;
 						case 1:
-						ResMax=TotalCapacity-(resAmount[0]+resAmount[2]);
-						ResAmount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
-						if (ResAmount<=ResMax)
+						maxAmount=TotalCapacity-(resAmount[0]+resAmount[2]);
+						amount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
+						if (amount<=maxAmount)
 						{
-							if (ResAmount<=EntityManager.GetInstance().TotalR2InStorages)
+							if (amount<=EntityManager.GetInstance().TotalR2InStorages)
 							{
-								resAmount[scrollerNumsRes[scrollerDragRes]]=ResAmount;
+								resAmount[scrollerNumsRes[scrollerDragRes]]=amount;
 							}
 							else
 							{
@@ -475,18 +475,18 @@ public class TransportSendMenu :MonoBehaviour {
 						}
 						else
 						{
-							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)ResMax;
-							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + ResMax/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
+							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)maxAmount;
+							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + maxAmount/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
 						}
 						break;
 						case 2: 
-						ResMax=TotalCapacity-(resAmount[1]+resAmount[0]);
-						ResAmount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
-						if (ResAmount<=ResMax)
+						maxAmount=TotalCapacity-(resAmount[1]+resAmount[0]);
+						amount=Mathf.RoundToInt((scrollerLength*TotalCapacity)/scrollLength);
+						if (amount<=maxAmount)
 						{
-							if (ResAmount<=EntityManager.GetInstance().TotalR3InStorages)
+							if (amount<=EntityManager.GetInstance().TotalR3InStorages)
 							{
-								resAmount[scrollerNumsRes[scrollerDragRes]]=ResAmount;
+								resAmount[scrollerNumsRes[scrollerDragRes]]=amount;
 							}
 							else
 							{
@@ -496,8 +496,8 @@ public class TransportSendMenu :MonoBehaviour {
 						}
 						else
 						{
-							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)ResMax;
-							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + ResMax/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
+							resAmount[scrollerNumsRes[scrollerDragRes]]=(int)maxAmount;
+							scrollerDragRes.x=sumStartRes[scrollerNumsRes[scrollerDragRes]].x + maxAmount/TotalCapacity * (sumEndRes[scrollerNumsRes[scrollerDragRes]].x - sumStartRes[scrollerNumsRes[scrollerDragRes]].x);
 						}
 						break;
 					}
