@@ -21,7 +21,7 @@ public class MapHandlerScript : MonoBehaviour
 	public Stage stage;
 	public MovieClip map;
 	public MovieClip[] sectors;
-	MovieClipOverlayCameraBehaviour fg;
+	MovieClipOverlayCameraBehaviour overlay;
 	public MainMovieClipBehaviour mainMenu;
 	public AudioClip buttonClick;
 	public AudioSource buttonsAudio;
@@ -42,7 +42,7 @@ public class MapHandlerScript : MonoBehaviour
 	public GameObject planetMenu;
 	
 	MovieClip mapButton;
-	bool change=false;
+	bool mapOpen=false;
 	switchEffect backgroundControll;
 	public int system;
 	float startGalaxyX;
@@ -78,11 +78,11 @@ public class MapHandlerScript : MonoBehaviour
 		buttonClick =  mainMenu.buttonClick;
 		buttonsAudio = GameObject.Find("SoundForButtons").audio;
 		guiAudio = GameObject.Find("SoundForGui").audio;
-		fg = GetComponent<MovieClipOverlayCameraBehaviour>();
+		overlay = GetComponent<MovieClipOverlayCameraBehaviour>();
 		
-		if(fg == null)
+		if(overlay == null)
 			Debug.Log("Can`t find overlay behaviour ");
-		stage = fg.stage;
+		stage = overlay.stage;
 		
 		menu = new MovieClip("FlashGUI/animationSources/map_new.swf:menu");
 		menu.x = Screen.width/2;
@@ -155,8 +155,6 @@ public class MapHandlerScript : MonoBehaviour
 		stage.addChild(touchEffect);
 		
 		stage.addChild(mapButton);
-		
-		float f = camera.orthographicSize * 2.0f * (Screen.width/(float)Screen.height) *  0.1f;
 	}
 	
 	// Update is called once per frame
@@ -302,8 +300,8 @@ public class MapHandlerScript : MonoBehaviour
 	}
 	void swertMap(CEvent e)
 	{
-		switchCameraForMap3D s = FindObjectOfType(typeof(switchCameraForMap3D)) as switchCameraForMap3D;
-		s.Swert();
+		switchCameraForMap3D map3D = FindObjectOfType(typeof(switchCameraForMap3D)) as switchCameraForMap3D;
+		map3D.Swert();
 	}
 	
 	void goHome(CEvent e)
@@ -375,15 +373,15 @@ public class MapHandlerScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// change records whether the map overlay is shown. It starts false, so the first call opens
+	/// mapOpen records whether the map overlay is shown. It starts false, so the first call opens
 	/// it. The camera switch effect runs on every call.
 	/// </summary>
 	public void MapButtonDispetcher(CEvent e)
 	{
-		switchCameraForMap3D s = FindObjectOfType(typeof(switchCameraForMap3D)) as switchCameraForMap3D;
-		s.StartCoroutine(s.switchEffect());
+		switchCameraForMap3D map3D = FindObjectOfType(typeof(switchCameraForMap3D)) as switchCameraForMap3D;
+		map3D.StartCoroutine(map3D.switchEffect());
 		
-		if(change==true)
+		if(mapOpen==true)
 		{
 			
 			mapButton.gotoAndPlay("startCloseMap");
@@ -402,7 +400,7 @@ public class MapHandlerScript : MonoBehaviour
 			MapHomeButton(true);
 			CameraFly.view = true;
 		}
-		change= !change;
+		mapOpen= !mapOpen;
 	}
 	
 	void clickOnPlanet(CEvent e)
@@ -414,13 +412,13 @@ public class MapHandlerScript : MonoBehaviour
 		// Only one digit is read, and a non-digit makes int.Parse throw.
 		numOfPlanetWasSelected = int.Parse(name.Substring(name.Length-1,1))-1;
 		float scale = Screen.height/1536.0f;
-		Vector2 offset1 =  new Vector2(bigSector[curentSelectedNumber].x*scale,bigSector[curentSelectedNumber].y*scale);
-		Vector2 offset =  new Vector2(((MovieClip)e.currentTarget).x*scale,((MovieClip)e.currentTarget).y*scale);
+		Vector2 sectorOffset =  new Vector2(bigSector[curentSelectedNumber].x*scale,bigSector[curentSelectedNumber].y*scale);
+		Vector2 planetOffset =  new Vector2(((MovieClip)e.currentTarget).x*scale,((MovieClip)e.currentTarget).y*scale);
 		// Sector offset plus planet offset, both scaled, plus screen centre, a tenth of the width
 		// and 43 scaled pixels. On a 2048x1536 screen with sector x 100 and planet x 50: 100 + 50
 		// + 1024 + 204 + 43 = 1421.
-		menu.x = offset1.x + offset.x + Screen.width/2 + Screen.width/10 + 43.0f*scale;
-		menu.y = offset1.y + offset.y + Screen.height/2 + 43.0f*scale;
+		menu.x = sectorOffset.x + planetOffset.x + Screen.width/2 + Screen.width/10 + 43.0f*scale;
+		menu.y = sectorOffset.y + planetOffset.y + Screen.height/2 + 43.0f*scale;
 		Debug.Log("scale - " + scale + " x - " + menu.x + ", y - " + menu.y);
 		curentSelectedColider.SetActive(false);
 		// menu.y is flipped back to Unity screen space. The z of 6 is the distance in front of the
