@@ -8,17 +8,17 @@ using pumpkin.events;
 /// </summary>
 public class touchEffect : MonoBehaviour {
 
-	MovieClipOverlayCameraBehaviour fg;
+	MovieClipOverlayCameraBehaviour overlay;
 	public Stage stage;
 	
 	MovieClip touchEff;
 
 	// Use this for initialization
 	void Start () {
-		fg = GetComponent<MovieClipOverlayCameraBehaviour>();
-		if(fg == null) Debug.Log("Can`t find overlay behaviour ");
+		overlay = GetComponent<MovieClipOverlayCameraBehaviour>();
+		if(overlay == null) Debug.Log("Can`t find overlay behaviour ");
 
-		stage = fg.stage;
+		stage = overlay.stage;
 
 		touchEff = new MovieClip("FlashGUI/animationSources/touch.swf:touch");
 		// Starts off-screen to the left until the first press.
