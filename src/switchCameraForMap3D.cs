@@ -116,9 +116,9 @@ public class switchCameraForMap3D : MonoBehaviour
 			moveContainer.transform.localPosition = Vector3.Lerp (moveContainer.transform.localPosition, newGlobalCenterCoord, Time.deltaTime * 5);
 			if (Vector3.Distance (moveContainer.transform.localPosition, newGlobalCenterCoord) < 0.1f) {
 				needCentredSelected = false;
-				ConstellationInfo initialInfoForGame = FindObjectOfType (typeof(ConstellationInfo)) as ConstellationInfo;
-				initialInfoForGame.LoadPlanetForMe (selectedStar, selectedSozvezd);
-				initialInfoForGame.LoadConsteletionForMe (selectedSozvezd);
+				ConstellationInfo constellationInfo = FindObjectOfType (typeof(ConstellationInfo)) as ConstellationInfo;
+				constellationInfo.LoadPlanetForMe (selectedStar, selectedSozvezd);
+				constellationInfo.LoadConsteletionForMe (selectedSozvezd);
 				DeleteRelativeStars ();
 			}
 		} else {
@@ -133,7 +133,7 @@ public class switchCameraForMap3D : MonoBehaviour
 					startPositionOfContainer = moveContainer.transform.localPosition;
 				}
 				if (Input.GetMouseButton (0) && startPosition != Vector2.zero) {
-					Vector2 offset = (Vector2)startPosition - (Vector2)Input.mousePosition;
+					Vector2 offset = startPosition - (Vector2)Input.mousePosition;
 						// A full screen width drags 25 units and a full height 20. Mathf.Tan takes
 						// radians, so 1/tan(20) is about 0.45 and z follows y on the stars' tilted
 						// plane.
@@ -198,11 +198,11 @@ public class switchCameraForMap3D : MonoBehaviour
 						mousePos = (Vector2)Input.mousePosition - rotCenter;
 						mouseAngle = mousePos.y >= 0 ? Vector2.Angle (Vector2.right, mousePos) : -Vector2.Angle (Vector2.right, mousePos);
 					}
-					Vector2 tempoPos = (Vector2)Input.mousePosition - rotCenter;
-					float angle2 = tempoPos.y >= 0 ? Vector2.Angle (Vector2.right, tempoPos) : -Vector2.Angle (Vector2.right, tempoPos);
+					Vector2 curMousePos = (Vector2)Input.mousePosition - rotCenter;
+					float curMouseAngle = curMousePos.y >= 0 ? Vector2.Angle (Vector2.right, curMousePos) : -Vector2.Angle (Vector2.right, curMousePos);
 					// DeltaAngle takes the short way round, so crossing ±180 gives no 360-degree
 					// jump. Anything under 0.1 degrees counts as still, and the spin decays.
-					angle = Mathf.DeltaAngle (angle2, mouseAngle);
+					angle = Mathf.DeltaAngle (curMouseAngle, mouseAngle);
 					if (angle > 0.1) {
 						eulerRotate.y += (angle) * Time.deltaTime;
 					} else if (angle < -0.1) {
@@ -211,7 +211,7 @@ public class switchCameraForMap3D : MonoBehaviour
 						eulerRotate.y -= eulerRotate.y * 0.1f;
 					}
 					eulerRotate.y = Mathf.Clamp (eulerRotate.y, -6, 6);
-					mouseAngle = angle2;
+					mouseAngle = curMouseAngle;
 				} else {
 					eulerRotate.y -= eulerRotate.y * 0.1f;
 				}
@@ -288,7 +288,7 @@ public class switchCameraForMap3D : MonoBehaviour
 				int randomSquarePosition = constellation.relativeStars [i].randomSquarePosition;
 				// randomSquarePosition picks a sub-cell 3 units apart: 4 gives (0, 0) and 0 gives
 				// (-3, 3).
-				Vector2 RelativeStarselfOffsetInQuadrant = new Vector2 ((((int)(randomSquarePosition % 3)) - 1) * 3, (((int)(randomSquarePosition / 3)) - 1) * (-3));
+				Vector2 RelativeStarselfOffsetInQuadrant = new Vector2 (((randomSquarePosition % 3) - 1) * 3, ((randomSquarePosition / 3) - 1) * (-3));
 				Vector2 position = (new Vector2 (constellation.xCoordinate, -constellation.yCoordinate) - centerSozvezdCord) * 27 + offsetStarInSozvezd - centerOffset + RelativeStarselfOffsetInQuadrant;
 
 				// z = y / tan(20 rad) + 25, the same as in GenerateOneStar, so lines end at the
@@ -357,7 +357,7 @@ public class switchCameraForMap3D : MonoBehaviour
 		int positionInSozvezd = starNum;
 		Vector2 offsetStarInSozvezd = new Vector2 ((positionInSozvezd%3 - selectedStar%3)*9, (positionInSozvezd/3 - selectedStar/3)*-9);
 		int randomSquarePosition = constellation.relativeStars [starNum].randomSquarePosition;
-		Vector2 RelativeStarselfOffsetInQuadrant = new Vector2 ((((int)(randomSquarePosition % 3)) - 1) * 3, (((int)(randomSquarePosition / 3)) - 1) * (-3));
+		Vector2 RelativeStarselfOffsetInQuadrant = new Vector2 (((randomSquarePosition % 3) - 1) * 3, ((randomSquarePosition / 3) - 1) * (-3));
 		Vector2 position = (new Vector2 (constellation.xCoordinate, -constellation.yCoordinate) - centerSozvezdCord) * 27 + offsetStarInSozvezd - centerOffset + RelativeStarselfOffsetInQuadrant;
 
 		yield return new WaitForSeconds (timeForWait);
@@ -386,12 +386,12 @@ public class switchCameraForMap3D : MonoBehaviour
 			ChangeColor (newStar, constellation.constellationNumber, starNum);
 			newStar.AddComponent<SunIdenteficator> ();
 			
-			SunIdenteficator init = newStar.GetComponent<SunIdenteficator> ();
+			SunIdenteficator identificator = newStar.GetComponent<SunIdenteficator> ();
 			
-			init.sozvezdCoord = new Vector2 (constellation.xCoordinate, constellation.yCoordinate);
-			init.sozvezdNum = constellation.constellationNumber;
-			init.numOfStar = starNum;
-			init.positionOfStarInQuadrant = randomSquarePosition;
+			identificator.sozvezdCoord = new Vector2 (constellation.xCoordinate, constellation.yCoordinate);
+			identificator.sozvezdNum = constellation.constellationNumber;
+			identificator.numOfStar = starNum;
+			identificator.positionOfStarInQuadrant = randomSquarePosition;
 		}
 
 
@@ -428,8 +428,8 @@ public class switchCameraForMap3D : MonoBehaviour
 
 	private void GenerateRelativeStars ()
 	{
-		ConstellationInfo initialInfoForMap = FindObjectOfType (typeof(ConstellationInfo)) as ConstellationInfo;
-		ConstellationAdapter[] constellations = initialInfoForMap.constellations;
+		ConstellationInfo constellationInfo = FindObjectOfType (typeof(ConstellationInfo)) as ConstellationInfo;
+		ConstellationAdapter[] constellations = constellationInfo.constellations;
 		// -1 means nothing is chosen yet, so the user's own star is centred.
 		if (selectedStar == -1) {
 			selectedStar = AdaptersManager.Instance().InitialInfo.userPlanet.starNumber; 
@@ -438,19 +438,19 @@ public class switchCameraForMap3D : MonoBehaviour
 		// (3, -3).
 		centerStarrandomSquarePosition = constellations [4].relativeStars [selectedStar].randomSquarePosition;
 		
-		centerOffset = new Vector2 ((((int)(centerStarrandomSquarePosition % 3)) - 1) * 3, (((int)(centerStarrandomSquarePosition / 3)) - 1) * (-3));
+		centerOffset = new Vector2 (((centerStarrandomSquarePosition % 3) - 1) * 3, ((centerStarrandomSquarePosition / 3) - 1) * (-3));
 		centerSozvezdCord = new Vector2 (constellations [4].xCoordinate, -constellations [4].yCoordinate);
 			
 		GenerateStars (constellations);
 		goloPref.SetActive (false);
 	}
 	
-	private void ChangeColor (GameObject newStar, int sozvezdNum, int planetNum)
+	private void ChangeColor (GameObject newStar, int sozvezdNum, int starNum)
 	{
 		// The same template as the constellation's lines. The star's diagonal value, up to 8, indexes
 		// colors.
-		int[,] tempo = templates [sozvezdNum % templates.Count];
-		newStar.GetComponent<ColorFinder> ().colorPlane.renderer.material.SetColor ("_TintColor", colors [tempo [planetNum, planetNum]]);
+		int[,] template = templates [sozvezdNum % templates.Count];
+		newStar.GetComponent<ColorFinder> ().colorPlane.renderer.material.SetColor ("_TintColor", colors [template [starNum, starNum]]);
 	}
 
 
