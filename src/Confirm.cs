@@ -18,8 +18,8 @@ public class Confirm : UnityEngine.MonoBehaviour
 	
 	void Start ()
 	{
-		aSource = (UnityEngine.GameObject.Find("SoundForButtons") as UnityEngine.GameObject).GetComponent<UnityEngine.AudioSource>();
-		guiSound = (UnityEngine.GameObject.Find("FlashGUI") as UnityEngine.GameObject).GetComponent<MainMovieClipBehaviour>().buttonClick;
+		aSource = UnityEngine.GameObject.Find("SoundForButtons").GetComponent<UnityEngine.AudioSource>();
+		guiSound = UnityEngine.GameObject.Find("FlashGUI").GetComponent<MainMovieClipBehaviour>().buttonClick;
 		stage = GetComponent<MapHandlerScript>().stage;
 	}
 	

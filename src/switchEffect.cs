@@ -18,7 +18,7 @@ public class switchEffect : MonoBehaviour
 	void Start ()
 	{
 		// Fills the screen, e.g. (-512, -384, 1024, 768) at 1024x768.
-		guiTexture.pixelInset = new Rect (-(float)Screen.width * 0.5f, -(float)Screen.height * 0.5f, (float)Screen.width, (float)Screen.height);
+		guiTexture.pixelInset = new Rect (-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
 		guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0f);
 	}
 
