@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class SunToPlanet : MonoBehaviour {
-    public SunToPlanet() { }
-
     void Start()
     {
         // Aims once at the world origin; later moves aren't followed.
