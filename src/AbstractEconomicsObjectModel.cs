@@ -27,37 +27,37 @@ public abstract class AbstractEconomicsObjectModel
     /// Used to apply buff/upgrade to this game object.
     /// </summary>
     /// <param name="abstractModelBlueprint">Another instance, being as a reference.</param>
-    /// <param name="type">Instance, that receives the upgraded values.</param>
-    public void ApplyUpgrade(AbstractEconomicsObjectModel abstractModelBlueprint, AbstractEconomicsObjectModel type)
+    /// <param name="target">Instance, that receives the upgraded values.</param>
+    public void ApplyUpgrade(AbstractEconomicsObjectModel abstractModelBlueprint, AbstractEconomicsObjectModel target)
     {
         // The blueprint must have exactly the same runtime type as this object. Otherwise the
         // exception below is thrown and neither Level nor state changes.
         if (abstractModelBlueprint.GetType() == GetType())
         {
-            // Level is raised on this object, but the copied values go into type, which can be a
+            // Level is raised on this object, but the copied values go into target, which can be a
             // different instance.
             Level++;
 
             // These checks are independent. A resource base gets ProductionPerHour here and also
             // EnergyConsumption from the building branch below.
-            if (type.GetType().IsSubclassOf(typeof(AbstractResourceBaseModel)))
+            if (target.GetType().IsSubclassOf(typeof(AbstractResourceBaseModel)))
             {
-                ((AbstractResourceBaseModel)type).ProductionPerHour = ((AbstractResourceBaseModel)abstractModelBlueprint).ProductionPerHour;
+                ((AbstractResourceBaseModel)target).ProductionPerHour = ((AbstractResourceBaseModel)abstractModelBlueprint).ProductionPerHour;
             }
-            if (type.GetType().IsSubclassOf(typeof(AbstractScienceEntity)))
+            if (target.GetType().IsSubclassOf(typeof(AbstractScienceEntity)))
             {
             }
-            if (type.GetType().IsSubclassOf(typeof(AbstractStorageModel)))
+            if (target.GetType().IsSubclassOf(typeof(AbstractStorageModel)))
             {
-                ((AbstractStorageModel)type).Capacity = ((AbstractStorageModel)abstractModelBlueprint).Capacity;
+                ((AbstractStorageModel)target).Capacity = ((AbstractStorageModel)abstractModelBlueprint).Capacity;
             }
-            if (type.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
+            if (target.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
             {
-                ((AbstractEnergyBaseModel)type).EnergyProduction = ((AbstractEnergyBaseModel)abstractModelBlueprint).EnergyProduction;
+                ((AbstractEnergyBaseModel)target).EnergyProduction = ((AbstractEnergyBaseModel)abstractModelBlueprint).EnergyProduction;
             }
-            if (type.GetType().IsSubclassOf(typeof(AbstractBuilding)))
+            if (target.GetType().IsSubclassOf(typeof(AbstractBuilding)))
             {
-                ((AbstractBuilding)type).EnergyConsumption = ((AbstractBuilding)abstractModelBlueprint).EnergyConsumption;
+                ((AbstractBuilding)target).EnergyConsumption = ((AbstractBuilding)abstractModelBlueprint).EnergyConsumption;
             }
             
 
@@ -70,8 +70,8 @@ public abstract class AbstractEconomicsObjectModel
         state = State.NORMAL;
     }
 
-    private System.Collections.Generic.Dictionary<System.Type, System.Type>.Enumerator schet;
-    private Type ter;
+    private System.Collections.Generic.Dictionary<System.Type, System.Type>.Enumerator pairEnumerator;
+    private Type controllerType;
     /// <summary>
     /// Constructor with optional level.
     /// </summary>
@@ -95,37 +95,37 @@ public abstract class AbstractEconomicsObjectModel
     {
         // Entries are matched by comparing each dictionary value's ToString text with the given
         // model's. Every matching entry is handled, not just the first.
-        schet = EntityManager.GetInstance()._buildManager._modelControllerPair.GetEnumerator();
+        pairEnumerator = EntityManager.GetInstance()._buildManager._modelControllerPair.GetEnumerator();
         // The enumerator must advance once before Current is valid. The loop then advances once
         // per pass, so Count passes visit every pair.
-        schet.MoveNext();
+        pairEnumerator.MoveNext();
 
         for (int i = 0; i < EntityManager.GetInstance()._buildManager._modelControllerPair.Count; i++)
         {
-            if (schet.Current.Value.ToString() == abstractEconomicsObjectModel.ToString())
+            if (pairEnumerator.Current.Value.ToString() == abstractEconomicsObjectModel.ToString())
             {
-                ter = schet.Current.Key;
+                controllerType = pairEnumerator.Current.Key;
                 
                 // Finds the component of the matched key type under the InteractiveObjects scene
                 // object.
-                GameObject obj= GameObject.Find("InteractiveObjects").GetComponentInChildren(ter).gameObject;
+                GameObject building= GameObject.Find("InteractiveObjects").GetComponentInChildren(controllerType).gameObject;
                 
                 
-                if (obj.GetComponentInChildren<Build_Upgrade>() != null)
+                if (building.GetComponentInChildren<Build_Upgrade>() != null)
                 {
                 // Only objects that carry a Build_Upgrade have their level set to 1.
-                obj.GetComponentInChildren<Build_Upgrade>().setLevel(1);
+                building.GetComponentInChildren<Build_Upgrade>().setLevel(1);
                 }
-                Initiate[] g = (Initiate[])obj.GetComponentsInChildren<Initiate>();
+                Initiate[] initiates = building.GetComponentsInChildren<Initiate>();
                 // Enables every Initiate component in the object's hierarchy, including nested
                 // children.
-                foreach (Initiate h in g)
+                foreach (Initiate initiate in initiates)
                 {
-                    h.enabled = true;
+                    initiate.enabled = true;
                 }
                
             }
-            schet.MoveNext();
+            pairEnumerator.MoveNext();
         }
 
     }
