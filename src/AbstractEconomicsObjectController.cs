@@ -100,12 +100,12 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 	public virtual void UpgradeVirt(Type type){
 
 		string nodeName = EntityManager.GetInstance ()._buildManager._typeControllerPair [type];
-		System.Type model = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
+		System.Type modelType = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
 
 		Debug.Log ("ddd - " + nodeName + " Corontina - " + coroutineGo);
 		string url = string.Empty;
 
-		if (model.IsSubclassOf (typeof(AbstractScienceEntity))) {
+		if (modelType.IsSubclassOf (typeof(AbstractScienceEntity))) {
 			url = UniverseSystemInfo.server + "upgradeResearch/" + 
 				UniverseSystemInfo.UID + "/" + nodeName;
 		} else {
@@ -127,11 +127,11 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 	public virtual void FinishUpgradeVirt(Type type){
 
 		string name = EntityManager.GetInstance ()._buildManager._typeControllerPair [type];
-		System.Type model = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
+		System.Type modelType = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
 
 		string url = string.Empty;
 
-		if (model.IsSubclassOf (typeof(AbstractScienceEntity))) {
+		if (modelType.IsSubclassOf (typeof(AbstractScienceEntity))) {
 			url = UniverseSystemInfo.server + "accelerateResearch/" + 
 				UniverseSystemInfo.UID + "/" + name;
 		} else {
@@ -144,8 +144,8 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
         if (coroutineGo == false ) {
 			// The remaining time is read when the request starts, not when the answer arrives. The
 			// credit charge is based on this value.
-			float time = EntityManager.GetInstance().TaskQueue.getTimeForTask(model);
-			Debug.Log("time - "+ time+ " for "+ model);
+			float time = EntityManager.GetInstance().TaskQueue.getTimeForTask(modelType);
+			Debug.Log("time - "+ time+ " for "+ modelType);
 
             StartCoroutine(FinishUpgradeC(url, time));
 		}
@@ -159,11 +159,11 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 
 
 		string name = EntityManager.GetInstance ()._buildManager._typeControllerPair [type];
-		System.Type model = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
+		System.Type modelType = EntityManager.GetInstance ()._buildManager._modelControllerPair [type];
 
 		string url = string.Empty;
 
-		if (model.IsSubclassOf (typeof(AbstractScienceEntity))) {
+		if (modelType.IsSubclassOf (typeof(AbstractScienceEntity))) {
 			url = UniverseSystemInfo.server + "cancelResearch/" + 
 				UniverseSystemInfo.UID + "/" + name;
 		} else {
@@ -346,18 +346,18 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 		workersEffect = Instantiate (Resources.Load ("BuildEffect"), 
 		                             transform.position, 
 		                             Quaternion.identity)as GameObject;
-		LaserBuild[] light = workersEffect.GetComponentsInChildren<LaserBuild>();
-		workerFly[] worker=workersEffect.GetComponentsInChildren<workerFly>();
-		LookAtTarget[] look = workersEffect.GetComponentsInChildren<LookAtTarget>();
+		LaserBuild[] lasers = workersEffect.GetComponentsInChildren<LaserBuild>();
+		workerFly[] workers=workersEffect.GetComponentsInChildren<workerFly>();
+		LookAtTarget[] lookAts = workersEffect.GetComponentsInChildren<LookAtTarget>();
 
-		foreach (LaserBuild temp in light) {
-			temp.target=gameObject;		
+		foreach (LaserBuild laser in lasers) {
+			laser.target=gameObject;		
 		}
-		foreach (workerFly temp in worker) {
-			temp.center=gameObject;		
+		foreach (workerFly worker in workers) {
+			worker.center=gameObject;		
 		}
-		foreach (LookAtTarget temp in look) {
-			temp.Target=gameObject;		
+		foreach (LookAtTarget lookAt in lookAts) {
+			lookAt.Target=gameObject;		
 		}
 	}
 	/// <summary>
