@@ -254,7 +254,7 @@ public class Queue : MonoBehaviour {
         _buildQueue.Add(new QueueNode(model, time, alltime));
         UpdateDeltaTime(_buildQueue, ref _buildUpdateDeltaTime, ref _buildIterationStartTime);
     }
-    public void AddToBuildShipQueue(int num,float timeLeft,int amount,float time)
+    public void AddToBuildShipQueue(int shipType,float timeLeft,int amount,float time)
     {
         // Orders with amount zero or below are ignored. timeLeft is for the first ship and time is
         // the per-ship time.
@@ -266,7 +266,7 @@ public class Queue : MonoBehaviour {
                 ShipNode node = _buildShipQueue[0];
                 node.Time -= Time.time - _buildShipIterationStartTime;
             }
-            _buildShipQueue.Add(new ShipNode(num, timeLeft,amount, time));
+            _buildShipQueue.Add(new ShipNode(shipType, timeLeft,amount, time));
             UpdateDeltaTimeShip(_buildShipQueue, ref _buildShipUpdateDeltaTime, ref _buildShipIterationStartTime);
         }
     }
@@ -376,16 +376,16 @@ public class Queue : MonoBehaviour {
 
     public int getNumberOfShipInQueue(int shipType)
     {
-        int totall = 0;
+        int total = 0;
         for (int i = _buildShipQueue.Count - 1; i >= 0; i--)
         {
             ShipNode node = _buildShipQueue[i];
             if (node.ShipType == shipType)
             {
-                totall += node.amount;
+                total += node.amount;
             }
         }
-        return totall;
+        return total;
     }
 
 
@@ -427,10 +427,10 @@ public class Queue : MonoBehaviour {
                 rez.Add(i);
             }
         }
-        int q = getResearchInQueue();
-        if (q != -1) {        
+        int researchIndex = getResearchInQueue();
+        if (researchIndex != -1) {        
                 rez[0]++;
-                rez.Add(q);     
+                rez.Add(researchIndex);     
         }
         return rez;
     }
@@ -666,7 +666,7 @@ public class Queue : MonoBehaviour {
         UniverseSystemInfo.AttackFleetsFly[numFleet] = false;
     }
 
-    internal float getTimeForTask(Type type3)
+    internal float getTimeForTask(Type modelType)
     {
         float rez = 0;
         for (int i = _buildQueue.Count - 1; i >= 0; i--)
@@ -674,7 +674,7 @@ public class Queue : MonoBehaviour {
             QueueNode node = _buildQueue[i];
             // Matches the exact type, not subclasses. The remaining time also subtracts seconds
             // elapsed since the last tick. Returns 0 when nothing matches.
-            if (node.NodeObject.GetType().Equals(type3))
+            if (node.NodeObject.GetType().Equals(modelType))
             {
                 rez = node.Time - (Time.time - _buildIterationStartTime);
                 break;
@@ -754,11 +754,11 @@ public class ShipNode
     public int amount;
     public float needTime;
 
-    public ShipNode(int Ship, float time,int am,float nt)
+    public ShipNode(int shipType, float time,int shipAmount,float timePerShip)
     {
-        ShipType = Ship;
+        ShipType = shipType;
         Time = time;
-        amount = am;
-        needTime = nt;
+        amount = shipAmount;
+        needTime = timePerShip;
     }
 }
