@@ -31,7 +31,7 @@ public class CurrentBuild : MonoBehaviour
 	private float periodTimeUpgrade=1f;
 	
 	public int activityCount = 0;
-	private int oldShipCount;
+	private int oldActivityCount;
 	
 	public LayerMask maskForLayer;
 	
@@ -45,12 +45,12 @@ public class CurrentBuild : MonoBehaviour
 	
 	void Start()
 	{
-		aSource = (GameObject.Find("SoundForButtons") as GameObject).GetComponent<AudioSource>();
+		aSource = GameObject.Find("SoundForButtons").GetComponent<AudioSource>();
 		
-		guiSound = (GameObject.Find("FlashGUI") as GameObject).GetComponent<MainMovieClipBehaviour>().buttonClick;
-		finishNow = (GameObject.Find("FlashGUI") as GameObject).GetComponent<MainMovieClipBehaviour>().upgradeButton;
+		guiSound = GameObject.Find("FlashGUI").GetComponent<MainMovieClipBehaviour>().buttonClick;
+		finishNow = GameObject.Find("FlashGUI").GetComponent<MainMovieClipBehaviour>().upgradeButton;
 		quickMenu = GetComponent<QuickMenuHandlerScript>();
-		mapMenu = (GameObject.Find("FlashGUI_Map") as GameObject).GetComponent<MapHandlerScript>();
+		mapMenu = GameObject.Find("FlashGUI_Map").GetComponent<MapHandlerScript>();
 		
 		myStage = GetComponent<QuickMenuHandlerScript>().stage;
 		questsHandler = FindObjectOfType(typeof(QuestsHandler)) as QuestsHandler;
@@ -117,7 +117,7 @@ public class CurrentBuild : MonoBehaviour
 			// Entry 0 is the number of tasks and the entries after it are indices into
 			// _buildQueue.
 			activityCount = activity[0];  
-			oldShipCount = activityCount;
+			oldActivityCount = activityCount;
 	
 			for(int i=0; i<4; i++)
 			{	
@@ -140,17 +140,17 @@ public class CurrentBuild : MonoBehaviour
 					
 					string activityName = node.controll.Name;
 					
-					MovieClip barIndex = panelTab.getChildByName<MovieClip>("bar"+(i+1));
-					barIndex.gotoAndStop("active");
-					barIndex.getChildByName<TextField>("Name").text = activityName;
+					MovieClip activityBar = panelTab.getChildByName<MovieClip>("bar"+(i+1));
+					activityBar.gotoAndStop("active");
+					activityBar.getChildByName<TextField>("Name").text = activityName;
 					
-					barIndex.getChildByName<TextField>("lvl").text = nextLevel.ToString();
+					activityBar.getChildByName<TextField>("lvl").text = nextLevel.ToString();
 
-					barIndex.getChildByName<TextField>("timer").text = time;
-					barIndex.getChildByName<MovieClip>("button4").getChildByName<TextField>("boost").text = credits.ToString();
-					barIndex.getChildByName<MovieClip>("bar").gotoAndStop(progres);
+					activityBar.getChildByName<TextField>("timer").text = time;
+					activityBar.getChildByName<MovieClip>("button4").getChildByName<TextField>("boost").text = credits.ToString();
+					activityBar.getChildByName<MovieClip>("bar").gotoAndStop(progres);
 					
-					MovieClip buttonBar = barIndex.getChildByName<MovieClip>("button4");
+					MovieClip buttonBar = activityBar.getChildByName<MovieClip>("button4");
 					// Each refresh swaps the handlers, so the button finishes the task when coins
 					// suffice and opens the shop otherwise.
 					if(credits<=myUni)

@@ -51,8 +51,8 @@ class MainMenuTop : MonoBehaviour {
     string timeLeft;
     string buildingName;
 
-    string buildingName2;
-    string timeLeft2;
+    string researchName;
+    string researchTimeLeft;
 
     /// <summary>
     /// The labels change only while _buildQueue has entries. When the queue is empty, the last
@@ -87,13 +87,13 @@ class MainMenuTop : MonoBehaviour {
             {
                 // The index from getResearchInQueue is used on _buildQueue, so research tasks are
                 // held in the same list as building tasks.
-                buildingName2 = EntityManager.GetInstance().TaskQueue._buildQueue[indexInResearchQueue].NodeObject.GetType().ToString();
-                timeLeft2 = ((int)(EntityManager.GetInstance().TaskQueue._buildQueue[indexInResearchQueue].Time - (Time.time - EntityManager.GetInstance().TaskQueue._buildIterationStartTime))).ToString();
+                researchName = EntityManager.GetInstance().TaskQueue._buildQueue[indexInResearchQueue].NodeObject.GetType().ToString();
+                researchTimeLeft = ((int)(EntityManager.GetInstance().TaskQueue._buildQueue[indexInResearchQueue].Time - (Time.time - EntityManager.GetInstance().TaskQueue._buildIterationStartTime))).ToString();
             }
             else
             {
-                buildingName2 = "None";
-                timeLeft2 = string.Empty;
+                researchName = "None";
+                researchTimeLeft = string.Empty;
             }
         }
     }
@@ -212,9 +212,9 @@ class MainMenuTop : MonoBehaviour {
                 GUILayout.EndHorizontal();
                 GUILayout.Label("Research");
                 GUILayout.BeginHorizontal();
-                GUILayout.Label(buildingName2);
+                GUILayout.Label(researchName);
                 GUILayout.Space(10);
-                GUILayout.Label(timeLeft2);
+                GUILayout.Label(researchTimeLeft);
                 GUILayout.EndHorizontal();
                 
             }
