@@ -5,9 +5,9 @@ public class Converter : MonoBehaviour
     private static int CreditCost = 10;
     private static int timeIntervalCostInSeconds = 3600;
     
-    private static string result1;
-    private static string result2;
-    private static string result3;
+    private static string formattedTime;
+    private static string formattedShipQueueTime;
+    private static string formattedAmount;
     
     void Update () 
     {
@@ -27,7 +27,7 @@ public class Converter : MonoBehaviour
             int hours = time / 3600;
             time = time % 3600;
             int minutes = time / 60;
-            result1 =  days+ "d:" + hours + "h:" + minutes+"m" ;
+            formattedTime =  days+ "d:" + hours + "h:" + minutes+"m" ;
         }
         else
         {
@@ -35,11 +35,11 @@ public class Converter : MonoBehaviour
             time = time % 3600;
             int minutes = time / 60;
             int seconds = time % 60;
-            result1 = hours + "h:" + minutes + "m:" + seconds+"s";
+            formattedTime = hours + "h:" + minutes + "m:" + seconds+"s";
 
         }
         
-        return result1;
+        return formattedTime;
     }
     
     /// <summary>
@@ -54,24 +54,24 @@ public class Converter : MonoBehaviour
             int days = time / (3600 * 24);
             time = time % (3600 * 24);
             int hours = time / 3600;
-            result2 =  days+ "d:" + hours + "h";
+            formattedShipQueueTime =  days+ "d:" + hours + "h";
         }
        else  if (time >= 3600)
         {
             int hours = time/ 3600;
             time = time % 3600;
             int minutes = time / 60;
-            result2 = hours + "h:" + minutes + "m";
+            formattedShipQueueTime = hours + "h:" + minutes + "m";
         }
         else
         {
             int minutes = time / 60;
             time = time % 60;
-            result2 =  minutes + "m:" + time + "s";
+            formattedShipQueueTime =  minutes + "m:" + time + "s";
 
         }
         
-        return result2;
+        return formattedShipQueueTime;
     }
 
     /// <summary>
@@ -83,26 +83,25 @@ public class Converter : MonoBehaviour
         string amountInString = amount.ToString();
         if (amountInString.Length <= 6)
         {
-            result3 = amountInString;
+            formattedAmount = amountInString;
         }
         else if (amountInString.Length > 6 && amountInString.Length <= 8)
         {
-            result3 = amountInString.Substring(0, amountInString.Length - 3) + "k";
+            formattedAmount = amountInString.Substring(0, amountInString.Length - 3) + "k";
         }
         else
         {
-            result3 = amountInString.Substring(0, amountInString.Length - 6) + "kk";
+            formattedAmount = amountInString.Substring(0, amountInString.Length - 6) + "kk";
         }
         
-        return result3;
+        return formattedAmount;
     }
     
     public static int timeToCredit(int timeInSeconds)
     {
-        int amount = 0;
         // A started hour is charged in full, so 3601 s is two intervals and costs 20 credits. 0 s
         // costs nothing.
-        amount = Mathf.CeilToInt((float)timeInSeconds / (float)timeIntervalCostInSeconds) * CreditCost;
+        int amount = Mathf.CeilToInt((float)timeInSeconds / timeIntervalCostInSeconds) * CreditCost;
         return amount;
     }
 
