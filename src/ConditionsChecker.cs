@@ -61,10 +61,10 @@ public class ConditionsChecker
         }
         // Index 0 holds free workers and index 1 free scientists. Only strict subclasses of
         // AbstractScienceEntity need a scientist.
-        List<int> avaliableQueue = em.TaskQueue.getAvaliableWorkerAndScientistInQueue();
+        List<int> freeStaff = em.TaskQueue.getAvaliableWorkerAndScientistInQueue();
         if (model.GetType().IsSubclassOf(typeof(AbstractScienceEntity)))
         {
-            if (avaliableQueue[1] == 0)
+            if (freeStaff[1] == 0)
             {
                 answerToUpgrade.mAnswerDescription = "Haven't available scientists";
                 answerToUpgrade.mAnswer = false;
@@ -72,7 +72,7 @@ public class ConditionsChecker
         }
         else
         {
-            if (avaliableQueue[0] == 0)
+            if (freeStaff[0] == 0)
             {
                 answerToUpgrade.mAnswerDescription = "Haven't available worker";
                 answerToUpgrade.mAnswer = false;
@@ -91,12 +91,12 @@ public class ConditionsChecker
     /// Same ordering rule as CheckAllConditions, but the caller supplies the price and
     /// dependencies, and the last check is ship queue space instead of staff.
     /// </summary>
-    internal static UpgradeAnswerAdapter CheckAllConditionsForShip(Price pri, List<KeyValuePair<Type, int>> DependenseForShip)
+    internal static UpgradeAnswerAdapter CheckAllConditionsForShip(Price price, List<KeyValuePair<Type, int>> DependenseForShip)
     {
         UpgradeAnswerAdapter answerToUpgrade = new UpgradeAnswerAdapter();
         answerToUpgrade.mAnswer = true;
         EntityManager em = EntityManager.GetInstance();
-        if (pri.R1Amount > em.TotalR1InStorages || pri.R2Amount > em.TotalR2InStorages || pri.R3Amount > em.TotalR3InStorages)
+        if (price.R1Amount > em.TotalR1InStorages || price.R2Amount > em.TotalR2InStorages || price.R3Amount > em.TotalR3InStorages)
         {
             answerToUpgrade.mAnswerDescription = "Not enough resourses";
             answerToUpgrade.mAnswer = false;
