@@ -16,7 +16,7 @@ public class EntityManager : MonoBehaviour {
 	public float ShipYardDivider {
 		get{
 			var shipYardController = InteractiveObjectsController.GetComponentInChildren<ShipYardController>();
-			var shipYardModel = shipYardController.Model as AbstractEconomicsObjectModel;
+			var shipYardModel = shipYardController.Model;
 			return shipYardModel.Level;
 		}
 		// The setter is empty, so values assigned to these divider properties are discarded.
@@ -25,7 +25,7 @@ public class EntityManager : MonoBehaviour {
 	public float ResLabDivider {
 		get{
 			var researchLabController = InteractiveObjectsController.GetComponentInChildren<ResearchLabController>();
-			var researchLabModel = researchLabController.Model as AbstractEconomicsObjectModel;
+			var researchLabModel = researchLabController.Model;
 			return researchLabModel.Level;
 		}
 		set{}
@@ -33,7 +33,7 @@ public class EntityManager : MonoBehaviour {
 	public float Fabric1Divider {
 		get{
 			var fabric1Controller = InteractiveObjectsController.GetComponentInChildren<Fabric1Controller>();
-			var fabric1Model = fabric1Controller.Model as AbstractEconomicsObjectModel;
+			var fabric1Model = fabric1Controller.Model;
 			return fabric1Model.Level;
 		}
 		set{}
@@ -49,7 +49,7 @@ public class EntityManager : MonoBehaviour {
 	public float EnergyTechnjlogyLevel {
 		get{
 			var energyTechnologyController = InteractiveObjectsController.GetComponentInChildren<EnergyTechnologyController>();
-			var energyTechnologyModel = energyTechnologyController.Model as AbstractEconomicsObjectModel;
+			var energyTechnologyModel = energyTechnologyController.Model;
 			return energyTechnologyModel.Level;
 		}
 		set{}
@@ -57,11 +57,10 @@ public class EntityManager : MonoBehaviour {
 	public float Fabric2Divider {
 		get{
 			var fabric2Controller = InteractiveObjectsController.GetComponentInChildren<Fabric2Controller>();
-			var fabric2Model = fabric2Controller.Model as AbstractEconomicsObjectModel;
+			var fabric2Model = fabric2Controller.Model;
 			// Level 0 or below gives 1 so the divisor is never zero; otherwise twice the level,
 			// e.g. level 3 gives 6.
-			int k = (0 >= fabric2Model.Level) ? 1 : 2 * fabric2Model.Level;
-			return k;
+			return (0 >= fabric2Model.Level) ? 1 : 2 * fabric2Model.Level;
 		}
 		set{}
 	}
@@ -325,7 +324,7 @@ public class EntityManager : MonoBehaviour {
 	}
 	public bool coroutineGoS =false;
 	
-	IEnumerator BuildSheepC(string url, int num, int time, int amount)
+	IEnumerator BuildSheepC(string url, int number, int time, int amount)
 	{
 		// The flag is set before the first yield, so calls that overlap this one are ignored.
 		coroutineGoS = true;
@@ -343,18 +342,18 @@ public class EntityManager : MonoBehaviour {
 				// granted, which can differ from the amount requested.
 				if(answ.mAnswer && answ.shipAmount>0)
 				{
-					GetInstance().TaskQueue.AddToBuildShipQueue(num, time, answ.shipAmount, time);
+					GetInstance().TaskQueue.AddToBuildShipQueue(number, time, answ.shipAmount, time);
 					var mainMenu = FindObjectOfType(typeof (MainMovieClipBehaviour)) as MainMovieClipBehaviour;
 					if (mainMenu.needHideGuiTarget == MainMovieClipBehaviour.MainGUIBuildings.ShipYard && mainMenu.curentShipYardLeftButton != null)
 					{
 						mainMenu.shipBuildNum.text = "0";
 					}
 					// The price is worked out for the granted amount, not the requested one.
-					Price cena = AdaptersManager.Instance().UpgradePriceForShip(num, answ.shipAmount);				
-					GetInstance().TotalR1InStorages -= cena.R1Amount;
-					GetInstance().TotalR2InStorages -= cena.R2Amount;
-					GetInstance().TotalR3InStorages -= cena.R3Amount;
-					Debug.Log("new Time - "+ cena.Time);
+					Price price = AdaptersManager.Instance().UpgradePriceForShip(number, answ.shipAmount);				
+					GetInstance().TotalR1InStorages -= price.R1Amount;
+					GetInstance().TotalR2InStorages -= price.R2Amount;
+					GetInstance().TotalR3InStorages -= price.R3Amount;
+					Debug.Log("new Time - "+ price.Time);
 				}
 				// The server's description is shown whether or not the order was accepted.
 				GUIMain.ololo = answ.mAnswerDescription.ToString();

@@ -94,7 +94,7 @@ public class GenericPopup : MonoBehaviour
 		
 	}
 	
-	        private System.Collections.IEnumerator BuildSheepC(string url,int num, int time, int amount, string type)
+	        private System.Collections.IEnumerator BuildSheepC(string url,int number, int time, int amount, string type)
     {
 		// Set before the first yield so that a second BuildSheep in the same frame is already
 		// refused.
@@ -115,14 +115,14 @@ public class GenericPopup : MonoBehaviour
 				
 					// The queue gets the time priced for the requested amount. The cost below is
 					// repriced for the server-confirmed shipAmount.
-					EntityManager.GetInstance ().TaskQueue.AddToBuildShipQueue(num,time, answ.shipAmount, time);
+					EntityManager.GetInstance ().TaskQueue.AddToBuildShipQueue(number,time, answ.shipAmount, time);
 
-					Price cena = AdaptersManager.Instance().UpgradePriceForShip (num, answ.shipAmount);
-					EntityManager.GetInstance ().TotalR1InStorages -= cena.R1Amount;
-					EntityManager.GetInstance ().TotalR2InStorages -= cena.R2Amount;
-					EntityManager.GetInstance ().TotalR3InStorages -= cena.R3Amount;
+					Price price = AdaptersManager.Instance().UpgradePriceForShip (number, answ.shipAmount);
+					EntityManager.GetInstance ().TotalR1InStorages -= price.R1Amount;
+					EntityManager.GetInstance ().TotalR2InStorages -= price.R2Amount;
+					EntityManager.GetInstance ().TotalR3InStorages -= price.R3Amount;
 
-					Debug.Log("new Time - " + cena.Time);
+					Debug.Log("new Time - " + price.Time);
 				
 				}
 				// Set whether the order was accepted or refused; it is left unchanged on a network
