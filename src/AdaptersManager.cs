@@ -63,10 +63,10 @@ public class AdaptersManager: MonoBehaviour
 	public int DefenceGauss;
 	public int DefencePlasma;
 	
-	public void OnApplicationPause(bool p)
+	public void OnApplicationPause(bool paused)
 	{
         
-        if (p == true)
+        if (paused == true)
         {
             //pause
         }
@@ -94,8 +94,6 @@ public class AdaptersManager: MonoBehaviour
         }
 	}
     
-    private static Dictionary<string, int> ff;
-    private static Dictionary<string, int> fh;
 
     private IEnumerator loadJSON()
     {
@@ -253,9 +251,9 @@ public class AdaptersManager: MonoBehaviour
         {
             // QuestsHandler must be in the scene. Each quest from the response is appended to it.
             QuestsHandler handler = FindObjectOfType(typeof(QuestsHandler)) as QuestsHandler;
-            Quest tempQuestArray = JsonMapper.ToObject<Quest>(www.text);
-            for (int i = 0; i < tempQuestArray.quests.Count; i++) {
-                handler.addQuest (tempQuestArray.quests[i]);
+            Quest questList = JsonMapper.ToObject<Quest>(www.text);
+            for (int i = 0; i < questList.quests.Count; i++) {
+                handler.addQuest (questList.quests[i]);
             }
 
         }
@@ -285,7 +283,6 @@ public class AdaptersManager: MonoBehaviour
         Debug.Log(www.text);
         if (www.error == null)
         {
-            myLeftSystem = new SystemInhabitantsAdapter();
             myLeftSystem = JsonMapper.ToObject<SystemInhabitantsAdapter>(www.text);
 
         }
@@ -301,7 +298,6 @@ public class AdaptersManager: MonoBehaviour
         if (www.error == null)
         {
 
-            myRightSystem = new SystemInhabitantsAdapter();
             myRightSystem = JsonMapper.ToObject<SystemInhabitantsAdapter>(www.text);
 
 
@@ -323,19 +319,19 @@ public class AdaptersManager: MonoBehaviour
 			return states;
 		}
 		states.Add(new KeyValuePair<Type, int>(typeof(EnergyTechnology),InitialInfo.userResearchesLevelsAdapter.energyTechnology));
-		states.Add(new KeyValuePair<Type, int>(typeof(ShipYardController),(int)InitialInfo.userBuildingsLevelsAdapter.shipYardLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(EnergyBase2Controller),(int)InitialInfo.userBuildingsLevelsAdapter.termoEnergyCollector));
+		states.Add(new KeyValuePair<Type, int>(typeof(ShipYardController),InitialInfo.userBuildingsLevelsAdapter.shipYardLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(EnergyBase2Controller),InitialInfo.userBuildingsLevelsAdapter.termoEnergyCollector));
 		states.Add(new KeyValuePair<Type, int>(typeof(MainShipController),1));
-		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase1Controller),(int)InitialInfo.userBuildingsLevelsAdapter.metallCollectorLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase2Controller),(int)InitialInfo.userBuildingsLevelsAdapter.crystalCollectorLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase3Controller),(int)InitialInfo.userBuildingsLevelsAdapter.deuteriumCollectorLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(EnergyBase1Controller),(int)InitialInfo.userBuildingsLevelsAdapter.solarCollectorLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(Storage1Controller),(int)InitialInfo.userBuildingsLevelsAdapter.metallStorageLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(Storage2Controller),(int)InitialInfo.userBuildingsLevelsAdapter.crystallStorageLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(Storage3Controller),(int)InitialInfo.userBuildingsLevelsAdapter.deuteriumStorageLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(Fabric1Controller),(int)InitialInfo.userBuildingsLevelsAdapter.roboticFactoryLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(Fabric2Controller),(int)InitialInfo.userBuildingsLevelsAdapter.naniteFactoryLevel));
-		states.Add(new KeyValuePair<Type, int>(typeof(ResearchLabController),(int)InitialInfo.userBuildingsLevelsAdapter.researchLabLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase1Controller),InitialInfo.userBuildingsLevelsAdapter.metallCollectorLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase2Controller),InitialInfo.userBuildingsLevelsAdapter.crystalCollectorLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(ResourceBase3Controller),InitialInfo.userBuildingsLevelsAdapter.deuteriumCollectorLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(EnergyBase1Controller),InitialInfo.userBuildingsLevelsAdapter.solarCollectorLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(Storage1Controller),InitialInfo.userBuildingsLevelsAdapter.metallStorageLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(Storage2Controller),InitialInfo.userBuildingsLevelsAdapter.crystallStorageLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(Storage3Controller),InitialInfo.userBuildingsLevelsAdapter.deuteriumStorageLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(Fabric1Controller),InitialInfo.userBuildingsLevelsAdapter.roboticFactoryLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(Fabric2Controller),InitialInfo.userBuildingsLevelsAdapter.naniteFactoryLevel));
+		states.Add(new KeyValuePair<Type, int>(typeof(ResearchLabController),InitialInfo.userBuildingsLevelsAdapter.researchLabLevel));
 		states.Add(new KeyValuePair<Type, int>(typeof(LaserTechnology),InitialInfo.userResearchesLevelsAdapter.laserTechnology));
 		states.Add(new KeyValuePair<Type, int>(typeof(SpyTechnology),InitialInfo.userResearchesLevelsAdapter.spyTechnologyLevel));
 		states.Add(new KeyValuePair<Type, int>(typeof(ComputerTechnology),InitialInfo.userResearchesLevelsAdapter.computerTechnology));
@@ -540,9 +536,9 @@ public class AdaptersManager: MonoBehaviour
 		// 2/(ShipYardDivider+1), then halved per nanite factory level. Example: 3000+1000 with
 		// divider 1 and nanite 0 gives 0.8 h = 2880 s. It is taken from one ship's cost and does
 		// not grow with amount, unlike the three costs.
-		float temp=(BasePrice.R1Cost + BasePrice.R2Cost)/5000f*(2f / (EntityManager.GetInstance().ShipYardDivider+1f))* Mathf.Pow(0.5f,EntityManager.GetInstance().InteractiveObjectsController.GetComponentInChildren<Fabric2Controller>().Model.Level)*3600f;
+		float buildTime=(BasePrice.R1Cost + BasePrice.R2Cost)/5000f*(2f / (EntityManager.GetInstance().ShipYardDivider+1f))* Mathf.Pow(0.5f,EntityManager.GetInstance().InteractiveObjectsController.GetComponentInChildren<Fabric2Controller>().Model.Level)*3600f;
 		
-		Price resultPrice= new Price(amount*BasePrice.R1Cost,amount* BasePrice.R2Cost,amount*BasePrice.R3Cost,temp);
+		Price resultPrice= new Price(amount*BasePrice.R1Cost,amount* BasePrice.R2Cost,amount*BasePrice.R3Cost,buildTime);
 		return resultPrice;
 	}
 	
@@ -560,7 +556,7 @@ public class AdaptersManager: MonoBehaviour
 			
 			// Time = (R1+R2) / (1000 × (1+ResLabDivider)) hours, in seconds. Example: 1200+600
 			// with divider 0 is 1.8 h = 6480 s.
-			int timeR=(int)(((double)R1+(double)R2)/(1000f*(1f+EntityManager.GetInstance().ResLabDivider))*3600d);
+			int timeR=(int)(((double)R1+R2)/(1000f*(1f+EntityManager.GetInstance().ResLabDivider))*3600d);
 			
 			return new Price(R1 , R2, R3, timeR);
 		}
@@ -582,7 +578,7 @@ public class AdaptersManager: MonoBehaviour
 		int R3B=(objectLevel-1==0)?BasePriceB.R3Cost:(int)(BasePriceB.R3Cost*Math.Pow(Coef,(objectLevel-1)));
 		// Same form as research time, but with 2500 per hour and both factory dividers added.
 		// Example: 135+45 with dividers 0 gives 0.072 h, and (int) of 259.2 s is 259.
-		int time=(int)(((double)R1B+(double)R2B)/(2500f*(1f+EntityManager.GetInstance().Fabric1Divider+EntityManager.GetInstance().Fabric2Divider))*3600d);
+		int time=(int)(((double)R1B+R2B)/(2500f*(1f+EntityManager.GetInstance().Fabric1Divider+EntityManager.GetInstance().Fabric2Divider))*3600d);
 
 		return new Price(R1B, R2B, R3B,time);
 	}
@@ -634,12 +630,12 @@ public class AdaptersManager: MonoBehaviour
 		List<KeyValuePair<Type, int>> dependency=new List<KeyValuePair<Type, int>>();
 		//зависимости
 		
-		string temp1=AdaptersManager.Instance().InitialInfo.shipsGradeTableAdapter.structureRestrictions[numOfShipInFleet];
+		string restrictions=AdaptersManager.Instance().InitialInfo.shipsGradeTableAdapter.structureRestrictions[numOfShipInFleet];
 		
 		// Same "Name_level:Name_level" format as FormDependencies. Structure requirements come
 		// before technology requirements.
-		if(temp1.Length>2){
-			string[] subdepend=temp1.Split(':');
+		if(restrictions.Length>2){
+			string[] subdepend=restrictions.Split(':');
 			foreach(string s in subdepend){
 				string[] array=s.Split('_');
 				Type subType=_dependencyTypes[array[0]];
@@ -650,10 +646,10 @@ public class AdaptersManager: MonoBehaviour
 		
 		// numOfShipInFleet indexes the ship grade table, the same index that UpgradePriceForShip
 		// uses.
-		temp1=AdaptersManager.Instance().InitialInfo.shipsGradeTableAdapter.technologyRestrictions[numOfShipInFleet];
+		restrictions=AdaptersManager.Instance().InitialInfo.shipsGradeTableAdapter.technologyRestrictions[numOfShipInFleet];
 		
-		if(temp1.Length>2){
-			string[] subdepend=temp1.Split(':');
+		if(restrictions.Length>2){
+			string[] subdepend=restrictions.Split(':');
 			foreach(string s in subdepend){
 				string[] array=s.Split('_');
 				Type subType=_dependencyTypes[array[0]];
