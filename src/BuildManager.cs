@@ -16,7 +16,6 @@ public class BuildManager : MonoBehaviour {
 	public Dictionary<Type, Type> _modelControllerPair;
 	public Dictionary<Type, string> _typeControllerPair;
 	public GameObject[] Prefabs;
-	private string[] res;
 	private GameObject targetRes;
 	/// <summary>
 	/// Space-separated list; each word must match a case in Start, and unmatched words are skipped
@@ -110,70 +109,70 @@ public class BuildManager : MonoBehaviour {
 		#endregion
 		// The prefab name picks the controller. Unknown names only print a message. Mothership
 		// gets no server name, so it must stay out of any _typeControllerPair lookup.
-		foreach (GameObject temp in Prefabs) {
-			switch (temp.name) {
+		foreach (GameObject prefab in Prefabs) {
+			switch (prefab.name) {
 				#region buildings
 			case "EnergyBase2":
-				_economicsEntityes.Add (typeof(EnergyBase2Controller), temp);
+				_economicsEntityes.Add (typeof(EnergyBase2Controller), prefab);
 				_modelControllerPair.Add (typeof(EnergyBase2Controller), typeof(EnergyBase2Model));
 				_typeControllerPair.Add (typeof(EnergyBase2Controller), "TermoEnergyPlant");
 				break;
 			case "Mothership":
-				_economicsEntityes.Add (typeof(MainShipController), temp);
+				_economicsEntityes.Add (typeof(MainShipController), prefab);
 				_modelControllerPair.Add (typeof(MainShipController), typeof(MainShipModel));
 				break;
 			case "ResBase":
-				_economicsEntityes.Add (typeof(ResourceBase1Controller), temp);
+				_economicsEntityes.Add (typeof(ResourceBase1Controller), prefab);
 				_modelControllerPair.Add (typeof(ResourceBase1Controller), typeof(ResourceBase1Model));
 				_typeControllerPair.Add (typeof(ResourceBase1Controller), "MetallCollector");
 				break;
 			case "ResBase2":
-				_economicsEntityes.Add (typeof(ResourceBase2Controller), temp);
+				_economicsEntityes.Add (typeof(ResourceBase2Controller), prefab);
 				_modelControllerPair.Add (typeof(ResourceBase2Controller), typeof(ResourceBase2Model));
 				_typeControllerPair.Add (typeof(ResourceBase2Controller), "CrystallCollector");
 				break;
 			case "ResBase3":
-				_economicsEntityes.Add (typeof(ResourceBase3Controller), temp);
+				_economicsEntityes.Add (typeof(ResourceBase3Controller), prefab);
 				_modelControllerPair.Add (typeof(ResourceBase3Controller), typeof(ResourceBase3Model));
 				_typeControllerPair.Add (typeof(ResourceBase3Controller), "DeuteriumCollector");
 				break;
 			case "Storage":
-				_economicsEntityes.Add (typeof(Storage1Controller), temp);
+				_economicsEntityes.Add (typeof(Storage1Controller), prefab);
 				_modelControllerPair.Add (typeof(Storage1Controller), typeof(Storage1Model));
 				_typeControllerPair.Add (typeof(Storage1Controller), "MetallStorage");
 				break;
 			case "Storage2":
-				_economicsEntityes.Add (typeof(Storage2Controller), temp);
+				_economicsEntityes.Add (typeof(Storage2Controller), prefab);
 				_modelControllerPair.Add (typeof(Storage2Controller), typeof(Storage2Model));
 				_typeControllerPair.Add (typeof(Storage2Controller), "CrystallStorage");
 				break;
 			case "Storage3":
-				_economicsEntityes.Add (typeof(Storage3Controller), temp);
+				_economicsEntityes.Add (typeof(Storage3Controller), prefab);
 				_modelControllerPair.Add (typeof(Storage3Controller), typeof(Storage3Model));
 				_typeControllerPair.Add (typeof(Storage3Controller), "DeuteriumStorage");
 				break;
 			case "EnergyBase":
-				_economicsEntityes.Add (typeof(EnergyBase1Controller), temp);
+				_economicsEntityes.Add (typeof(EnergyBase1Controller), prefab);
 				_modelControllerPair.Add (typeof(EnergyBase1Controller), typeof(EnergyBase1Model));
 				_typeControllerPair.Add (typeof(EnergyBase1Controller), "SolarPlant");
 				break;
 			case "Fabric":
-				_economicsEntityes.Add (typeof(Fabric1Controller), temp);
+				_economicsEntityes.Add (typeof(Fabric1Controller), prefab);
 				_modelControllerPair.Add (typeof(Fabric1Controller), typeof(Fabric1Model));
 				_typeControllerPair.Add (typeof(Fabric1Controller), "RoboticFactory");
 				break;
 			case "Fabric2":
-				_economicsEntityes.Add (typeof(Fabric2Controller), temp);
+				_economicsEntityes.Add (typeof(Fabric2Controller), prefab);
 				_modelControllerPair.Add (typeof(Fabric2Controller), typeof(Fabric2Model));
 				_typeControllerPair.Add (typeof(Fabric2Controller), "NaniteFactory");
 				break;
 			case "ResearchLab":
-				_economicsEntityes.Add (typeof(ResearchLabController), temp);
+				_economicsEntityes.Add (typeof(ResearchLabController), prefab);
 				_modelControllerPair.Add (typeof(ResearchLabController), typeof(ResearchLabModel));
 				_typeControllerPair.Add (typeof(ResearchLabController), "ResearchLab");
 				break;
 			case "ShipYard":
-				_economicsEntityes.Add (typeof(ShipYardController), temp);
+				_economicsEntityes.Add (typeof(ShipYardController), prefab);
 				_modelControllerPair.Add (typeof(ShipYardController), typeof(ShipYardModel));
 				_typeControllerPair.Add (typeof(ShipYardController), "ShipYard");
 				break;
@@ -189,42 +188,42 @@ public class BuildManager : MonoBehaviour {
 	/// indexing throws KeyNotFoundException. Otherwise returns the existing building or a new one.
 	/// </summary>
 	public GameObject InstantiateBuilding(Type type, int level) {
-		GameObject temp = null;
+		GameObject building = null;
 		if(InteractiveObjectsContainer.GetComponentInChildren(type) != null) {
-			temp = InteractiveObjectsContainer.GetComponentInChildren (type).gameObject;
+			building = InteractiveObjectsContainer.GetComponentInChildren (type).gameObject;
 		}
-		if (temp == null) {
-			temp = UnityEngine.Object.Instantiate ((UnityEngine.Object)_economicsEntityes[type]) as UnityEngine.GameObject;
-			temp.transform.parent = InteractiveObjectsContainer.transform;
+		if (building == null) {
+			building = UnityEngine.Object.Instantiate (_economicsEntityes[type]) as UnityEngine.GameObject;
+			building.transform.parent = InteractiveObjectsContainer.transform;
 			// The controller is added by its class name, so the name must resolve to a component
 			// class.
-			temp.AddComponent (type.Name);
+			building.AddComponent (type.Name);
 			AbstractEconomicsObjectModel _model = (AbstractEconomicsObjectModel)System.Activator.CreateInstance (_modelControllerPair[type]);
 			// The blueprint for the target level is applied before Level is set.
 			_model.ApplyUpgrade (AdaptersManager.Instance ().UpgradeBlueprintForObjectLevel (_model.GetType (), level), _model);
 			_model.Level = level;
 			_model.Dependencies = AdaptersManager.Instance().FormDependencies(type, AdaptersManager.Instance().InitialInfo.buildingsGradeTableAdapter.technologyRestrictions,
 				AdaptersManager.Instance().InitialInfo.buildingsGradeTableAdapter.structureRestrictions, AdaptersManager.Instance().InitialInfo.buildingsGradeTableAdapter.buildingType);
-			SetGologramAndColliders (type, level, temp);
+			SetGologramAndColliders (type, level, building);
 			if (_model.GetType ().IsSubclassOf (typeof(AbstractResourceBaseModel))) {
 				EntityManager.GetInstance ().TaskQueue.AddToProductionQueue (_model, 1);
 			}
-			AddCurrentBuildingToQueue (type, temp, _model);
-			_model.controll = temp.GetComponent<AbstractEconomicsObjectController> ();
-			temp.GetComponent<AbstractEconomicsObjectController> ().Model = _model;
-			return temp;
+			AddCurrentBuildingToQueue (type, building, _model);
+			_model.controll = building.GetComponent<AbstractEconomicsObjectController> ();
+			building.GetComponent<AbstractEconomicsObjectController> ().Model = _model;
+			return building;
 		} else {
 			// An existing building keeps its model. Its Dependencies and hologram state are not
 			// recomputed here.
-			AbstractEconomicsObjectModel _model = temp.GetComponent<AbstractEconomicsObjectController> ().Model;
+			AbstractEconomicsObjectModel _model = building.GetComponent<AbstractEconomicsObjectController> ().Model;
 			_model.ApplyUpgrade (AdaptersManager.Instance ().UpgradeBlueprintForObjectLevel (_model.GetType (), level), _model);
 			_model.Level = level;
 			if (_model.GetType ().IsSubclassOf (typeof(AbstractResourceBaseModel))) {
 				EntityManager.GetInstance ().TaskQueue.AddToProductionQueue (_model, 1);
 			}
-			AddCurrentBuildingToQueue (type, temp, _model);
-			temp.GetComponent<AbstractEconomicsObjectController> ().Model = _model;
-			return temp;
+			AddCurrentBuildingToQueue (type, building, _model);
+			building.GetComponent<AbstractEconomicsObjectController> ().Model = _model;
+			return building;
 		}
 	}
 
@@ -239,32 +238,32 @@ public class BuildManager : MonoBehaviour {
 
 		// The child is named by type.ToString() at creation, so later calls find and update the
 		// same object.
-		Transform temp = targetRes.transform.FindChild(type.ToString());
-		if(temp == null) {
-			GameObject tempGr = new GameObject(type.ToString());
-			tempGr.transform.parent = targetRes.transform;
-			tempGr.transform.localPosition = new Vector3(0,0,0);
-			tempGr.AddComponent(type.Name+"Controller");
+		Transform researchTransform = targetRes.transform.FindChild(type.ToString());
+		if(researchTransform == null) {
+			GameObject researchObject = new GameObject(type.ToString());
+			researchObject.transform.parent = targetRes.transform;
+			researchObject.transform.localPosition = new Vector3(0,0,0);
+			researchObject.AddComponent(type.Name+"Controller");
 			AbstractEconomicsObjectModel _model = (AbstractEconomicsObjectModel)System.Activator.CreateInstance(type);
 			_model.ApplyUpgrade(AdaptersManager.Instance().UpgradeBlueprintForObjectLevel(type, level), _model);
 			_model.Level = level;
 			// Dependencies are keyed by the controller type, taken from the component added above.
-			_model.Dependencies = AdaptersManager.Instance().FormDependencies(tempGr.GetComponent(type.Name+"Controller").GetType(), AdaptersManager.Instance().
+			_model.Dependencies = AdaptersManager.Instance().FormDependencies(researchObject.GetComponent(type.Name+"Controller").GetType(), AdaptersManager.Instance().
 				InitialInfo.researchGradeTableAdapter.technologyRestrictions, AdaptersManager.Instance().InitialInfo.researchGradeTableAdapter.structureRestrictions,
 				AdaptersManager.Instance().InitialInfo.researchGradeTableAdapter.researchType);
 			AddCurrentResearchToQueue(type, _model);
-			_model.controll = tempGr.GetComponent<AbstractEconomicsObjectController>();
-			tempGr.GetComponent<AbstractEconomicsObjectController>().Model = _model;
+			_model.controll = researchObject.GetComponent<AbstractEconomicsObjectController>();
+			researchObject.GetComponent<AbstractEconomicsObjectController>().Model = _model;
 			// The cast throws InvalidCastException when the model type does not derive from
 			// AbstractScienceEntity.
 			return (AbstractScienceEntity)_model;
 		} else {
-			AbstractEconomicsObjectModel _model = temp.GetComponent<AbstractEconomicsObjectController>().Model;
+			AbstractEconomicsObjectModel _model = researchTransform.GetComponent<AbstractEconomicsObjectController>().Model;
 			_model.ApplyUpgrade(AdaptersManager.Instance().UpgradeBlueprintForObjectLevel (type, level), _model);
 			_model.Level = level;
 			AddCurrentResearchToQueue(type, _model);
-			temp.GetComponent<AbstractEconomicsObjectController>().Model = _model;
-			return (AbstractScienceEntity)temp.GetComponent<AbstractEconomicsObjectController>().Model;
+			researchTransform.GetComponent<AbstractEconomicsObjectController>().Model = _model;
+			return (AbstractScienceEntity)researchTransform.GetComponent<AbstractEconomicsObjectController>().Model;
 		}
 
 	}
@@ -290,7 +289,7 @@ public class BuildManager : MonoBehaviour {
 		}
 	}
 
-	private void AddCurrentBuildingToQueue(Type type, GameObject temp, AbstractEconomicsObjectModel model) {
+	private void AddCurrentBuildingToQueue(Type type, GameObject building, AbstractEconomicsObjectModel model) {
 		// Mothership is excluded because it has no server name; the lookup below would throw
 		// KeyNotFoundException.
 		if (!type.Equals (typeof(MainShipController)) && AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.structureName != null) {
@@ -302,9 +301,9 @@ public class BuildManager : MonoBehaviour {
 					int _timeRemaining = AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining [i];
 					int _chargingTime = AdaptersManager.Instance().InitialInfo.currentGraidindStructuresAndResearches.gradeTime [i];
 					EntityManager.GetInstance ().TaskQueue.AddToBuildQueue (model, _timeRemaining, _chargingTime);
-					temp.GetComponent<AbstractEconomicsObjectController> ().InstantiateWorkers ();
-					if (temp.GetComponentInChildren<Build_Upgrade> () != null) {
-						temp.GetComponentInChildren<Build_Upgrade> ().build_and_upgrade (AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining [i],
+					building.GetComponent<AbstractEconomicsObjectController> ().InstantiateWorkers ();
+					if (building.GetComponentInChildren<Build_Upgrade> () != null) {
+						building.GetComponentInChildren<Build_Upgrade> ().build_and_upgrade (AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTimeRemaining [i],
 							AdaptersManager.Instance ().InitialInfo.currentGraidindStructuresAndResearches.gradeTime [i]);
 					}
 				}
@@ -316,20 +315,20 @@ public class BuildManager : MonoBehaviour {
 	/// Not applied to the Mothership. Level 0 hides the hologram and disables every Initiate; level
 	/// 3 sets level 3 and enables them.
 	/// </summary>
-	private static void SetGologramAndColliders(Type type, int level, GameObject temp) {
+	private static void SetGologramAndColliders(Type type, int level, GameObject building) {
 		if (!type.Equals (typeof(MainShipController))) {
-			if (temp.GetComponentInChildren<Build_Upgrade> () != null) {
-				temp.GetComponentInChildren<Build_Upgrade> ().setLevel (level);
+			if (building.GetComponentInChildren<Build_Upgrade> () != null) {
+				building.GetComponentInChildren<Build_Upgrade> ().setLevel (level);
 			}
-			if (level == 0 && temp.GetComponentInChildren<Build_Upgrade> () != null) {
-				temp.GetComponentInChildren<Build_Upgrade> ().Hide (level);
+			if (level == 0 && building.GetComponentInChildren<Build_Upgrade> () != null) {
+				building.GetComponentInChildren<Build_Upgrade> ().Hide (level);
 			}
-			Initiate[] gologrammCollider = temp.GetComponentsInChildren<Initiate>();
-			foreach(Initiate go in gologrammCollider) {
+			Initiate[] gologrammCollider = building.GetComponentsInChildren<Initiate>();
+			foreach(Initiate initiate in gologrammCollider) {
 				if (level > 0) {
-					go.enabled = true;
+					initiate.enabled = true;
 				} else {
-					go.enabled = false;
+					initiate.enabled = false;
 				}
 			}
 		}
