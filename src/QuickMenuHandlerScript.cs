@@ -19,7 +19,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	private MovieClip bottomRight;
 	private MovieClip bottomMiddle;
 	
-	private MovieClipOverlayCameraBehaviour fg;
+	private MovieClipOverlayCameraBehaviour overlay;
 	public MainMovieClipBehaviour mainMenu;
 	
 	private AudioClip buttonClick;
@@ -31,7 +31,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	/// True while the overview is open. The quick buttons refuse clicks while it is set, and the
 	/// overview button uses it to choose between flying out and flying back.
 	/// </summary>
-	private bool change = false;
+	private bool overviewOpen = false;
 	
 	public GameObject startObject;
 	public GameObject lookingObject;
@@ -78,19 +78,19 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		perspectCam = Camera.main.GetComponent<CameraFly>();
 		
 		
-		change = false;
+		overviewOpen = false;
 		mainMenu = GameObject.Find("FlashGUI").GetComponent<MainMovieClipBehaviour>();
 		buttonClick = mainMenu.buttonClick;
 		buttonsAudio = GameObject.Find("SoundForButtons").audio;
 		guiAudio = GameObject.Find("SoundForGui").audio;
 		
-		fg = GetComponent<MovieClipOverlayCameraBehaviour>();
+		overlay = GetComponent<MovieClipOverlayCameraBehaviour>();
 		
-		if (fg == null) {
+		if (overlay == null) {
 			Debug.Log("Can`t find overlay behaviour ");
 		}
 		
-		stage = fg.stage;
+		stage = overlay.stage;
 		bottomLeft = new MovieClip("FlashGUI/animationSources/QuickMenu.swf:main");
 		bottomLeft.x = 0;
 		// Screen.height/2 is integer division before the cast, so 1080 gives 540 and 1081 also
@@ -289,7 +289,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	
 	private void leftMenu_btnShip_EventDispatcher(CEvent e)
 	{
-		if(isButtonSelect || perspectCam.flying || change)
+		if(isButtonSelect || perspectCam.flying || overviewOpen)
 			return;
 		isButtonSelect = true;
 		
@@ -320,7 +320,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	
 	private void leftMenu_btnLab_EventDispatcher(CEvent e)
 	{
-		if(isButtonSelect || perspectCam.flying || change)
+		if(isButtonSelect || perspectCam.flying || overviewOpen)
 			return;
 		isButtonSelect = true;
 		
@@ -349,7 +349,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	
 	private void leftMenu_btnArk_EventDispatcher(CEvent e)
 	{
-		if(isButtonSelect || perspectCam.flying || change)
+		if(isButtonSelect || perspectCam.flying || overviewOpen)
 			return;
 		isButtonSelect = true;
 		
@@ -376,7 +376,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	
 	private void leftMenu_btnFleet_EventDispatcher(CEvent e)
 	{
-		if(isButtonSelect || perspectCam.flying || change)
+		if(isButtonSelect || perspectCam.flying || overviewOpen)
 			return;
 		isButtonSelect = true;
 		buttonsAudio.PlayOneShot(buttonClick);
@@ -404,13 +404,13 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	
 	private void View_Button_EventDispatcher(CEvent e)
 	{
-		// Not guarded by change, because this button both opens and closes the overview.
+		// Not guarded by overviewOpen, because this button both opens and closes the overview.
 		if(flyCorontineGo || isButtonSelect || perspectCam.flying)
 			return;
 		isButtonSelect = true;
 		((MovieClip)e.currentTarget).gotoAndPlay("click");
 		buttonsAudio.PlayOneShot(buttonClick);
-		if (change)
+		if (overviewOpen)
 		{
 			// A building clicked in the overview less than 0.5 s ago no longer flies: this flight back wins.
 			CancelInvoke("flyFlyFLY");
@@ -435,7 +435,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		}
 		// Toggled after the coroutine starts. The coroutine's first step runs synchronously and
 		// does not read this flag.
-		change = !change;
+		overviewOpen = !overviewOpen;
 	}
 	
 	private void initializeResource(CEvent e)
@@ -462,8 +462,8 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			MovieClip energy = resources.getChildByName<MovieClip>("energy");
 			// The int cast truncates toward zero, so a deficit smaller than one unit (e.g. -0.5)
 			// still counts as 0 and shows frame 1.
-			int n = (int)(EntityManager.GetInstance().TotalEnergyProduce - EntityManager.GetInstance().TotalEnergyUse);
-			if(n >= 0)
+			int energyBalance = (int)(EntityManager.GetInstance().TotalEnergyProduce - EntityManager.GetInstance().TotalEnergyUse);
+			if(energyBalance >= 0)
 			{
 				energy.gotoAndStop(1);
 			}
@@ -498,7 +498,6 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		mainMenu.leftButtonNum = -1;
 		flyCorontineGo = true;
 		mainMenu.HideAll();
-		Vector3 myStartPos = startCord;
 		yield return (new WaitForEndOfFrame());
 		
 		// 40 steps with t/40 going from 0 to 39/40, so the loop never reaches the end point. The
@@ -507,7 +506,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		for(int t = 0; t != 40;)
 		{
 			Camera.main.transform.LookAt(lookingObject.transform);
-			Camera.main.transform.position = Vector3.Lerp(myStartPos,pointOfView.transform.position,t/40f);
+			Camera.main.transform.position = Vector3.Lerp(startCord,pointOfView.transform.position,t/40f);
 			yield return (new WaitForSeconds(0.021f));
 			t++;
 		}
@@ -525,7 +524,6 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	{
 		ShowAllGologramsForBuildingsAddListeners();
 		flyCorontineGo = true;
-		Vector3 myEndCord = endCord;
 		// The overview clip is removed before the camera starts moving back. It does not stay on
 		// screen during the flight.
 		OverView(false);
@@ -533,7 +531,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 		
 		for(int t = 0; t != 40;)
 		{
-			Camera.main.transform.position = Vector3.Lerp(pointOfView.transform.position,myEndCord,t/40f);
+			Camera.main.transform.position = Vector3.Lerp(pointOfView.transform.position,endCord,t/40f);
 			Camera.main.transform.LookAt(lookOnIt.transform);
 			yield return (new WaitForSeconds(0.02f));
 			t++;
@@ -702,8 +700,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 					// 1 it is 1/2 - 1/3 ≈ 0.1667, which "P" formats as about 16.67 %, shown as
 					// "-16.67 %". At level 3 it is 1/4 - 1/5 = 0.05, or "-5.00 %".
 					float buff = (1f/(1+controller.Model.Level) - 1f/(2+controller.Model.Level));
-					string ss = buff.ToString("P");
-					mc.getChildByName<MovieClip>("Text").getChildByName<TextField>("text1").text = "-"+ss;
+					mc.getChildByName<MovieClip>("Text").getChildByName<TextField>("text1").text = "-"+buff.ToString("P");
 				}
 				break;
 			case "Fabric2":
@@ -798,7 +795,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
 			// Marks the overview as closed, as the overview button does when flying back, so the
 			// quick buttons accept clicks again.
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			// Generic buildings share StandartBuilding. Only the lab, ship yard and mothership get
 			// their own target below.
@@ -810,7 +807,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -820,7 +817,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -830,7 +827,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -840,7 +837,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -850,7 +847,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -860,7 +857,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -870,7 +867,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -880,7 +877,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -890,7 +887,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.StandartBuilding;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -900,7 +897,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.ResearchLab;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -910,7 +907,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.ShipYard;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -920,7 +917,7 @@ public class QuickMenuHandlerScript : MonoBehaviour
 			flyPosTarget = currentFlyTarget.gameObject.transform.position+camScript.AdditionalVector();
 			camScript.target = currentFlyTarget.gameObject.transform;
 			camScript.newTarget = currentFlyTarget.gameObject.transform;
-			change = !change;
+			overviewOpen = !overviewOpen;
 			mainMenu.gameObject.transform.position = currentFlyTarget.gameObject.transform.position;
 			mainMenu.currentBuildingTarget = MainMovieClipBehaviour.MainGUIBuildings.ArkShip;
 			StartCoroutine(flyFromViewPoint(flyPosTarget,currentFlyTarget.gameObject));
@@ -965,14 +962,14 @@ public class QuickMenuHandlerScript : MonoBehaviour
 	{
 		if(!on)
 		{
-			// Leaving for the map closes an open overview and resets change. No camera flight back
+			// Leaving for the map closes an open overview and resets overviewOpen. No camera flight back
 			// is started.
 			bottomLeft.gotoAndStop(1);
 			stage.removeChild(bottomLeft);
-			if(change)
+			if(overviewOpen)
 			{
 				OverView(false);
-				change = false;
+				overviewOpen = false;
 			}
 		}
 		else
