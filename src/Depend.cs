@@ -7,9 +7,9 @@ public class Depend
     public Type controll;
     public int level;
 
-    public Depend(Type con, int l)
+    public Depend(Type controllerType, int requiredLevel)
     {
-        controll = con;
-        level = l;
+        controll = controllerType;
+        level = requiredLevel;
     }
 }
