@@ -276,25 +276,25 @@ public class MainMovieClipBehaviour : MonoBehaviour
             if (res.mAnswer) 
             {
                 upgradeButtonHide = false;
-                var childByName = buildMenu.getChildByName<MovieClip>("buttonActiveGrade");
-                if (childByName != null)
-                    childByName.gotoAndPlay(1);
-                var childByName1 = buildMenu.getChildByName<MovieClip>("buttonNotActiveGrade");
-                if (childByName1 != null)
-                    childByName1.gotoAndStop(1);
+                var activeButton = buildMenu.getChildByName<MovieClip>("buttonActiveGrade");
+                if (activeButton != null)
+                    activeButton.gotoAndPlay(1);
+                var inactiveButton = buildMenu.getChildByName<MovieClip>("buttonNotActiveGrade");
+                if (inactiveButton != null)
+                    inactiveButton.gotoAndStop(1);
             }
             else 
             {
                 upgradeButtonHide = true;
-                var childByName = buildMenu.getChildByName<MovieClip>("buttonNotActiveGrade");
-                if (childByName != null)
+                var inactiveButton = buildMenu.getChildByName<MovieClip>("buttonNotActiveGrade");
+                if (inactiveButton != null)
                 {
-                    childByName.gotoAndPlay(1);
-                    childByName.getChildByName<MovieClip>("btnText").getChildByName<TextField>("btnText").text = res.mAnswerDescription;
+                    inactiveButton.gotoAndPlay(1);
+                    inactiveButton.getChildByName<MovieClip>("btnText").getChildByName<TextField>("btnText").text = res.mAnswerDescription;
                 }
-                var childByName1 = buildMenu.getChildByName<MovieClip>("buttonActiveGrade");
-                if (childByName1 != null)
-                    childByName1.gotoAndStop(1);
+                var activeButton = buildMenu.getChildByName<MovieClip>("buttonActiveGrade");
+                if (activeButton != null)
+                    activeButton.gotoAndStop(1);
 
                 // Each failed check schedules another repeating poll under the same name.
                 // checkResourse cancels it only when the conditions pass.
@@ -1080,11 +1080,6 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 curentShipYardTopButtonNum = 0;
                 labels = shipYardLabelsHandler.getRigthLables(curentShipYardTopButtonNum);
                 initializeLables(shipYardLeft3, labels);
-                MovieClip m1 = shipYardLeft3.getChildByName<MovieClip>("button1");
-                m1 = shipYardLeft3.getChildByName<MovieClip>("button2");
-               
-                m1 = shipYardLeft3.getChildByName<MovieClip>("button3");
-               
                 OurStage.addChild(shipYardLeft3);
                 shipYardLeft3.gotoAndPlay("start");
                 curentShipYardLeftMenu = shipYardLeft3;
@@ -1093,10 +1088,6 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 curentShipYardTopButtonNum = 1;
                 labels = shipYardLabelsHandler.getRigthLables(curentShipYardTopButtonNum);
                 initializeLables(shipYardLeft, labels);
-                m1 = shipYardLeft.getChildByName<MovieClip>("button1");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button2");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button3");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button4");
                 OurStage.addChild(shipYardLeft);
                 shipYardLeft.gotoAndPlay("start");
                 curentShipYardLeftMenu = shipYardLeft;
@@ -1105,10 +1096,6 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 curentShipYardTopButtonNum = 2;
                 labels = shipYardLabelsHandler.getRigthLables(curentShipYardTopButtonNum);
                 initializeLables(shipYardLeft, labels);
-                m1 = shipYardLeft.getChildByName<MovieClip>("button1");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button2");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button3");
-                m1 = shipYardLeft.getChildByName<MovieClip>("button4");
                 OurStage.addChild(shipYardLeft);
                 shipYardLeft.gotoAndPlay("start");
                 curentShipYardLeftMenu = shipYardLeft;
@@ -2153,8 +2140,8 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 // LightFighter.
                 if (controll.GetType().Equals(typeof(ShipYardController)))
                 {
-                    ((ShipYardController)controll).GetComponentInChildren<ShipGologramContainer>().conus.SetActive(false);
-                    ((ShipYardController)controll).GetComponentInChildren<ShipGologramContainer>().LightFighter.SetActive(false);
+                    controll.GetComponentInChildren<ShipGologramContainer>().conus.SetActive(false);
+                    controll.GetComponentInChildren<ShipGologramContainer>().LightFighter.SetActive(false);
                 }
                 // Both build menus are rewound to their first frame before removal, so the next
                 // show starts its animation from the beginning.
@@ -2265,8 +2252,8 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     // shipyard as a pair.
                     if (controll.GetType().Equals(typeof(ShipYardController)))
                     {
-                        ((ShipYardController)controll).GetComponentInChildren<ShipGologramContainer>().conus.SetActive(true);
-                        ((ShipYardController)controll).GetComponentInChildren<ShipGologramContainer>().LightFighter.SetActive(true);
+                        controll.GetComponentInChildren<ShipGologramContainer>().conus.SetActive(true);
+                        controll.GetComponentInChildren<ShipGologramContainer>().LightFighter.SetActive(true);
                     }
 
                     if (controll.GetType().Equals(typeof(EnergyBase2Controller)))
