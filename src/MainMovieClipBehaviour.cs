@@ -337,19 +337,19 @@ public class MainMovieClipBehaviour : MonoBehaviour
 
         for (int i = 0; i < controll.Model.Dependencies.Count;i++ )
         {
-            bool flag;
+            bool met;
             // Each dependency type must have a controller under the interactive container.
             // GetComponentInChildren returns null otherwise and the level read throws.
-            Component obj = container.GetComponentInChildren(controll.Model.Dependencies[i].Key);
-             int checkLevel = obj.GetComponent<AbstractEconomicsObjectController>().Model.Level;
+            Component dependency = container.GetComponentInChildren(controll.Model.Dependencies[i].Key);
+             int checkLevel = dependency.GetComponent<AbstractEconomicsObjectController>().Model.Level;
 
              // A requirement counts as met when the owned level is at least the required one.
              // Colour frame 2 marks met and frame 1 unmet.
-             flag = checkLevel >= controll.Model.Dependencies[i].Value; 
+             met = checkLevel >= controll.Model.Dependencies[i].Value; 
             // A click listener is added each time this frame script runs.
             buildMenuReq.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i+1)).addEventListener(MouseEvent.CLICK, dependPopup);
-            buildMenuReq.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i+1)).getChildByName<TextField>("lvl").text = "" +  controll.Model.Dependencies[i].Value.ToString();
-            if (flag)
+            buildMenuReq.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i+1)).getChildByName<TextField>("lvl").text = controll.Model.Dependencies[i].Value.ToString();
+            if (met)
             {
                 buildMenuReq.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i+1)).getChildByName<MovieClip>("color").gotoAndStop(2);
             }
@@ -364,19 +364,19 @@ public class MainMovieClipBehaviour : MonoBehaviour
     void dependPopup(CEvent e)
     {
         buttonsAudio.PlayOneShot(buttonClick);
-        String st = e.currentTarget.ToString();
+        String clipText = e.currentTarget.ToString();
 
         // The dependency slot number is taken from the second-last character of the clicked clip's
         // string form. It is parsed as one digit and is 1-based, so this lookup covers only slots
         // 1 to 9. int.Parse throws if that character is not a digit.
-        String str = st.Substring(st.Length - 2, 1);
-        int num = int.Parse(str);
+        String slotDigit = clipText.Substring(clipText.Length - 2, 1);
+        int slot = int.Parse(slotDigit);
 
         GameObject container = Camera.main.GetComponent<CameraFly>().InteractiveObjectsContainer;
 
-        AbstractEconomicsObjectController res = container.GetComponentInChildren(controll.Model.Dependencies[num-1].Key).GetComponent<AbstractEconomicsObjectController>();
-        selectedInPopupRestObject = res.gameObject;
-        levelOfPopupRestObject = res.Model.Level;
+        AbstractEconomicsObjectController dependency = container.GetComponentInChildren(controll.Model.Dependencies[slot-1].Key).GetComponent<AbstractEconomicsObjectController>();
+        selectedInPopupRestObject = dependency.gameObject;
+        levelOfPopupRestObject = dependency.Model.Level;
         objectToFly = selectedInPopupRestObject;
         currentBuildingTarget = MainGUIBuildings.StandartBuilding;
         HideAll();
@@ -385,18 +385,18 @@ public class MainMovieClipBehaviour : MonoBehaviour
     private void dependPopupForShip(CEvent e)
     {
         buttonsAudio.PlayOneShot(buttonClick);
-        String st = e.currentTarget.ToString();
+        String clipText = e.currentTarget.ToString();
 
         // Same one-digit, 1-based slot parse as for buildings. The index is into DependenseForShip
         // as last filled by initiateInfoForShipBuild, so it matches the ship type currently shown.
-        String str = st.Substring(st.Length - 2, 1);
-        int num = int.Parse(str);
+        String slotDigit = clipText.Substring(clipText.Length - 2, 1);
+        int slot = int.Parse(slotDigit);
 
         GameObject container = Camera.main.GetComponent<CameraFly>().InteractiveObjectsContainer;
 
-        AbstractEconomicsObjectController res = container.GetComponentInChildren(DependenseForShip[num - 1].Key).GetComponent<AbstractEconomicsObjectController>();
-        selectedInPopupRestObject = res.gameObject;
-        levelOfPopupRestObject = res.Model.Level;
+        AbstractEconomicsObjectController dependency = container.GetComponentInChildren(DependenseForShip[slot - 1].Key).GetComponent<AbstractEconomicsObjectController>();
+        selectedInPopupRestObject = dependency.gameObject;
+        levelOfPopupRestObject = dependency.Model.Level;
         objectToFly = selectedInPopupRestObject;
         currentBuildingTarget = MainGUIBuildings.StandartBuilding;
         HideAll();
@@ -466,28 +466,28 @@ public class MainMovieClipBehaviour : MonoBehaviour
         {
             controll.isVisible = true;
             controll.PriceRepeate();
-            string premiumFormat = Converter.timeFormat(controll.timeCost);
+            string timeText = Converter.timeFormat(controll.timeCost);
             MovieClip price = buildMenu.getChildByName<MovieClip>("Price");
             price.getChildByName<TextField>("PriceTxt1").text = Converter.resourseFormat(controll.metalCost);
             price.getChildByName<TextField>("PriceTxt2").text = Converter.resourseFormat(controll.crystalCost);
             price.getChildByName<TextField>("PriceTxt3").text = Converter.resourseFormat(controll.deitrCost);
-            String st = EnergyPersentsInfo(controll.Model);
+            String energyText = EnergyPersentsInfo(controll.Model);
             // A result of one character or less counts as "no energy effect" and prints "0".
             // Producers show their text in PriceTxt4_1 and consumers in PriceTxt4_2, so at most
             // one of the three fields has text.
-            if (st.Length > 1)
+            if (energyText.Length > 1)
             {
                 if (controll.Model.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
                 {
                     price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
-                    price.getChildByName<TextField>("PriceTxt4_1").text = st;
+                    price.getChildByName<TextField>("PriceTxt4_1").text = energyText;
                     price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
                 }
                 else
                 {
                     price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
                     price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
-                    price.getChildByName<TextField>("PriceTxt4_2").text = st;
+                    price.getChildByName<TextField>("PriceTxt4_2").text = energyText;
                 }
 
             }
@@ -497,7 +497,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
                 price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
             }
-            price.getChildByName<TextField>("Time").text = premiumFormat;
+            price.getChildByName<TextField>("Time").text = timeText;
             buildMenu.getChildByName<MovieClip>("Name").getChildByName<TextField>("NameTxt").text = controll.Name;
             buildMenu.getChildByName<MovieClip>("Name").getChildByName<TextField>("NameD").text = controll.Description;
             buildMenu.getChildByName<MovieClip>("Level").getChildByName<TextField>("LevelTxt").text = "Level:" + controll.Model.Level;
@@ -517,25 +517,25 @@ public class MainMovieClipBehaviour : MonoBehaviour
         {
             controll.isVisible = true;
             controll.PriceRepeate();
-            string premiumFormat = Converter.timeFormat(controll.timeCost);
+            string timeText = Converter.timeFormat(controll.timeCost);
             MovieClip price = buildMenuReq.getChildByName<MovieClip>("Price");
             price.getChildByName<TextField>("PriceTxt1").text = Converter.resourseFormat(controll.metalCost);
             price.getChildByName<TextField>("PriceTxt2").text = Converter.resourseFormat(controll.crystalCost);
             price.getChildByName<TextField>("PriceTxt3").text = Converter.resourseFormat(controll.deitrCost);
-            String st = EnergyPersentsInfo(controll.Model);
-            if (st.Length > 1)
+            String energyText = EnergyPersentsInfo(controll.Model);
+            if (energyText.Length > 1)
             {
                 if (controll.Model.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
                 {
                     price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
-                    price.getChildByName<TextField>("PriceTxt4_1").text = st;
+                    price.getChildByName<TextField>("PriceTxt4_1").text = energyText;
                     price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
                 }
                 else
                 {
                     price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
                     price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
-                    price.getChildByName<TextField>("PriceTxt4_2").text = st;
+                    price.getChildByName<TextField>("PriceTxt4_2").text = energyText;
                 }
 
             }
@@ -545,7 +545,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
                 price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
             }
-            price.getChildByName<TextField>("Time").text = premiumFormat;
+            price.getChildByName<TextField>("Time").text = timeText;
             buildMenuReq.getChildByName<MovieClip>("Name").getChildByName<TextField>("NameTxt").text = controll.Name;
             buildMenuReq.getChildByName<MovieClip>("Name").getChildByName<TextField>("NameD").text = controll.Description;
             buildMenuReq.getChildByName<MovieClip>("Level").getChildByName<TextField>("LevelTxt").text = "Level:" + controll.Model.Level;
@@ -578,18 +578,18 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     // are left as they are. The name, level and boost fields are still refreshed.
                     if (Time.timeSinceLevelLoad > 3f)
                     {
-                        string premiumFormat = Converter.timeFormat(controll.timeCost);
+                        string timeText = Converter.timeFormat(controll.timeCost);
                         price.getChildByName<TextField>("PriceTxt1").text = Converter.resourseFormat(controll.metalCost);
                         price.getChildByName<TextField>("PriceTxt2").text = Converter.resourseFormat(controll.crystalCost);
                         price.getChildByName<TextField>("PriceTxt3").text = Converter.resourseFormat(controll.deitrCost);
                         
-                        String st = EnergyPersentsInfo(controll.Model);
-                        if (st.Length > 1)
+                        String energyText = EnergyPersentsInfo(controll.Model);
+                        if (energyText.Length > 1)
                         {
                             if (controll.Model.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
                             {
                                 price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
-                                price.getChildByName<TextField>("PriceTxt4_1").text = st;
+                                price.getChildByName<TextField>("PriceTxt4_1").text = energyText;
                                 price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
                             }
                             else
@@ -597,7 +597,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
 
                                 price.getChildByName<TextField>("PriceTxt4").text = string.Empty;
                                 price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
-                                price.getChildByName<TextField>("PriceTxt4_2").text = st;
+                                price.getChildByName<TextField>("PriceTxt4_2").text = energyText;
                             }
 
                         }
@@ -607,7 +607,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                             price.getChildByName<TextField>("PriceTxt4_1").text = string.Empty;
                             price.getChildByName<TextField>("PriceTxt4_2").text = string.Empty;
                         }
-                        price.getChildByName<TextField>("Time").text = premiumFormat;
+                        price.getChildByName<TextField>("Time").text = timeText;
                     }
                     
                 }
@@ -631,7 +631,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
     private String EnergyPersentsInfo(AbstractEconomicsObjectModel model)
     {
 
-        string st = string.Empty;
+        string energyText = string.Empty;
         if (model.GetType().IsSubclassOf(typeof(AbstractEnergyBaseModel)))
         {
             AbstractEnergyBaseModel next = (AbstractEnergyBaseModel)AdaptersManager.Instance().UpgradeBlueprintForObjectLevel(model.GetType(), model.Level + 1);
@@ -640,7 +640,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
             // For example, production going from 100 to 150 with a total use of 200 gives 50 / 200
             // = 0.25, shown as "+25%". The "+" is a literal in the format string, so a zero gain
             // still shows "+0%".
-            st = (subProduce / EntityManager.GetInstance().TotalEnergyUse).ToString("+0%");
+            energyText = (subProduce / EntityManager.GetInstance().TotalEnergyUse).ToString("+0%");
 
         }
         // This check runs after the energy check, so for a model type that matches both, the
@@ -648,18 +648,18 @@ public class MainMovieClipBehaviour : MonoBehaviour
         if (model.GetType().IsSubclassOf(typeof(AbstractResourceBaseModel)))
         {
             AbstractResourceBaseModel next = (AbstractResourceBaseModel)AdaptersManager.Instance().UpgradeBlueprintForObjectLevel(model.GetType(), model.Level + 1);
-            float subProduce = next.EnergyConsumption - ((AbstractResourceBaseModel)model).EnergyConsumption;
+            float subConsume = next.EnergyConsumption - ((AbstractResourceBaseModel)model).EnergyConsumption;
             // For a consumer, the shown figure is how much the production-to-use ratio falls:
             // produce/use − produce/(use + sub), which simplifies to produce·sub / (use·(use +
             // sub)). For example, production 300, use 200 and an added use of 100 give 300·100 /
             // (200·300) = 0.5, shown as "-50%". The "-" is a literal in the format string, not a
             // sign.
-            st = (EntityManager.GetInstance().TotalEnergyProduce * subProduce / (EntityManager.GetInstance().TotalEnergyUse * (EntityManager.GetInstance().TotalEnergyUse + subProduce))).ToString("-0%");
+            energyText = (EntityManager.GetInstance().TotalEnergyProduce * subConsume / (EntityManager.GetInstance().TotalEnergyUse * (EntityManager.GetInstance().TotalEnergyUse + subConsume))).ToString("-0%");
 
         }
         // The string stays empty for models that are neither energy nor resource bases. The label
         // code treats any string of one character or less as "no effect" and prints "0".
-        return st;
+        return energyText;
     }
 
     /// <summary>
@@ -670,31 +670,31 @@ public class MainMovieClipBehaviour : MonoBehaviour
     {
         if (controll != null)
         {
-            int questNum = EntityManager.GetInstance().TaskQueue.getNumberInQueue(controll.Model);
-            if (questNum != -1)
+            int queueIndex = EntityManager.GetInstance().TaskQueue.getNumberInQueue(controll.Model);
+            if (queueIndex != -1)
             {
                 // Remaining time of this object's build is its queued Time minus the time elapsed
                 // since the queue's current iteration started. For example, 4000 − 250 = 3750 s,
                 // shown as "1h:2m:30s". The boost button price is recalculated from the same
                 // remaining seconds every tick.
-                int secong = (int)(EntityManager.GetInstance().TaskQueue._buildQueue[questNum].Time - (Time.time - EntityManager.GetInstance().TaskQueue._buildIterationStartTime));
+                int remainingSeconds = (int)(EntityManager.GetInstance().TaskQueue._buildQueue[queueIndex].Time - (Time.time - EntityManager.GetInstance().TaskQueue._buildIterationStartTime));
 
-                int hours = secong;
+                int hours = remainingSeconds;
                 int minutes = 0;
-                int sec = 0;
+                int seconds = 0;
 
                 // Hours use integer division, and minutes are taken from what is left after whole
                 // hours. For example, 3750 gives 1 h, 3750 % 3600 / 60 = 2 m and 3750 % 60 = 30 s.
                 hours = hours / 3600;
-                minutes = secong % 3600 / 60;
-                sec = secong % 60;
+                minutes = remainingSeconds % 3600 / 60;
+                seconds = remainingSeconds % 60;
 
                 // If the timer clip is gone, the menu has left the upgrade frames, so the
                 // repeating update stops itself.
                 if (buildMenu != null && buildMenu.getChildByName<MovieClip>("timer") != null)
                 {
-                    buildMenu.getChildByName<MovieClip>("timer").getChildByName<TextField>("PriceTxt").text = hours + "h:" + minutes + "m:" + sec + "s";
-                    buildMenu.getChildByName<MovieClip>("buttonFinish").getChildByName<TextField>("boost").text = Converter.timeToCredit(secong).ToString();
+                    buildMenu.getChildByName<MovieClip>("timer").getChildByName<TextField>("PriceTxt").text = hours + "h:" + minutes + "m:" + seconds + "s";
+                    buildMenu.getChildByName<MovieClip>("buttonFinish").getChildByName<TextField>("boost").text = Converter.timeToCredit(remainingSeconds).ToString();
                 }
                 else
                 {
@@ -936,14 +936,13 @@ public class MainMovieClipBehaviour : MonoBehaviour
     /// </summary>
     private void initiateInfoForShipBuild(CEvent e)
     {
-        String buildShipCount = shipBuildNum.text;
-        int num = int.Parse(buildShipCount);
+        int shipCount = int.Parse(shipBuildNum.text);
 
         shipYardRight.getChildByName<MovieClip>("Name").getChildByName<TextField>("NameTxt").text = curentBuildShips.ToString();
-        Price pr = AdaptersManager.Instance().UpgradePriceForShip((int)curentBuildShips, num);
+        Price price = AdaptersManager.Instance().UpgradePriceForShip((int)curentBuildShips, shipCount);
         DependenseForShip = AdaptersManager.Instance().FormDependForShip((int)curentBuildShips);
 
-        UpgradeAnswerAdapter ans = ConditionsChecker.CheckAllConditionsForShip(pr, DependenseForShip);
+        UpgradeAnswerAdapter ans = ConditionsChecker.CheckAllConditionsForShip(price, DependenseForShip);
         // The build button reads this flag. It stays as set by the last recount until the count or
         // ship type changes.
         canBuildSheep = ans.mAnswer;
@@ -957,16 +956,16 @@ public class MainMovieClipBehaviour : MonoBehaviour
             shipYardRight.getChildByName<MovieClip>("buttonBuild").getChildByName<TextField>("text").text = ans.mAnswerDescription;
         }
 
-        // pr.Time is truncated to whole units before multiplying by the count. For example, 12.7
+        // price.Time is truncated to whole units before multiplying by the count. For example, 12.7
         // for 5 ships shows 12 × 5 = 60.
-        int timeFormNum = (int)pr.Time * num;
+        int totalTime = (int)price.Time * shipCount;
 
         MovieClip cost = shipYardRight.getChildByName<MovieClip>("cost");
 
-        cost.getChildByName<TextField>("Price").text = string.Empty + pr.R1Amount;
-        cost.getChildByName<TextField>("Price2").text = string.Empty + pr.R2Amount;
-        cost.getChildByName<TextField>("Price3").text = string.Empty + pr.R3Amount;
-        cost.getChildByName<TextField>("Price4").text = Converter.timeFormatForShipQueue(timeFormNum);
+        cost.getChildByName<TextField>("Price").text = string.Empty + price.R1Amount;
+        cost.getChildByName<TextField>("Price2").text = string.Empty + price.R2Amount;
+        cost.getChildByName<TextField>("Price3").text = string.Empty + price.R3Amount;
+        cost.getChildByName<TextField>("Price4").text = Converter.timeFormatForShipQueue(totalTime);
         container = Camera.main.GetComponent<CameraFly>().InteractiveObjectsContainer;
         // With no ship dependencies, the depend clip is hidden, so no slot of an earlier type stays.
         shipYardRight.getChildByName<MovieClip>("depend").visible = DependenseForShip.Count > 0;
@@ -976,14 +975,14 @@ public class MainMovieClipBehaviour : MonoBehaviour
 
             for (int i = 0; i < DependenseForShip.Count; i++)
             {
-                bool flag;
-                Component obj = container.GetComponentInChildren(DependenseForShip[i].Key);
-                int checkLevel = obj.GetComponent<AbstractEconomicsObjectController>().Model.Level;
+                bool met;
+                Component dependency = container.GetComponentInChildren(DependenseForShip[i].Key);
+                int checkLevel = dependency.GetComponent<AbstractEconomicsObjectController>().Model.Level;
 
-                flag = checkLevel >= DependenseForShip[i].Value; 
+                met = checkLevel >= DependenseForShip[i].Value; 
                 shipYardRight.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i + 1)).addEventListener(MouseEvent.CLICK, dependPopupForShip);
-                shipYardRight.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i + 1)).getChildByName<TextField>("lvl").text = "" + DependenseForShip[i].Value.ToString();
-                if (flag)
+                shipYardRight.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i + 1)).getChildByName<TextField>("lvl").text = DependenseForShip[i].Value.ToString();
+                if (met)
                 {
                     shipYardRight.getChildByName<MovieClip>("depend").getChildByName<MovieClip>("depend" + (i + 1)).getChildByName<MovieClip>("color").gotoAndStop(2);
                 }
@@ -999,12 +998,11 @@ public class MainMovieClipBehaviour : MonoBehaviour
     {
         ((MovieClip)e.currentTarget).gotoAndPlay("click");
         buttonsAudio.PlayOneShot(buttonClick);
-        String buildShipCount = shipBuildNum.text;
-        int num = int.Parse(buildShipCount);
-        num += 1;
+        int count = int.Parse(shipBuildNum.text);
+        count += 1;
         // The count stays within 0 to 999. For example, 995 + 10 gives 999 and 5 − 10 gives 0.
-        num = Mathf.Clamp(num, 0, 999);
-        shipBuildNum.text = num + string.Empty;
+        count = Mathf.Clamp(count, 0, 999);
+        shipBuildNum.text = count + string.Empty;
         initiateInfoForShipBuild(e);
     }
 
@@ -1012,11 +1010,10 @@ public class MainMovieClipBehaviour : MonoBehaviour
     {
         ((MovieClip)e.currentTarget).gotoAndPlay("click");
         buttonsAudio.PlayOneShot(buttonClick);
-        String buildShipCount = shipBuildNum.text;
-        int num = int.Parse(buildShipCount);
-        num += 10;
-        num = Mathf.Clamp(num, 0, 999);
-        shipBuildNum.text = num + string.Empty;
+        int count = int.Parse(shipBuildNum.text);
+        count += 10;
+        count = Mathf.Clamp(count, 0, 999);
+        shipBuildNum.text = count + string.Empty;
         initiateInfoForShipBuild(e);
     }
 
@@ -1024,11 +1021,10 @@ public class MainMovieClipBehaviour : MonoBehaviour
     {
         ((MovieClip)e.currentTarget).gotoAndPlay("click");
         buttonsAudio.PlayOneShot(buttonClick);
-        String buildShipCount = shipBuildNum.text;
-        int num = int.Parse(buildShipCount);
-        num -= 1;
-        num = Mathf.Clamp(num, 0, 999);
-        shipBuildNum.text = num + string.Empty;
+        int count = int.Parse(shipBuildNum.text);
+        count -= 1;
+        count = Mathf.Clamp(count, 0, 999);
+        shipBuildNum.text = count + string.Empty;
         initiateInfoForShipBuild(e);
     }
 
@@ -1036,11 +1032,10 @@ public class MainMovieClipBehaviour : MonoBehaviour
     {
         ((MovieClip)e.currentTarget).gotoAndPlay("click");
         buttonsAudio.PlayOneShot(buttonClick);
-        String buildShipCount = shipBuildNum.text;
-        int num = int.Parse(buildShipCount);
-        num -= 10;
-        num = Mathf.Clamp(num, 0, 999);
-        shipBuildNum.text = num + string.Empty;
+        int count = int.Parse(shipBuildNum.text);
+        count -= 10;
+        count = Mathf.Clamp(count, 0, 999);
+        shipBuildNum.text = count + string.Empty;
         initiateInfoForShipBuild(e);
     }
 
@@ -1055,13 +1050,13 @@ public class MainMovieClipBehaviour : MonoBehaviour
         curentShipYardTopButton.gotoAndStop("selected");
 
         buttonsAudio.PlayOneShot(buttonClick);
-        ShipGologramContainer findPrefabs = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
+        ShipGologramContainer holograms = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
 
-        findPrefabs.conus.SetActive(false);
+        holograms.conus.SetActive(false);
 
-        if (findPrefabs.curentActive != null)
+        if (holograms.curentActive != null)
         {
-            findPrefabs.curentActive.SetActive(false);
+            holograms.curentActive.SetActive(false);
         }
 
         // Both left menu variants and the right panel are removed first, so only the menu for the
@@ -1113,12 +1108,12 @@ public class MainMovieClipBehaviour : MonoBehaviour
         // Each new ship type starts at a count of 1.
         shipBuildNum.text = "1";
 
-        ShipGologramContainer findPrefabs = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
+        ShipGologramContainer holograms = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
 
-        findPrefabs.conus.SetActive(false);
-        if (findPrefabs.curentActive != null)
+        holograms.conus.SetActive(false);
+        if (holograms.curentActive != null)
         {
-            findPrefabs.curentActive.SetActive(false);
+            holograms.curentActive.SetActive(false);
         }
         OurStage.addChild(shipYardRight);
 
@@ -1134,13 +1129,13 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     case "button1":
                         curentShipYardLeftButtonNum = 0;
                         curentBuildShips = AvailableShipTypes.LightFighter;
-                        findPrefabs.curentActive = findPrefabs.LightFighter;
+                        holograms.curentActive = holograms.LightFighter;
                         // The cone is shown only together with a hologram that exists for the
                         // chosen type.
-                        if (findPrefabs.curentActive != null)
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         // Playing from "start" reaches the "check" frame, which fills in cost and
                         // conditions for the type just chosen.
@@ -1149,22 +1144,22 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     case "button2":
                         curentShipYardLeftButtonNum = 1;
                         curentBuildShips = AvailableShipTypes.HeavyFighter;
-                        findPrefabs.curentActive = findPrefabs.HeavyFighter;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.HeavyFighter;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button3":
                         curentShipYardLeftButtonNum = 2;
                         curentBuildShips = AvailableShipTypes.Cruiser;
-                        findPrefabs.curentActive = findPrefabs.Cruiser;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.Cruiser;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
@@ -1179,44 +1174,44 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     case "button1":
                         curentShipYardLeftButtonNum = 0;
                         curentBuildShips = AvailableShipTypes.Battleship;
-                        findPrefabs.curentActive = findPrefabs.Battleship;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.Battleship;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button2":
                         curentShipYardLeftButtonNum = 1;
                         curentBuildShips = AvailableShipTypes.BattleCruiser;
-                        findPrefabs.curentActive = findPrefabs.BattleCruiser;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.BattleCruiser;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button3":
                         curentShipYardLeftButtonNum = 2;
                         curentBuildShips = AvailableShipTypes.Bomber;
-                        findPrefabs.curentActive = findPrefabs.Bomber;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.Bomber;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button4":
                         curentShipYardLeftButtonNum = 3;
                         curentBuildShips = AvailableShipTypes.Destroyer;
-                        findPrefabs.curentActive = findPrefabs.Destroyer;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.Destroyer;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
@@ -1231,44 +1226,44 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     case "button1":
                         curentShipYardLeftButtonNum = 0;
                         curentBuildShips = AvailableShipTypes.SmallCargoShip;
-                        findPrefabs.curentActive = findPrefabs.SmallCargoShip;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.SmallCargoShip;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button2":
                         curentShipYardLeftButtonNum = 1;
                         curentBuildShips = AvailableShipTypes.LargeGargoShip;
-                        findPrefabs.curentActive = findPrefabs.LargeGargoShip;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.LargeGargoShip;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button3":
                         curentShipYardLeftButtonNum = 2;
                         curentBuildShips = AvailableShipTypes.EspionageProbe;
-                        findPrefabs.curentActive = findPrefabs.EspionageProbe;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.EspionageProbe;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button4":
                         curentShipYardLeftButtonNum = 3;
                         curentBuildShips = AvailableShipTypes.Recycler;
-                        findPrefabs.curentActive = findPrefabs.Recycler;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.Recycler;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
@@ -1283,66 +1278,66 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     case "button1":
                         curentShipYardLeftButtonNum = 0;
                         curentBuildShips = AvailableShipTypes.RocketLauncher;
-                        findPrefabs.curentActive = findPrefabs.RocketLauncher;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.RocketLauncher;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button2":
                         curentShipYardLeftButtonNum = 1;
                         curentBuildShips = AvailableShipTypes.LightLaser;
-                        findPrefabs.curentActive = findPrefabs.LightLaser;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.LightLaser;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button3":
                         curentShipYardLeftButtonNum = 2;
                         curentBuildShips = AvailableShipTypes.HeavyLaser;
-                        findPrefabs.curentActive = findPrefabs.HeavyLaser;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.HeavyLaser;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button4":
                         curentShipYardLeftButtonNum = 3;
                         curentBuildShips = AvailableShipTypes.IonCannon;
-                        findPrefabs.curentActive = findPrefabs.IonCannon;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.IonCannon;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button5":
                         curentShipYardLeftButtonNum = 4;
                         curentBuildShips = AvailableShipTypes.GaussCannon;
-                        findPrefabs.curentActive = findPrefabs.GaussCannon;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.GaussCannon;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
                     case "button6":
                         curentShipYardLeftButtonNum = 5;
                         curentBuildShips = AvailableShipTypes.PlasmaTurret;
-                        findPrefabs.curentActive = findPrefabs.PlasmaTurret;
-                        if (findPrefabs.curentActive != null)
+                        holograms.curentActive = holograms.PlasmaTurret;
+                        if (holograms.curentActive != null)
                         {
-                            findPrefabs.curentActive.SetActive(true);
-                            findPrefabs.conus.SetActive(true);
+                            holograms.curentActive.SetActive(true);
+                            holograms.conus.SetActive(true);
                         }
                         shipYardRight.gotoAndPlay("start");
                         break;
@@ -1361,14 +1356,13 @@ public class MainMovieClipBehaviour : MonoBehaviour
         // does nothing.
         if (canBuildSheep)
         {
-            String buildShipCount = shipBuildNum.text;
-            int num = int.Parse(buildShipCount);
+            int shipCount = int.Parse(shipBuildNum.text);
             ((MovieClip)e.currentTarget).gotoAndPlay("click");
             buttonsAudio.PlayOneShot(buttonClick);
-            Price pr = AdaptersManager.Instance().UpgradePriceForShip((int)curentBuildShips, num);
+            Price price = AdaptersManager.Instance().UpgradePriceForShip((int)curentBuildShips, shipCount);
             // The same truncated per-ship time shown in the panel is sent along with the type
             // index and the count.
-            EntityManager.GetInstance().BuildSheep(curentBuildShips.ToString(), (int)curentBuildShips, num, (int)pr.Time);
+            EntityManager.GetInstance().BuildSheep(curentBuildShips.ToString(), (int)curentBuildShips, shipCount, (int)price.Time);
             needWaitServShip = true;
             // The panel stays on "loading" until Update sees the request's coroutine finish.
             shipYardRight.gotoAndStop("loading");
@@ -2168,12 +2162,12 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     curentShipYardLeftMenu = null;
                 }
 
-                ShipGologramContainer findPrefabs = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
+                ShipGologramContainer holograms = GameObject.Find("InteractiveObjects").GetComponentInChildren<ShipGologramContainer>();
 
-                findPrefabs.conus.SetActive(false);
-                if (findPrefabs.curentActive != null)
+                holograms.conus.SetActive(false);
+                if (holograms.curentActive != null)
                 {
-                    findPrefabs.curentActive.SetActive(false);
+                    holograms.curentActive.SetActive(false);
                 }
                 break;
             default:
@@ -2262,7 +2256,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                         // shown.
                         Instantiate(Resources.Load("e_ResBase2_3"), objectOwr.transform.position, objectOwr.transform.rotation);
                     }
-                    bool flag = true;
+                    bool dependenciesMet = true;
 
                     // The building's menu is chosen by its prerequisites. All met opens buildMenu.
                     // Any unmet opens buildMenuReq, whose frames draw the requirement list. The
@@ -2271,11 +2265,11 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     {
                         for (int i = 0; i < controll.Model.Dependencies.Count; i++)
                         {
-                            Component obj = container.GetComponentInChildren(controll.Model.Dependencies[i].Key);
-                            int checkLevel = obj.GetComponent<AbstractEconomicsObjectController>().Model.Level;
+                            Component dependency = container.GetComponentInChildren(controll.Model.Dependencies[i].Key);
+                            int checkLevel = dependency.GetComponent<AbstractEconomicsObjectController>().Model.Level;
                             if (checkLevel < controll.Model.Dependencies[i].Value)
                             {
-                                flag = false;
+                                dependenciesMet = false;
                                 break;
                             }
                         }
@@ -2283,7 +2277,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
 
 
                     OurStage.addChild(circle);
-                    if (flag)
+                    if (dependenciesMet)
                     {
                         OurStage.addChild(buildMenu);
                         buildMenu.visible = true;
