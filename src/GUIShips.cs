@@ -52,16 +52,16 @@ public class GUIShips : GenericPopup
 				{
 
 
-					AvailableShipTypes num = AvailableShipTypes.LightFighter;
+					AvailableShipTypes shipType = AvailableShipTypes.LightFighter;
 					// The enum name becomes a path segment of the build URL.
-					string buildName = num.ToString();
+					string buildName = shipType.ToString();
 					 
-					Price cena = AdaptersManager.Instance().UpgradePriceForShip ((int)num, amount);
+					Price price = AdaptersManager.Instance().UpgradePriceForShip ((int)shipType, amount);
 
-					Debug.Log("Time - " + cena.Time);
+					Debug.Log("Time - " + price.Time);
 
 					// The price time is truncated to whole units by the int cast.
-					BuildSheep(buildName, (int)num, amount, (int)cena.Time);
+					BuildSheep(buildName, (int)shipType, amount, (int)price.Time);
 				}
 				if(GUI.Button(new Rect(420,120,240,60),"Heavy \nFighter"))
 				{
