@@ -227,7 +227,7 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 
 				}
 				// The server's description is passed on whether or not the upgrade was accepted.
-				GUIMain.ololo = answ.mAnswerDescription.ToString();
+				GUIMain.statusText = answ.mAnswerDescription.ToString();
         }
         else {
 			Debug.Log(www.error);
@@ -269,7 +269,7 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 				DestroyWorkers();	
 			
 				}
-				GUIMain.ololo = answ.mAnswerDescription.ToString();
+				GUIMain.statusText = answ.mAnswerDescription.ToString();
 			
         }
         else {
@@ -308,7 +308,7 @@ public abstract class AbstractEconomicsObjectController : MonoBehaviour{
 				DestroyWorkers();
 			
 			}
-			GUIMain.ololo = answ.mAnswerDescription.ToString();
+			GUIMain.statusText = answ.mAnswerDescription.ToString();
         }
         else {
 			Debug.Log(www.error);

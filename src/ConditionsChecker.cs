@@ -7,7 +7,7 @@ public class ConditionsChecker
 {
     /// <summary>
     /// Passes only when every resource price for level model.Level + 1 is at or below its storage
-    /// total. On failure it also sets GUIMain.ololo.
+    /// total. On failure it also sets GUIMain.statusText.
     /// </summary>
     public static bool CheckConditions(AbstractEconomicsObjectModel model, int level)
     {
@@ -17,7 +17,7 @@ public class ConditionsChecker
             return true;
         else
         {
-            GUIMain.ololo = "Not enough resourses";
+            GUIMain.statusText = "Not enough resourses";
             return false;
         }
     }

@@ -357,7 +357,7 @@ public class EntityManager : MonoBehaviour {
 					Debug.Log("new Time - "+ cena.Time);
 				}
 				// The server's description is shown whether or not the order was accepted.
-				GUIMain.ololo = answ.mAnswerDescription.ToString();
+				GUIMain.statusText = answ.mAnswerDescription.ToString();
 			}
 			else
 			{

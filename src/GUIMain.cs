@@ -23,7 +23,7 @@ public class GUIMain : GenericPopup
 	/// Status text drawn at the top left on every OnGUI pass; GenericPopup.BuildSheepC sets it to
 	/// the server's answer description.
 	/// </summary>
-	public static string ololo = string.Empty;
+	public static string statusText = string.Empty;
 	
 	/// <summary>
 	/// Does not call base.Start, so areaRect keeps its default; this class overrides OnGUI and
@@ -41,7 +41,7 @@ public class GUIMain : GenericPopup
 	
 	protected override void OnGUI()
 	{
-		GUILayout.Label(ololo);
+		GUILayout.Label(statusText);
 
 		if(isVisible)
 		{

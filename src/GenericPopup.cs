@@ -127,7 +127,7 @@ public class GenericPopup : MonoBehaviour
 				}
 				// Set whether the order was accepted or refused; it is left unchanged on a network
 				// error.
-				GUIMain.ololo = answ.mAnswerDescription.ToString();
+				GUIMain.statusText = answ.mAnswerDescription.ToString();
 
 			}else{
 				Debug.Log(www.error);
