@@ -356,7 +356,7 @@ public class EntityManager : MonoBehaviour {
 					Debug.Log("new Time - "+ price.Time);
 				}
 				// The server's description is shown whether or not the order was accepted.
-				GUIMain.ololo = answ.mAnswerDescription.ToString();
+				GUIMain.statusText = answ.mAnswerDescription.ToString();
 			}
 			else
 			{
