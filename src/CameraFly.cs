@@ -93,10 +93,10 @@ public class CameraFly : MonoBehaviour
 	/// </summary>
 	private Vector3 SphericalToCartesian(float longitude, float latitude, float radius)
 	{
-		float num = radius * Mathf.Sin(latitude) * Mathf.Cos(longitude);
-		float num2 = radius * Mathf.Cos(latitude);
-		float num3 = radius * Mathf.Sin(latitude) * Mathf.Sin(longitude);
-		return new Vector3(num, num2, num3);
+		float x = radius * Mathf.Sin(latitude) * Mathf.Cos(longitude);
+		float y = radius * Mathf.Cos(latitude);
+		float z = radius * Mathf.Sin(latitude) * Mathf.Sin(longitude);
+		return new Vector3(x, y, z);
 	}
 
 	/// <summary>
@@ -104,10 +104,10 @@ public class CameraFly : MonoBehaviour
 	/// </summary>
 	public Vector3 AdditionalVector()
 	{
-		float num = this.orbitRadius * Mathf.Sin(this.latitude) * Mathf.Cos(this.longitude);
-		float num2 = this.orbitRadius * Mathf.Cos(this.latitude);
-		float num3 = this.orbitRadius * Mathf.Sin(this.latitude) * Mathf.Sin(this.longitude);
-		return new Vector3(num, num2, num3);
+		float x = this.orbitRadius * Mathf.Sin(this.latitude) * Mathf.Cos(this.longitude);
+		float y = this.orbitRadius * Mathf.Cos(this.latitude);
+		float z = this.orbitRadius * Mathf.Sin(this.latitude) * Mathf.Sin(this.longitude);
+		return new Vector3(x, y, z);
 	}
 
 	public void FlyTo(GameObject _target)
@@ -118,11 +118,11 @@ public class CameraFly : MonoBehaviour
 			// The flight starts from the last settled target, because target changes only when a
 			// flight ends.
 			this.oldTarget = this.target;
-			Build_Upgrade componentInChildren = this.oldTarget.GetComponentInChildren<Build_Upgrade>();
+			Build_Upgrade upgradeMarker = this.oldTarget.GetComponentInChildren<Build_Upgrade>();
 			// A level-0 building's upgrade marker is hidden when the camera leaves it.
-			if (componentInChildren != null && this.oldTarget.GetComponent<AbstractEconomicsObjectController>() != null && this.oldTarget.GetComponent<AbstractEconomicsObjectController>().Model.Level == 0)
+			if (upgradeMarker != null && this.oldTarget.GetComponent<AbstractEconomicsObjectController>() != null && this.oldTarget.GetComponent<AbstractEconomicsObjectController>().Model.Level == 0)
 			{
-				componentInChildren.Hide(this.oldTarget.GetComponent<AbstractEconomicsObjectController>().Model.Level);
+				upgradeMarker.Hide(this.oldTarget.GetComponent<AbstractEconomicsObjectController>().Model.Level);
 			}
 			this.newTarget = _target.transform;
 			this.startTime = Time.time;
@@ -139,11 +139,11 @@ public class CameraFly : MonoBehaviour
 		this.orbitRadius2 = this.orbitRadius;
 		// Container2 is a look point moved during the first half of a flight.
 		this.far = new GameObject("Container2").transform;
-		GameObject gameObject = new GameObject("Container");
+		GameObject container = new GameObject("Container");
 		if (!this.tutor)
 		{
 			this.guiObject = this.InteractiveObjectsContainer.GetComponentInChildren<MainShipController>().gameObject;
-			gameObject.transform.position = this.InteractiveObjectsContainer.GetComponentInChildren<MainShipController>().gameObject.transform.position;
+			container.transform.position = this.InteractiveObjectsContainer.GetComponentInChildren<MainShipController>().gameObject.transform.position;
 			this.target = this.InteractiveObjectsContainer.GetComponentInChildren<MainShipController>().gameObject.transform;
 		}
 		else
@@ -151,21 +151,21 @@ public class CameraFly : MonoBehaviour
 		    
 			this.guiObject = this.InteractiveObjectsContainer.transform.FindChild("Mothership").gameObject;
 
-			gameObject.transform.position = this.InteractiveObjectsContainer.transform.FindChild("Mothership").gameObject.transform.position;
+			container.transform.position = this.InteractiveObjectsContainer.transform.FindChild("Mothership").gameObject.transform.position;
 			this.target = this.InteractiveObjectsContainer.transform.FindChild("Mothership").gameObject.transform;
 		}
-		this.realTarget = gameObject;
+		this.realTarget = container;
 		this.realTarget.transform.position = this.target.position;
 		// The camera hangs under Container, so moving Container carries the camera with it during
 		// flights.
-		base.transform.parent = gameObject.transform;
+		base.transform.parent = container.transform;
 		this.newTarget = this.target;
 		this.oldTarget = this.target;
 		// Latitude sensitivity scales by width/height. At 1920x1080 it is 1 / 0.5625, about 1.78
 		// times longitude sensitivity.
-		float num = (float)Screen.currentResolution.height / (float)Screen.currentResolution.width;
+		float aspect = (float)Screen.currentResolution.height / Screen.currentResolution.width;
 		this.longitudeSensivity = this.sensivity;
-		this.latitudeSensivity = this.longitudeSensivity / num;
+		this.latitudeSensivity = this.longitudeSensivity / aspect;
 		// Keys run from 0 to flyTime, so Evaluate takes seconds since the flight began and returns
 		// 0 to 1.
 		this.movementCurve = AnimationCurve.EaseInOut(0f, 0f, this.flyTime, 1f);
@@ -214,36 +214,22 @@ public class CameraFly : MonoBehaviour
 				}
 				if (this.firstTouchPos != Vector2.zero && this.secondTouchPos != Vector2.zero && (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved))
 				{
-					Debug.Log(string.Concat(new object[]
-					{
-						"Moving first - ",
-						this.firstTouchPos,
-						" second - ",
-						this.secondTouchPos
-					}));
-					float num = Vector2.Distance(this.firstTouchPos, this.secondTouchPos);
-					float num2 = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
+					Debug.Log("Moving first - " + this.firstTouchPos + " second - " + this.secondTouchPos);
+					float firstDistance = Vector2.Distance(this.firstTouchPos, this.secondTouchPos);
+					float secondDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 					// Spreading the fingers gives a positive change, which lowers the radius and
 					// zooms in. The change is scaled by screen width.
-					float num3 = (num2 - num) / (float)Screen.width;
-					Debug.Log(string.Concat(new object[]
+					float change = (secondDistance - firstDistance) / Screen.width;
+					Debug.Log("first  D - " + firstDistance + " second D - " + secondDistance + " Change - " + change);
+					if (Mathf.Abs(change) > 0.0001f)
 					{
-						"first  D - ",
-						num,
-						" second D - ",
-						num2,
-						" Change - ",
-						num3
-					}));
-					if (Mathf.Abs(num3) > 0.0001f)
-					{
-						Debug.Log("Distatnse - " + num3.ToString());
+						Debug.Log("Distatnse - " + change);
 						this.changeRadius = true;
-						if (num3 < 0f)
+						if (change < 0f)
 						{
 							if (this.orbitRadius2 <= this.maxOrbitRadius)
 							{
-								this.orbitRadius2 = this.oldOrbRad - num3 * this.sensivityZoom;
+								this.orbitRadius2 = this.oldOrbRad - change * this.sensivityZoom;
 							}
 						    else
 							{
@@ -252,7 +238,7 @@ public class CameraFly : MonoBehaviour
 						}
 						else if (this.orbitRadius2 >= this.minOrbitRadius)
 						{
-							this.orbitRadius2 = this.oldOrbRad - num3 * this.sensivityZoom;
+							this.orbitRadius2 = this.oldOrbRad - change * this.sensivityZoom;
 						}
 						else
 						{
@@ -335,7 +321,7 @@ public class CameraFly : MonoBehaviour
 					this.flying = false;
 					if (!this.tutor)
 					{
-						this.clip.gameObject.transform.position = new Vector3(this.realTarget.transform.position.x, this.realTarget.transform.position.y, this.realTarget.transform.position.z);
+						this.clip.gameObject.transform.position = this.realTarget.transform.position;
 						this.clip.ShowAll();
 					}
 					if (!this.tutor && this.newTarget.GetComponentInChildren<Build_Upgrade>() != null)
@@ -356,22 +342,22 @@ public class CameraFly : MonoBehaviour
 				}
 				if (UnifiedInput.pressed())
 				{
-					Vector2 vector = UnifiedInput.position();
-					float num4 = -vector.x * this.longitudeSensivity;
-					float num5 = vector.y * this.latitudeSensivity;
+					Vector2 drag = UnifiedInput.position();
+					float longitudeDelta = -drag.x * this.longitudeSensivity;
+					float latitudeDelta = drag.y * this.latitudeSensivity;
 					// velocity.x drives latitude and velocity.y drives longitude.
-					this.velocity += new Vector2(num5, num4);
+					this.velocity += new Vector2(latitudeDelta, longitudeDelta);
 				}
 				if (this.velocity.sqrMagnitude > this.boundary * this.boundary)
 				{
 					float deltaTime = Time.deltaTime;
-					Vector2 vector2 = this.velocity;
+					Vector2 previousVelocity = this.velocity;
 					// Each frame velocity is scaled by 1 - dt*damping, 0.9 at dt 0.02 and damping
 					// 5.
 					this.velocity -= deltaTime * this.damping * this.velocity;
 					// With a large frame time the step can reverse the velocity, e.g. dt 0.25
 					// gives a factor of -0.25. The dot test then stops it instead.
-					if (Vector2.Dot(this.velocity, vector2) <= 0f)
+					if (Vector2.Dot(this.velocity, previousVelocity) <= 0f)
 					{
 						this.velocity = Vector2.zero;
 					}
@@ -379,8 +365,8 @@ public class CameraFly : MonoBehaviour
 					this.longitude += deltaTime * this.velocity.y;
 					// Stopping just short of the poles keeps the view direction from becoming
 					// parallel to world up, where LookAt is undefined.
-					this.latitude = Mathf.Clamp(this.latitude, 0f + this.boundary, 3.1415927f - this.boundary);
-					this.longitude = Mathf.Repeat(this.longitude, 6.2831855f);
+					this.latitude = Mathf.Clamp(this.latitude, 0f + this.boundary, Mathf.PI - this.boundary);
+					this.longitude = Mathf.Repeat(this.longitude, 2f * Mathf.PI);
 					this.relativePosition = this.SphericalToCartesian(this.longitude, this.latitude, this.orbitRadius);
 				}
 				// A zoom needs a new offset even while the orbit angles are at rest.

@@ -59,8 +59,6 @@ public class CameraFlyDemo : MonoBehaviour
 			// target is only replaced when a flight ends, so a flight requested mid-flight starts
 			// from the last reached object.
 			oldTarget = target;
-			Build_Upgrade buils_u = oldTarget.GetComponentInChildren<Build_Upgrade>();
-			
 			newTarget = _target.transform;
 			startTime = Time.time;
 			flying = true;
@@ -151,7 +149,7 @@ public class CameraFlyDemo : MonoBehaviour
 	}
 	
 	LayerMask mask;
-	private bool flyBool;
+	private bool flyArmed;
 	private GameObject FlyObj;
 	
 	void Update()
@@ -332,11 +330,11 @@ public class CameraFlyDemo : MonoBehaviour
 	                if(UnifiedInput.pressed() && isCanPress)
 	                {
 		        		
-		            	Vector2 tmp = UnifiedInput.position();
+		            	Vector2 drag = UnifiedInput.position();
 		            	// Horizontal input drives longitude with its sign flipped. Vertical input
 		            	// drives latitude, scaled for aspect.
-		            	longitudedelta = -tmp.x * longitudeSensivity;
-		            	float latitudedelta = tmp.y * latitudeSensivity;
+		            	longitudedelta = -drag.x * longitudeSensivity;
+		            	float latitudedelta = drag.y * latitudeSensivity;
 		            	velocity += new Vector2(latitudedelta, longitudedelta);                
 		            	
 		            	// The swipe hint is cleared only by input larger than 0.15.
@@ -402,9 +400,9 @@ public class CameraFlyDemo : MonoBehaviour
             {
             	transform.position = Vector3.Lerp(transform.position, oldLookPos, 3 * Time.deltaTime);    
             	
-            	float distanceVector = Vector3.Distance(transform.position, oldLookPos);
+            	float distance = Vector3.Distance(transform.position, oldLookPos);
             	
-            	if(distanceVector < 0.01f)
+            	if(distance < 0.01f)
             	{
             		goloAbout = false;
             		
@@ -426,32 +424,32 @@ public class CameraFlyDemo : MonoBehaviour
             {
                 if(Input.GetMouseButtonDown(0))
                 {
-    				flyBool = true;
+    				flyArmed = true;
     				FlyObj = hit.collider.transform.GetComponent<buildingRef>().BuildingObject;
                 }
             }    
 		}
 		
-		if(flyBool)
+		if(flyArmed)
 		{
       		Ray ray = camera.ScreenPointToRay (Input.mousePosition);
       		RaycastHit hit;
             // Leaving the collider or moving past sensTapSwipe counts as a swipe and disarms.
-            if ((!Physics.Raycast(ray, out hit, 1000, mask))) flyBool = false;
-            if (UnifiedInput.position().magnitude > sensTapSwipe) flyBool = false;
-            if(flyBool && Input.GetMouseButtonUp(0))
+            if ((!Physics.Raycast(ray, out hit, 1000, mask))) flyArmed = false;
+            if (UnifiedInput.position().magnitude > sensTapSwipe) flyArmed = false;
+            if(flyArmed && Input.GetMouseButtonUp(0))
             {
             	FlyTo(FlyObj);
-            	flyBool = false;
+            	flyArmed = false;
             }
 		
             // A release still armed flies once: the first release check disarms the second.
-            if(flyBool && Input.touchCount > 0)
+            if(flyArmed && Input.touchCount > 0)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {
                 	FlyTo(FlyObj);
-                	flyBool = false;
+                	flyArmed = false;
                 }
             }
 		}
