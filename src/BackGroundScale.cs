@@ -80,10 +80,10 @@ public class BackGroundScale : MonoBehaviour
         this.myOrbitRadius = 3.9f;
         // The inset is centred on the screen and fills it, e.g. at 1024x768 it is (-512, -384,
         // 1024, 768).
-        this.guiTexture.pixelInset = new Rect(-(float)Screen.width * 0.5f, -(float)Screen.height * 0.5f, (float)Screen.width, (float)Screen.height);
+        this.guiTexture.pixelInset = new Rect(-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
         // The galaxy is a square of screen height, shifted right by a tenth of the width. At
         // 1024x768 it is (-282, -384, 768, 768).
-        this.galaxy.pixelInset = new Rect(-(float)Screen.height * 0.5f + (float)(Screen.width / 10), -(float)Screen.height * 0.5f, (float)Screen.height, (float)Screen.height);
+        this.galaxy.pixelInset = new Rect(-Screen.height * 0.5f + Screen.width / 10, -Screen.height * 0.5f, Screen.height, Screen.height);
         // Alpha 0 starts both textures invisible.
         this.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0f);
         this.galaxy.color = new Color(0.5f, 0.5f, 0.5f, 0f);

@@ -270,24 +270,24 @@ public class ShipMoving : MonoBehaviour {
         }
     }
 
-    void Look(Vector3 target) {
+    void Look(Vector3 direction) {
         // LookRotation of a zero vector has no direction, so that case is skipped.
-        if (target != Vector3.zero) {
-            Quaternion targetRotation = Quaternion.LookRotation (target);
+        if (direction != Vector3.zero) {
+            Quaternion targetRotation = Quaternion.LookRotation (direction);
             // Slerp by deltaTime*rotationSpeed eases toward the heading instead of snapping.
             transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.deltaTime * rotationSpeed);
         }
     }
 
-    void Move(Vector3 target) {
+    void Move(Vector3 destination) {
         // MoveTowards doesn't overshoot, so the ship lands exactly on the target.
-        transform.position = Vector3.MoveTowards (transform.position, target, currentSpeed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards (transform.position, destination, currentSpeed * Time.deltaTime);
     }
 	
 	private Vector3 GetHarvestingPoint() {
 		// The integer Random.Range excludes the maximum, so 0-5 maps onto the six cases.
-		int _point=Random.Range(0,6);
-		switch (_point)
+		int side=Random.Range(0,6);
+		switch (side)
         {
             case 0:
                 return Vector3.up;
