@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class RotateToCamera : MonoBehaviour {
-    public RotateToCamera() { }
-
     void Update()
     {
         // Re-aimed every frame, so it keeps facing the main camera as either moves.

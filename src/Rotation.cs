@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class Rotation : MonoBehaviour {
-    public Rotation() {
-    }
-    
     public float speed;
     public bool forward = false;
     

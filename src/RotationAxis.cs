@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class RotationAxis : MonoBehaviour {
-	public RotationAxis() { }
-	
 	public float speed;
 	public bool x = false;
 	public bool y = false;

@@ -5,8 +5,6 @@ using UnityEngine;
 /// Exiting, ExitingPoint, pausing RotationTime at each, then back to an asteroid.
 /// </summary>
 public class ShipMoving : MonoBehaviour {
-    public ShipMoving() { }
-
     public float maxSpeed;
     public float acceleration;
 

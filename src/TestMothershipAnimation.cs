@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 
@@ -8,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class TestMothershipAnimation : MonoBehaviour
 {
-    public TestMothershipAnimation()
-    {
-    }
-
     private void Update()
     {
         if (Input.GetKeyDown(KeyCode.Z))

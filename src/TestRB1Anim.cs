@@ -1,20 +1,14 @@
-using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 
 public class TestRB1Anim : MonoBehaviour
 {
-    public TestRB1Anim()
-    {
-    }
-
     private void Update()
     {
         // Debug helper: Z, X and C drive this object's own Animation.
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            UnityEngine.Debug.Log("FFFFFFFFFFFFFFFFFFFFF");
+            Debug.Log("FFFFFFFFFFFFFFFFFFFFF");
             this.animation.Play("RB_loop");
         }
         if (Input.GetKeyDown(KeyCode.X))

@@ -1,14 +1,9 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 
 public class TexRunesOffset : MonoBehaviour
 {
     public float TextureOffset;
-
-    public TexRunesOffset()
-    {
-    }
 
     private void Start()
     {

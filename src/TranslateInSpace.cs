@@ -1,13 +1,8 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 
 public class TranslateInSpace : MonoBehaviour
 {
-    public TranslateInSpace()
-    {
-    }
-
     private void Update()
     {
         // Axis values in [-1, 1] become at most 0.1 units per frame, along the local axes.

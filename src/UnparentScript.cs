@@ -1,14 +1,9 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 
 public class UnparentScript : MonoBehaviour
 {
     public Transform curObj;
-
-    public UnparentScript()
-    {
-    }
 
     private void Start()
     {
