@@ -48,7 +48,7 @@ public class CameraFly : MonoBehaviour
 	
 	public float dt;
 	
-	private Vector3 oldTransform;
+	private Vector3 oldForward;
 	
 	private float boundary;
 	
@@ -127,7 +127,7 @@ public class CameraFly : MonoBehaviour
 			this.newTarget = _target.transform;
 			this.startTime = Time.time;
 			this.flying = true;
-			this.oldTransform = base.transform.forward;
+			this.oldForward = base.transform.forward;
 		}
 	}
 

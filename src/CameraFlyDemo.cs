@@ -34,7 +34,7 @@ public class CameraFlyDemo : MonoBehaviour
 	private Vector2 velocity;
 	public float defaultSpeed = 10f;
 	public float dt;
-	private Vector3 oldTransform;
+	private Vector3 oldForward;
 	private GameObject guiObject;
 	private bool showInfo = true;
 	public float flyTime;
@@ -62,7 +62,7 @@ public class CameraFlyDemo : MonoBehaviour
 			newTarget = _target.transform;
 			startTime = Time.time;
 			flying = true;
-			oldTransform = transform.forward;
+			oldForward = transform.forward;
 		}
 	}
 	

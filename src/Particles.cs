@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class Particles : MonoBehaviour {
 	
-	CameraFlyDemo _sf; 
-	CameraFly _sfg;
+	CameraFlyDemo _flyDemo; 
+	CameraFly _fly;
 	public bool rolik = false;
 	// Use this for initialization
 	void Start () 
 	{	
-		// In rolik mode _sf stays null, so the CameraFly lookup below still runs.
+		// In rolik mode _flyDemo stays null, so the CameraFly lookup below still runs.
 		if(!rolik)
-			_sf =Camera.main.GetComponent<CameraFlyDemo>();
-		if(_sf==null)_sfg =Camera.main.GetComponent<CameraFly>();
+			_flyDemo =Camera.main.GetComponent<CameraFlyDemo>();
+		if(_flyDemo==null)_fly =Camera.main.GetComponent<CameraFly>();
 	
 	}
 	
@@ -24,13 +24,13 @@ public class Particles : MonoBehaviour {
 		{
 			if(!rolik)
 			{
-				if (_sf != null)
+				if (_flyDemo != null)
 				{	
-					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _sf.orbitRadius;
+					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _flyDemo.orbitRadius;
 				}
 				else
 				{
-					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _sfg.orbitRadius;
+					transform.position = Camera.main.transform.position + Camera.main.transform.forward * _fly.orbitRadius;
 
 				}
 			}
