@@ -24,23 +24,23 @@ using UnityEngine;
 			this.buttonsAudio = GameObject.Find ("SoundForButtons").audio;
 			this.currentMenuClick = GameObject.Find ("FlashGUI").GetComponent<MainMovieClipBehaviour> ().buttonClick;
 			this.finishNow = GameObject.Find ("FlashGUI").GetComponent<MainMovieClipBehaviour> ().upgradeButton;
-			this.myStage = ((QuickMenuHandlerScript)this.GetComponent (typeof(QuickMenuHandlerScript))).stage;
+			this.myStage = this.GetComponent<QuickMenuHandlerScript> ().stage;
 			this.Shop = new MovieClip ("FlashGUI/animationSources/Shop.swf:main");
-			this.Shop.x = (float)(Screen.width / 2);
-			this.Shop.y = (float)(Screen.height / 2);
-			this.Shop.scaleX = (float)Screen.height / 1536f;
+			this.Shop.x = Screen.width / 2;
+			this.Shop.y = Screen.height / 2;
+			this.Shop.scaleX = Screen.height / 1536f;
 			this.Shop.scaleY = this.Shop.scaleX;
 			this.Shop.gotoAndStop (1);
 			this.Shop.looping = false;
 			this.myStage.addChild (this.Shop);
-			this.Shop.addFrameScript ("open", new MovieClipPlayer.FrameCallback (this.shopInitialize));
-			this.Shop.addFrameScript ("end", new MovieClipPlayer.FrameCallback (this.uniPack));
+			this.Shop.addFrameScript ("open", this.shopInitialize);
+			this.Shop.addFrameScript ("end", this.uniPack);
 		}
 		
 		public void OpenShop ()
 		{
 			this.isShopOpen = true;
-			((QuickMenuHandlerScript)this.GetComponent (typeof(QuickMenuHandlerScript))).mainMenu.gameObject.SetActive (false);
+			this.GetComponent<QuickMenuHandlerScript> ().mainMenu.gameObject.SetActive (false);
 			this.Shop.gotoAndPlay ("start");
 		}
 		
@@ -48,8 +48,8 @@ using UnityEngine;
 		{
 			this.isShopOpen = false;
 			this.isAllShopOpen = false;
-			((QuickMenuHandlerScript)this.GetComponent (typeof(QuickMenuHandlerScript))).mainMenu.gameObject.SetActive (true);
-			((QuickMenuHandlerScript)this.GetComponent (typeof(QuickMenuHandlerScript))).activeShop ();
+			this.GetComponent<QuickMenuHandlerScript> ().mainMenu.gameObject.SetActive (true);
+			this.GetComponent<QuickMenuHandlerScript> ().activeShop ();
 			this.Shop.gotoAndStop ("start");
 		}
 		
@@ -60,37 +60,37 @@ using UnityEngine;
 				this.blockMovie [0].getChildByName<MovieClip> ("buttonFinish").gotoAndStop ("active");
 			} else {
 				this.blockMovie [0].getChildByName<MovieClip> ("buttonFinish").getChildByName<TextField> ("boost").text = string.Empty + this.Item [0].cost;
-				this.blockMovie [0].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getShopItem0));
+				this.blockMovie [0].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, getShopItem0);
 			}
 			this.fillItem (1);
 			if (this.Item [1].active) {
 				this.blockMovie [1].getChildByName<MovieClip> ("buttonFinish").gotoAndStop ("active");
 			} else {
 				this.blockMovie [1].getChildByName<MovieClip> ("buttonFinish").getChildByName<TextField> ("boost").text = string.Empty + this.Item [1].cost;
-				this.blockMovie [1].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getShopItem1));
+				this.blockMovie [1].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, getShopItem1);
 			}
 			this.fillItem (2);
 			if (this.Item [2].active) {
 				this.blockMovie [2].getChildByName<MovieClip> ("buttonFinish").gotoAndStop ("active");
 			} else {
 				this.blockMovie [2].getChildByName<MovieClip> ("buttonFinish").getChildByName<TextField> ("boost").text = string.Empty + this.Item [2].cost;
-				this.blockMovie [2].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getShopItem2));
+				this.blockMovie [2].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, getShopItem2);
 			}
 			this.fillItem (3);
 			if (this.Item [3].active) {
 				this.blockMovie [3].getChildByName<MovieClip> ("buttonFinish").gotoAndStop ("active");
 			} else {
 				this.blockMovie [3].getChildByName<MovieClip> ("buttonFinish").getChildByName<TextField> ("boost").text = string.Empty + this.Item [3].cost;
-				this.blockMovie [3].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getShopItem3));
+				this.blockMovie [3].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, getShopItem3);
 			}
 			this.fillItem (4);
 			if (this.Item [4].active) {
 				this.blockMovie [4].getChildByName<MovieClip> ("buttonFinish").gotoAndStop ("active");
 			} else {
 				this.blockMovie [4].getChildByName<MovieClip> ("buttonFinish").getChildByName<TextField> ("boost").text = string.Empty + this.Item [4].cost;
-				this.blockMovie [4].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getShopItem4));
+				this.blockMovie [4].getChildByName<MovieClip> ("buttonFinish").addEventListener (MouseEvent.CLICK, getShopItem4);
 			}
-			this.Shop.getChildByName<MovieClip> ("getMore").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (showUniPart));
+			this.Shop.getChildByName<MovieClip> ("getMore").addEventListener (MouseEvent.CLICK, showUniPart);
 		}
 		
 		private void fillItem (int i)
@@ -157,9 +157,9 @@ using UnityEngine;
 		
 		private void uniPack (CEvent e)
 		{
-			this.Shop.getChildByName<MovieClip> ("buy0").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getUniPack0));
-			this.Shop.getChildByName<MovieClip> ("buy1").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getUniPack1));
-			this.Shop.getChildByName<MovieClip> ("buy2").addEventListener (MouseEvent.CLICK, new EventDispatcher.EventCallback (getUniPack2));
+			this.Shop.getChildByName<MovieClip> ("buy0").addEventListener (MouseEvent.CLICK, getUniPack0);
+			this.Shop.getChildByName<MovieClip> ("buy1").addEventListener (MouseEvent.CLICK, getUniPack1);
+			this.Shop.getChildByName<MovieClip> ("buy2").addEventListener (MouseEvent.CLICK, getUniPack2);
 		}
 		
 		private void getUniPack0 (CEvent e)
@@ -183,19 +183,7 @@ using UnityEngine;
 		private void getUni (int uni)
 		{
 			this.buttonsAudio.PlayOneShot (this.finishNow);
-			string url = string.Concat (new object[] {
-				UniverseSystemInfo.server,
-				"setUserReward/",
-				UniverseSystemInfo.UID,
-				"/",
-				0,
-				"/",
-				0,
-				"/",
-				0,
-				"/",
-				uni
-			});
+			string url = UniverseSystemInfo.server + "setUserReward/" + UniverseSystemInfo.UID + "/" + 0 + "/" + 0 + "/" + 0 + "/" + uni;
 			base.StartCoroutine (this.byUniForMoney (url));
 			EntityManager.GetInstance ().TotalCoins += uni;
 			Camera.main.GetComponentInChildren<QuickMenuHandlerScript> ().SetCreditBonus (uni);
@@ -213,15 +201,15 @@ using UnityEngine;
 		private void Update ()
 		{
 			if (this.isShopOpen && Input.GetMouseButtonDown (0)) {
-				float menuScale = (float)Screen.height / 1536f;
+				float menuScale = Screen.height / 1536f;
 				if (!this.isAllShopOpen) {
-					Rect rect = new Rect ((float)(Screen.width / 2) - 772.35f * menuScale, (float)(Screen.height / 2) - 587.25f * menuScale, 1542.15f * menuScale, 900f * menuScale);
-					if (!rect.Contains (new Vector2 (Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) {
+					Rect rect = new Rect (Screen.width / 2 - 772.35f * menuScale, Screen.height / 2 - 587.25f * menuScale, 1542.15f * menuScale, 900f * menuScale);
+					if (!rect.Contains (new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y))) {
 						this.CloseShop ();
 					}
 				} else {
-					Rect rect2 = new Rect ((float)(Screen.width / 2) - 772.35f * menuScale, (float)(Screen.height / 2) - 587.25f * menuScale, 1542.15f * menuScale, 1217f * menuScale);
-					if (!rect2.Contains (new Vector2 (Input.mousePosition.x, (float)Screen.height - Input.mousePosition.y))) {
+					Rect rect2 = new Rect (Screen.width / 2 - 772.35f * menuScale, Screen.height / 2 - 587.25f * menuScale, 1542.15f * menuScale, 1217f * menuScale);
+					if (!rect2.Contains (new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y))) {
 						this.CloseShop ();
 					}
 				}
