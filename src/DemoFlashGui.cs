@@ -52,7 +52,7 @@ public class DemoFlashGui : MonoBehaviour
 		continueToBattle = new MovieClip("FlashGUI/animationSources/startDemo.swf:continue");
 		continueToBattle.x = UnityEngine.Screen.width;
 		continueToBattle.y = UnityEngine.Screen.height/2;
-		continueToBattle.scaleX = UnityEngine.Screen.height / 1536f*1f;
+		continueToBattle.scaleX = UnityEngine.Screen.height / 1536f;
 		continueToBattle.scaleY = continueToBattle.scaleX;
 		continueToBattle.looping = false;
 		continueToBattle.gotoAndStop(1);

@@ -235,7 +235,7 @@ public class MailboxMenu : MonoBehaviour
         buttonsAudio.PlayOneShot(currentMenuClick);
         MovieClip item = (MovieClip)e.currentTarget;
         item.gotoAndPlay("click");
-        print(((MovieClip)item.parent.getChildByName<MovieClip>("icon")).currentLabel);
+        print(item.parent.getChildByName<MovieClip>("icon").currentLabel);
     }
 
     void showDetailItem(CEvent e)
