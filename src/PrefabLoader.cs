@@ -6,9 +6,9 @@ public class PrefabLoader : MonoBehaviour {
 	public static GameObject LoadPrefab(GameObject prefab, Vector3 position) {
 
 	    // Static, so it needs no instance; the object is moved after creation.
-	    GameObject cube = Object.Instantiate(prefab) as GameObject;
-	    cube.transform.position = position;
+	    GameObject instance = Object.Instantiate(prefab) as GameObject;
+	    instance.transform.position = position;
 
-		return cube;
+		return instance;
 	}
 }
