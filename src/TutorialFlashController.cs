@@ -695,8 +695,8 @@ public class TutorialFlashController : MonoBehaviour
 
 	void initializeBuildMenuLables (CEvent e)
 	{
-		int min = 0, hours = 0;
-		min = 0;
+		int duration = 0, hours = 0;
+		duration = 0;
 		int mins, secs = 0;
 		int metall = 0, crystal = 0, deuterium = 0;
 		mins = 0;
@@ -706,13 +706,13 @@ public class TutorialFlashController : MonoBehaviour
 		switch (tutorialStep)
 		{
 		case TutorialSteps.MetallMine:
-			// min holds a total of seconds here. 39 gives hours 0, mins 0, secs 39, shown as
+			// duration is a number of seconds. 39 gives hours 0, mins 0, secs 39, shown as
 			// "0h:0m:39s". 240 in the later case gives "0h:4m:0s".
-			min = 39;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 39;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 100;
@@ -721,11 +721,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Metal Mine";
 			break;
 		case TutorialSteps.CrystallMine_Grade:
-			min = 44;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 44;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 200;
@@ -734,11 +734,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "CrystalMine";
 			break;
 		case TutorialSteps.Energy_BuildMenu:
-			min = 54;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 54;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			metall = 250;
 			crystal = 100;
@@ -746,11 +746,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Solar Plant";
 			break;
 		case TutorialSteps.DeuteriumBuildMenu:
-			min = 60;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 60;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 500;
@@ -759,11 +759,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Deuterium Collector";
 			break;
 		case TutorialSteps.ResearchLabBuildMenu:
-			min = 120;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 120;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 1200;
@@ -772,11 +772,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Research Laboratory";
 			break;		
 		case TutorialSteps.CombustionDrivePrepare:
-			min = 240;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 240;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 			
 			
 			metall = 2400;
@@ -788,11 +788,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Research Laboratory";
 			break;
 		case TutorialSteps.CombustionDriveBuildMenu:
-			min = 240;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 240;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 2400;
@@ -816,8 +816,8 @@ public class TutorialFlashController : MonoBehaviour
 
 	void initializeGradeMenuLables (CEvent e)
 	{
-		int min = 0, hours = 0;
-		min = 0;
+		int duration = 0, hours = 0;
+		duration = 0;
 		int mins, secs = 0;
 		int metall = 0, crystal = 0, deuterium = 0;
 		mins = 0;
@@ -826,11 +826,11 @@ public class TutorialFlashController : MonoBehaviour
 		switch (tutorialStep)
 		{
 		case TutorialSteps.MetallMine:
-			min = 39;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 39;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			
 			metall = 100;
@@ -839,11 +839,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Metal Mine";
 			break;
 		case TutorialSteps.CrystallMine_Grade:
-			min = 54;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 54;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 				
 			metall = 200;
@@ -852,11 +852,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "CrystalMine";
 			break;
 		case TutorialSteps.Energy_BuildMenu:
-			min = 54;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 54;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 			metall = 250;
 			crystal = 100;
@@ -864,11 +864,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Solar Plant";
 			break;
 		case TutorialSteps.DeuteriumBuildMenu:
-			min = 60;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 60;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 
 
 			metall = 500;
@@ -877,11 +877,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Deuterium Collector";
 			break;
 		case TutorialSteps.ResearchLabBuildMenu:
-			min = 120;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 120;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 			
 			
 			metall = 1200;
@@ -890,11 +890,11 @@ public class TutorialFlashController : MonoBehaviour
 			title = "Research Laboratory";
 			break;
 		case TutorialSteps.CombustionDriveBuildMenu:
-			min = 120;
-			hours = min / 3600;
-			min %= 3600;
-			mins = min / 60;
-			secs = min % 60;
+			duration = 120;
+			hours = duration / 3600;
+			duration %= 3600;
+			mins = duration / 60;
+			secs = duration % 60;
 			
 			
 			metall = 1200;
