@@ -110,14 +110,14 @@ public static class Play
 				Frames(FramesAfterCommand);
 				break;
 			case "drag":
-				string[] d = argument.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (d.Length != 2)
+				string[] deltas = argument.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (deltas.Length != 2)
 				{
 					output.WriteLine("usage: drag DX DY");
 					break;
 				}
-				Engine.Drag(float.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture),
-					float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture));
+				Engine.Drag(float.Parse(deltas[0], System.Globalization.CultureInfo.InvariantCulture),
+					float.Parse(deltas[1], System.Globalization.CultureInfo.InvariantCulture));
 				Frames(FramesAfterCommand);
 				break;
 			case "wheel":

@@ -75,7 +75,7 @@ public static class BattlefieldScene
 		GameObject playerFleet = Make.Obj("PlayerFleet", null, 0f, 0f, -10f);
 		GameObject[] atakerPos = new GameObject[22];
 		GameObject[] defeatPos = new GameObject[22];
-		for (int i = 0; i < 22; i++)
+		for (int i = 0; i < atakerPos.Length; i++)
 		{
 			atakerPos[i] = Make.Obj("AtakerPos" + i, null, (i - 11) * 3f, 0f, 30f);
 			defeatPos[i] = Make.Obj("DefeatPos" + i, null, (i - 11) * 3f, 0f, -10f);

@@ -12,7 +12,7 @@ public static class IntroScene
 
 		// Its cameras cam0 to cam12.
 		Camera[] cams = new Camera[13];
-		for (int i = 0; i < 13; i++)
+		for (int i = 0; i < cams.Length; i++)
 		{
 			cams[i] = Make.Obj("cam" + i, null).AddComponent<Camera>();
 			typeof(OperatorScript).GetField("cam" + i).SetValue(op, cams[i]);

@@ -482,7 +482,7 @@ namespace StandInServer
 					crystall = (int)(crystall * level * coef);
 					deuterium = (int)(deuterium * level * coef);
 				}
-				return new int[] { metall, crystall, deuterium, (int)(((double)metall + (double)crystall) / (1000f * (1f + Level("ResearchLab"))) * 3600d) };
+				return new int[] { metall, crystall, deuterium, (int)(((double)metall + crystall) / (1000f * (1f + Level("ResearchLab"))) * 3600d) };
 			}
 			float buildingCoef = 2f;
 			if (name == "MetallCollector" || name == "SolarPlant" || name == "DeuteriumCollector")
@@ -505,7 +505,7 @@ namespace StandInServer
 			}
 			// The nanite factory divides as the game's EntityManager.Fabric2Divider does: 1 unbuilt, else twice its level.
 			int nanite = Level("NaniteFactory") > 0 ? 2 * Level("NaniteFactory") : 1;
-			return new int[] { metall, crystall, deuterium, (int)(((double)metall + (double)crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d) };
+			return new int[] { metall, crystall, deuterium, (int)(((double)metall + crystall) / (2500f * (1f + Level("RoboticFactory") + nanite)) * 3600d) };
 		}
 
 		private string Upgrade(string name, bool research)
