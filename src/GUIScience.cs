@@ -15,7 +15,7 @@ public class GUIScience : GenericPopup
 	private GameObject containerRes;
 	private string _answer = string.Empty;
 
-	public static string ololo = string.Empty;
+	public static string statusText = string.Empty;
 
 	/// <summary>
 	/// Does not call base.Start, so areaRect stays at its default; this class overrides OnGUI and
