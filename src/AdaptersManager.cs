@@ -283,6 +283,7 @@ public class AdaptersManager: MonoBehaviour
         Debug.Log(www.text);
         if (www.error == null)
         {
+            myLeftSystem = new SystemInhabitantsAdapter();
             myLeftSystem = JsonMapper.ToObject<SystemInhabitantsAdapter>(www.text);
 
         }
@@ -298,6 +299,7 @@ public class AdaptersManager: MonoBehaviour
         if (www.error == null)
         {
 
+            myRightSystem = new SystemInhabitantsAdapter();
             myRightSystem = JsonMapper.ToObject<SystemInhabitantsAdapter>(www.text);
 
 
