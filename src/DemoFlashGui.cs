@@ -57,7 +57,7 @@ public class DemoFlashGui : MonoBehaviour
 		continueToBattle.looping = false;
 		continueToBattle.gotoAndStop(1);
 		// The link buttons are wired only once the panel reaches its "contEnd" frame.
-		continueToBattle.addFrameScript("contEnd", new MovieClipPlayer.FrameCallback(ContEnd));
+		continueToBattle.addFrameScript("contEnd", ContEnd);
 		stage.addChild(continueToBattle);
 
 		//Timer Before Attack
@@ -75,7 +75,7 @@ public class DemoFlashGui : MonoBehaviour
 		warning.scaleX = UnityEngine.Screen.height / 1536f;
 		warning.scaleY = warning.scaleX;
 		warning.looping = false;
-		warning.addFrameScript("init", new MovieClipPlayer.FrameCallback(initializeButtons));
+		warning.addFrameScript("init", initializeButtons);
 
 
 		redBG = new MovieClip("FlashGUI/animationSources/warning_new.swf:bg");
@@ -84,7 +84,7 @@ public class DemoFlashGui : MonoBehaviour
 		redBG.scaleX = UnityEngine.Screen.width / 2048f;
 		redBG.scaleY = UnityEngine.Screen.height / 1536f;
 		redBG.looping = false;
-		redBG.addFrameScript("init", new MovieClipPlayer.FrameCallback(initializeButtons));
+		redBG.addFrameScript("init", initializeButtons);
 		// OnTimer runs every 2 seconds, so labels 20 down to 0 take 21 ticks. The warning follows
 		// on the 22nd tick, 42 seconds after the delay.
 		startTime = 20;
@@ -162,7 +162,7 @@ public class DemoFlashGui : MonoBehaviour
 		buttonsAudio.PlayOneShot(buttonClick);
 		// The warning closes only when the pressed button reaches its "end" frame. The red
 		// background and the music go at once.
-		warning.getChildByName<MovieClip>("battle").addFrameScript("end",new MovieClipPlayer.FrameCallback(closeWarning));
+		warning.getChildByName<MovieClip>("battle").addFrameScript("end",closeWarning);
 		stage.removeChild (redBG);
 		audio.Stop ();
 		GameObject.Find ("SoundForAll").audio.Stop ();
@@ -219,7 +219,7 @@ public class DemoFlashGui : MonoBehaviour
 		guiAudio.PlayOneShot(woob);
 		startBattle.gotoAndPlay("play");
 		startBattle.getChildByName<MovieClip>("button1").addEventListener(MouseEvent.MOUSE_DOWN,clickToStart);
-		startBattle.getChildByName<MovieClip>("button1").addFrameScript("endClick",new MovieClipPlayer.FrameCallback(hideStartAfterClick));
+		startBattle.getChildByName<MovieClip>("button1").addFrameScript("endClick",hideStartAfterClick);
 	}
 
 	private void ContinueAnimation()
@@ -227,7 +227,7 @@ public class DemoFlashGui : MonoBehaviour
 		guiAudio.PlayOneShot(woob);
 		continueToBattle.gotoAndPlay("play");
 		continueToBattle.getChildByName<MovieClip>("button1").addEventListener(MouseEvent.MOUSE_DOWN,clickToContinue);
-		continueToBattle.getChildByName<MovieClip>("button1").addFrameScript("endClick",new MovieClipPlayer.FrameCallback(hideContinueAfterClick));
+		continueToBattle.getChildByName<MovieClip>("button1").addFrameScript("endClick",hideContinueAfterClick);
 	}
 	private void PlayBackStart()
 	{
